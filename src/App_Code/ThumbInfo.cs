@@ -1,0 +1,25 @@
+using System.Drawing;
+
+using Telerik.WinControls;
+using Telerik.WinControls.Elements;
+
+namespace OBLARIA.App_Code
+{
+    /// <summary>
+    /// Fields marked volatile are read and written from more than one thread. rcThumbnail,
+    /// imageSize and bGrayBackground are not volatile.
+    /// </summary>
+    public class ThumbInfo 
+    {
+        public volatile int imageState; //see ThumbImage States
+
+        public volatile Bitmap imageThumbnail; //Final projected image / base
+        public volatile string name;
+        public Size imageSize = new Size(); //original bitmap size
+        public volatile ThumbImage parent;
+        public volatile string path;
+
+        public Rectangle rcThumbnail;
+        public bool bGrayBackground;
+    }
+}
