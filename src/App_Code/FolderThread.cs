@@ -68,9 +68,8 @@ namespace OBLARIA.App_Code
                 TreeViewFolderData eData = (TreeViewFolderData)node.Tag;
                 string path = eData.Path;
                 // A path like "C:\Photos" is read through the file system, and any other path is
-                // read through the shell. A path shorter than three characters throws here, so no
-                // nodes are reported.
-                bool shell32 = path.Substring(1, 2) != @":\";
+                // read through the shell, as is a path shorter than three characters such as "/".
+                bool shell32 = path.Length < 3 || path.Substring(1, 2) != @":\";
                 ArrayList aDirs = new ArrayList();
                 ArrayList aFiles = new ArrayList();
                 ArrayList aShells;
@@ -131,9 +130,9 @@ namespace OBLARIA.App_Code
                     for (int i = 0; i < aFiles.Count; i++)
                     {
                         name = (string)aFiles[i];
-                        // Under the computer root, only short paths such as "C:\" are added, which
-                        // keeps the drive roots.
-                        if (!specialFolder || ((string)aDirs[i]).Length <= 3)
+                        // Under the computer root, only short paths such as "C:\" and mount points such
+                        // as "/" are added, which keeps the drive roots.
+                        if (!specialFolder || ((string)aDirs[i]).Length <= 3 || ((string)aDirs[i]).StartsWith("/"))
                         {
                             RadTreeNode subDir = new RadTreeNode(name, false);
                             subDir.Tag = new TreeViewFolderData((string)aDirs[i]);

@@ -12,6 +12,12 @@ namespace OBLARIA.App_Code
     public class ThumbInfo 
     {
         public volatile int imageState; //see ThumbImage States
+        // imageState values, shared with ImageThumbStates: NONE waits for a thumbnail, NONE_IMAGE
+        // failed to load, THUMBNAIL is built but not shown yet, IMAGE is shown.
+        public const int NONE = 0;
+        public const int NONE_IMAGE = 1;
+        public const int THUMBNAIL = 2;
+        public const int IMAGE = 3;
 
         public volatile Bitmap imageThumbnail; //Final projected image / base
         public volatile string name;

@@ -1025,7 +1025,7 @@ namespace OBLARIA.App_Code
             return Rectangle.Empty;
          }
       }
-      private static RectangleF InchesToDevice(RectangleF rcFloat, SizeF scale)
+      internal static RectangleF InchesToDevice(RectangleF rcFloat, SizeF scale)
       {
          try
          {
@@ -1041,7 +1041,7 @@ namespace OBLARIA.App_Code
             return RectangleF.Empty;
          }
       }
-      private static PointF InchesToDevice(PointF ptFloat, SizeF scale)
+      internal static PointF InchesToDevice(PointF ptFloat, SizeF scale)
       {
          try
          {
@@ -1055,7 +1055,7 @@ namespace OBLARIA.App_Code
             return PointF.Empty;
          }
       }
-      private static SizeF InchesToDevice(SizeF size, SizeF scale)
+      internal static SizeF InchesToDevice(SizeF size, SizeF scale)
       {
          try
          {

@@ -14,7 +14,6 @@ using Telerik.WinControls.Primitives;
 using Telerik.WinControls.Elements;
 using Telerik.WinControls.UI;
 
-using Tools;
 
 namespace OBLARIA.Components
 {
@@ -46,8 +45,8 @@ namespace OBLARIA.Components
 
                 this.SetZoom(zoomWidth);
 
-                if (ba != null)
-                    ba.Invoke(zoomWidth);
+                if (ZoomChanged != null)
+                    ZoomChanged.Invoke(zoomWidth);
 
                 scrollInfo.ptFactor = new PointF(0.5f, 0.5f);
 

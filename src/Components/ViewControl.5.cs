@@ -609,7 +609,7 @@ namespace OBLARIA.Components
         /// </summary>
         private void SetZoomLimits(Size sizePage)
         {
-            if (bc != null)
+            if (ZoomLimitsChanged != null)
             {
                 // Zoom limits are percentages of the page's device size. The maximum fits the page
                 // into 1.5 times the primary monitor, and the minimum into a square 20% of the
@@ -626,7 +626,7 @@ namespace OBLARIA.Components
                 Int32 iMax = (Int32)((sizeMax.Width / size300dpi.Width) * 100.0f);
                 Int32 iMin = (Int32)((sizeMin.Width / size300dpi.Width) * 100.0f);
 
-                bc(iMin, iMax);
+                ZoomLimitsChanged(iMin, iMax);
             }
         }
 

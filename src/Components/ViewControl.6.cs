@@ -344,7 +344,7 @@ if (objArray.Count == 0) { return null; }
 objArray.Sort(new OBLARIA.App_Code.SortZIndex());
 return objArray; } catch (System.Exception exception) { OBLARIA.App_Code.Messages.ShowErrorForm (exception) ;
 return null; } }
-public void SendSelectionChangedEvent () { try { if ((object) this.bb != null) { this.bb.Invoke (this.GetMenuState(false, true)) ; } } catch (System.Exception exception) { OBLARIA.App_Code.Messages.ShowErrorForm (exception) ; } }
+public void SendSelectionChangedEvent () { try { if ((object) this.SelectionChanged != null) { this.SelectionChanged.Invoke (this.GetMenuState(false, true)) ; } } catch (System.Exception exception) { OBLARIA.App_Code.Messages.ShowErrorForm (exception) ; } }
 private void ScaleSelections (System.Drawing.SizeF ScaleTransform1) { try { OBLARIA.App_Code.ViewSelect eSelect;
 foreach (Telerik.WinControls.RadElement child in ((Telerik.WinControls.RadElement) this.RootElement).Children) { if ((child is OBLARIA.App_Code.ViewSelect)) { eSelect = (OBLARIA.App_Code.ViewSelect) child;
 eSelect.ResetScale(ScaleTransform1); } } } catch (System.Exception exception) { OBLARIA.App_Code.Messages.ShowErrorForm (exception) ; } }

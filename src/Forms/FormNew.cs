@@ -4,7 +4,6 @@ using System.IO;
 using System.Drawing;
 using System.Runtime.Serialization.Formatters.Binary;
 
-using DockSample.Customization;
 
 using log4net;
 

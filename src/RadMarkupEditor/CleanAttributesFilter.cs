@@ -31,14 +31,13 @@ namespace OBLARIA.RadMarkupEditor {
         /// <param name="contentElement">The top-level element in the content.</param>
         /// <returns>Modified (or not) content element.</returns>
         public override object GetHtmlContent(object contentElement) {
+            object obj;
             try {
                 // If contentElement does not implement IHTMLElement2, this is null and the first
                 // call below throws, so the input comes back unchanged. Otherwise it is the same
                 // object, so edits made before a failure stay in place.
                 mshtml.IHTMLElement2 htmlContentElement = contentElement as mshtml.IHTMLElement2;
                 mshtml.IHTMLElementCollection collection = null;
-
-                object obj;
 
                 #region div
 

@@ -1,15 +1,23 @@
 namespace OBLARIA.RadMarkupEditor
 {
     using System;
+    using System.Drawing;
+    using System.Globalization;
+    using System.Net;
+    using System.Text;
+    using System.Text.RegularExpressions;
     using System.Windows.Forms;
     using mshtml;
     using System.Security.Permissions;
     using OBLARIA.App_Code;
 
     /// <summary>
-    /// Implements the design view for the editor.
+    /// Implements the design view for the editor. On Mono the WebBrowser has no engine, so the view
+    /// is a RichTextBox that reads and writes the editor's HTML (bold, italic and underline runs, line
+    /// breaks, one alignment, the outer span's font and colour) and runs the editing commands as its
+    /// own IHTMLDocument2.
     /// </summary>
-    public class DesignView : WebBrowser, IEditorView
+    public class DesignView : RichTextBox, IEditorView, IHTMLDocument2
     {
         /// <summary>
         /// Prepended to every style set through SetCssStyle, so "color:red;" becomes
@@ -49,6 +57,21 @@ namespace OBLARIA.RadMarkupEditor
 
         private bool disposed;
         public bool autoScrollers = true;
+        private bool completed;
+
+        /// <summary>
+        /// Raised once the editing surface exists, as the browser raised it once its page had loaded.
+        /// </summary>
+        public event WebBrowserDocumentCompletedEventHandler DocumentCompleted;
+
+        /// <summary>
+        /// Complete once the control's handle exists. Formatting set before that is lost on Mono,
+        /// so until then Value and SetCssStyle cache their input.
+        /// </summary>
+        public WebBrowserReadyState ReadyState
+        {
+            get { return IsHandleCreated ? WebBrowserReadyState.Complete : WebBrowserReadyState.Uninitialized; }
+        }
 
         /// <summary>
         /// Initializes a new instance of the <see cref="DesignView"/> class.
@@ -59,15 +82,8 @@ namespace OBLARIA.RadMarkupEditor
             try
             {
                 this.InitializeComponent();
-                // The page loads asynchronously. Until DocumentCompleted, editableElement is null,
-                // so Value and SetCssStyle cache their input.
-                this.DocumentText = documentTemplate;
-
-                // If Document is null here, domDocument stays null.
-                if (Document != null)
-                {
-                    domDocument = (IHTMLDocument2)Document.DomDocument;
-                }
+                // Until DocumentCompleted, Value and SetCssStyle cache their input.
+                domDocument = this;
 
                 filtersManager = new FiltersManager(this.DomDocument);
                 this.editor = editor;
@@ -79,12 +95,20 @@ namespace OBLARIA.RadMarkupEditor
         /// Handles document completed event
         /// </summary>
         /// <param name="e">System.Windows.Forms.WebBrowserDocumentCompletedEventArgs</param>
-        protected override void OnDocumentCompleted(WebBrowserDocumentCompletedEventArgs e)
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            if (!completed)
+            {
+                completed = true;
+                OnDocumentCompleted(new WebBrowserDocumentCompletedEventArgs(new Uri("about:blank")));
+            }
+        }
+
+        protected virtual void OnDocumentCompleted(WebBrowserDocumentCompletedEventArgs e)
         {
             try
             {
-
-                this.editableElement = (IHTMLElement)((IHTMLDOMNode)DomDocument.body).firstChild;
 
                 // Applies input that arrived before loading. An empty string counts as nothing
                 // cached.
@@ -103,12 +127,12 @@ namespace OBLARIA.RadMarkupEditor
                 // Runs the setter again so the overflow style reaches the element that now exists.
                 AutoScrollers = autoScrollers;
 
-                Document.Body.Click += this.OnBodyInteraction;
-                Document.Body.DoubleClick += this.OnBodyInteraction;
-                Document.Body.KeyUp += this.OnBodyInteraction;
-                Document.Focusing += this.OnDocumentFocusing;
+                this.Click += this.OnBodyInteraction;
+                this.DoubleClick += this.OnBodyInteraction;
+                this.KeyUp += this.OnBodyInteraction;
 
-                base.OnDocumentCompleted(e);
+                if (DocumentCompleted != null)
+                    DocumentCompleted(this, e);
             }
             catch (Exception ex) { Messages.ShowErrorForm(ex); }
         }
@@ -120,9 +144,9 @@ namespace OBLARIA.RadMarkupEditor
         {
             try
             {
-                this.AllowWebBrowserDrop = false;
-                this.IsWebBrowserContextMenuEnabled = false;
-                this.ScrollBarsEnabled = false;
+                this.AllowDrop = false;
+                this.BorderStyle = BorderStyle.None;
+                this.ScrollBars = RichTextBoxScrollBars.None;
             }
             catch (Exception ex) { Messages.ShowErrorForm(ex); }
         }
@@ -132,7 +156,7 @@ namespace OBLARIA.RadMarkupEditor
         /// </summary>
         /// <param name="sender">event sender</param>
         /// <param name="e">event arguments</param>
-        private void OnBodyInteraction(object sender, HtmlElementEventArgs e)
+        private void OnBodyInteraction(object sender, EventArgs e)
         {
             try
             {
@@ -155,7 +179,7 @@ namespace OBLARIA.RadMarkupEditor
                     // Before loading completes, this returns empty and not the cached value.
                     if (WebBrowserReadyState.Complete == this.ReadyState)
                     {
-                        return this.filtersManager.GetHtmlContent(this.editableElement);
+                        return GetHtml();
                     }
 
                     return string.Empty;
@@ -174,7 +198,7 @@ namespace OBLARIA.RadMarkupEditor
                             value = string.Empty;
                         }
 
-                        this.editableElement.innerHTML = value;
+                        SetHtml(value);
 
                         // Setting the value leaves all content selected.
                         SelectAll();
@@ -201,7 +225,7 @@ namespace OBLARIA.RadMarkupEditor
                     if (WebBrowserReadyState.Complete == this.ReadyState)
                     {
                         // "auto" shows scroll bars only when content overflows. "hidden" clips it.
-                        editableElement.style.overflow = autoScrollers ? "auto" : "hidden";
+                        ScrollBars = autoScrollers ? RichTextBoxScrollBars.Both : RichTextBoxScrollBars.None;
                     }
                 }
                 catch (Exception ex) { Messages.ShowErrorForm(ex); }
@@ -239,7 +263,7 @@ namespace OBLARIA.RadMarkupEditor
             {
                 // Each CRLF counts as one character, so lengths agree with character moves.
                 // GetRangeIndex clamps against this length.
-                return (DomDocument.body.innerText ?? "").Replace("\r\n", "\n");
+                return (base.Text ?? "").Replace("\r\n", "\n");
             }
         }
 
@@ -252,13 +276,7 @@ namespace OBLARIA.RadMarkupEditor
             {
                 try
                 {
-                    IHTMLTxtRange textRange = DomDocument.selection.createRange() as IHTMLTxtRange;
-                    if (textRange != (IHTMLTxtRange)null)
-                    {
-                        return (textRange.text ?? "").Replace("\r\n", "\n");
-                    }
-
-                    return string.Empty;
+                    return (base.SelectedText ?? "").Replace("\r\n", "\n");
                 }
                 catch (Exception ex) { Messages.ShowErrorForm(ex); return ""; }
             }
@@ -273,13 +291,7 @@ namespace OBLARIA.RadMarkupEditor
             {
                 try
                 {
-                    IHTMLTxtRange textRange = DomDocument.selection.createRange() as IHTMLTxtRange;
-                    if (textRange != (IHTMLTxtRange)null)
-                    {
-                        return this.GetRangeIndex(textRange);
-                    }
-
-                    return 0;
+                    return base.SelectionStart;
                 }
                 catch (Exception ex) { Messages.ShowErrorForm(ex); return 0; }
             }
@@ -294,22 +306,8 @@ namespace OBLARIA.RadMarkupEditor
                         return;
                     }
 
-                    int current = this.SelectionStart;
-                    if (current != value)
-                    {
-                        // move collapses the range, so the old length is re-added to keep the
-                        // selection size. For example, start 3 and length 2 with value 7 moves by
-                        // 4, then extends the end by 2.
-                        int offset = value - current;
-                        IHTMLTxtRange textRange = DomDocument.selection.createRange() as IHTMLTxtRange;
-                        if (textRange != (IHTMLTxtRange)null)
-                        {
-                            int length = this.SelectionLength;
-                            textRange.move("character", offset);
-                            textRange.moveEnd("character", length);
-                            textRange.select();
-                        }
-                    }
+                    // The selection keeps its length.
+                    base.Select(value, this.SelectionLength);
                 }
                 catch (Exception ex) { Messages.ShowErrorForm(ex); }
             }
@@ -334,18 +332,8 @@ namespace OBLARIA.RadMarkupEditor
                         return;
                     }
 
-                    int current = this.SelectionLength;
-                    if (current != value)
-                    {
-                        // Only the end moves. For example, length 5 set to 2 moves the end by -3.
-                        int offset = value - current;
-                        IHTMLTxtRange textRange = DomDocument.selection.createRange() as IHTMLTxtRange;
-                        if (textRange != (IHTMLTxtRange)null)
-                        {
-                            textRange.moveEnd("character", offset);
-                            textRange.select();
-                        }
-                    }
+                    // Only the end moves.
+                    base.SelectionLength = value;
                 }
                 catch (Exception ex) { Messages.ShowErrorForm(ex); }
             }
@@ -358,15 +346,7 @@ namespace OBLARIA.RadMarkupEditor
         {
             try
             {
-                IHTMLTxtRange textRange = DomDocument.selection.createRange() as IHTMLTxtRange;
-                if (textRange != (IHTMLTxtRange)null)
-                {
-                    while (textRange.moveStart("sentence", -1) != 0) ; /*empty loop*/
-
-                    textRange.moveStart("character", 1);
-                    while (textRange.expand("character")) ; /*empty loop*/
-                    textRange.select();
-                }
+                base.SelectAll();
             }
             catch (Exception ex) { Messages.ShowErrorForm(ex); }
         }
@@ -379,11 +359,12 @@ namespace OBLARIA.RadMarkupEditor
         {
             try
             {
-                IHTMLTxtRange textRange = DomDocument.selection.createRange() as IHTMLTxtRange;
-                textRange.pasteHTML(html);
-                // Collapsing to the end puts the caret after the pasted markup.
-                textRange.collapse(false);
-                textRange.select();
+                // Only the text of the markup goes in, a <br> as a line break; the caret ends
+                // after it.
+                StringBuilder text = new StringBuilder();
+                string spanStyle;
+                ParseHtmlRuns(html, text, null, out spanStyle);
+                base.SelectedText = text.ToString();
             }
             catch (Exception ex) { Messages.ShowErrorForm(ex); }
         }
@@ -405,12 +386,10 @@ namespace OBLARIA.RadMarkupEditor
                     return;
                 }
 
-                IHTMLTxtRange textRange = DomDocument.selection.createRange() as IHTMLTxtRange;
-                textRange.text = text;
-                // selectionOffset is counted in characters from where the range sits after the
+                base.SelectedText = text;
+                // selectionOffset is counted in characters from where the caret sits after the
                 // text is written. Negative values move backwards.
-                textRange.move("character", selectionOffset);
-                textRange.select();
+                base.Select(Math.Max(0, base.SelectionStart + selectionOffset), 0);
                 this.Focus();
             }
             catch (Exception ex) { Messages.ShowErrorForm(ex); }
@@ -431,7 +410,7 @@ namespace OBLARIA.RadMarkupEditor
                         value = string.Empty;
                     }
 
-                    this.editableElement.style.cssText = editableElementBaseStyle + value;
+                    ApplyStyle(value);
                 }
                 else
                 {
@@ -440,6 +419,274 @@ namespace OBLARIA.RadMarkupEditor
             }
             catch (Exception ex) { Messages.ShowErrorForm(ex); }
         }
+
+        #endregion
+
+        #region RichTextBox surface
+
+        private static readonly Regex htmlToken = new Regex("<(/?)([a-zA-Z0-9]*)([^>]*)>|[^<]+");
+        private static readonly Regex rtfWord = new Regex(@"\G\\([a-z]+)(-?\d+)? ?");
+        private static readonly string[] styleTags = { "strong", "em", "u" };
+        private static readonly FontStyle[] tagStyles = { FontStyle.Bold, FontStyle.Italic, FontStyle.Underline };
+
+        /// <summary>
+        /// Reads the editor's HTML: its text (a br or a further p as "\n", entities decoded) into
+        /// text, the style of each character into styles (when given), the style of the first span
+        /// into spanStyle. Returns the alignment of the first p.
+        /// </summary>
+        private static HorizontalAlignment ParseHtmlRuns(string html, StringBuilder text, System.Collections.Generic.List<FontStyle> styles, out string spanStyle)
+        {
+            HorizontalAlignment align = HorizontalAlignment.Left;
+            int[] depth = new int[styleTags.Length];
+            spanStyle = null;
+            bool firstP = true;
+            foreach (Match m in htmlToken.Matches(html ?? ""))
+            {
+                string tag = m.Groups[2].Value.ToLowerInvariant();
+                bool close = m.Groups[1].Value == "/";
+                string chars = null;
+                if (!m.Value.StartsWith("<"))
+                    chars = WebUtility.HtmlDecode(m.Value.Replace("\r", "").Replace('\n', ' '));
+                else if (tag == "br" || (tag == "p" && !close && !firstP))
+                    chars = "\n";
+                else if (tag == "b" || tag == "i")
+                    depth[tag == "b" ? 0 : 1] += close ? -1 : 1;
+                else if (Array.IndexOf(styleTags, tag) >= 0)
+                    depth[Array.IndexOf(styleTags, tag)] += close ? -1 : 1;
+                else if (tag == "p" && !close)
+                {
+                    firstP = false;
+                    string value = Regex.Match(m.Groups[3].Value, @"align\s*=\s*[""']?(\w+)", RegexOptions.IgnoreCase).Groups[1].Value.ToLowerInvariant();
+                    align = value == "center" ? HorizontalAlignment.Center : value == "right" ? HorizontalAlignment.Right : HorizontalAlignment.Left;
+                }
+                else if (tag == "span" && !close && spanStyle == null)
+                    spanStyle = ParseHtml.GetSpanStyle(m.Value);
+
+                if (chars == null)
+                    continue;
+                text.Append(chars);
+                FontStyle style = FontStyle.Regular;
+                for (int i = 0; i < styleTags.Length; i++)
+                    if (depth[i] > 0) style |= tagStyles[i];
+                for (int i = 0; styles != null && i < chars.Length; i++)
+                    styles.Add(style);
+            }
+            return align;
+        }
+
+        /// <summary>
+        /// Shows the HTML: its text with its runs and alignment, in the span's font and colour.
+        /// </summary>
+        private void SetHtml(string html)
+        {
+            StringBuilder text = new StringBuilder();
+            System.Collections.Generic.List<FontStyle> styles = new System.Collections.Generic.List<FontStyle>();
+            string spanStyle;
+            HorizontalAlignment align = ParseHtmlRuns(html, text, styles, out spanStyle);
+            ApplyStyle(spanStyle);
+            base.Text = text.ToString();
+            // On Mono the text keeps the old formatting, so all of it is set again.
+            base.Select(0, TextLength);
+            SelectionFont = new Font(Font, FontStyle.Regular);
+            SelectionColor = ForeColor;
+            SelectionAlignment = align;
+            SetStyles(styles.ToArray(), 0, styles.Count, FontStyle.Regular, FontStyle.Regular);
+        }
+
+        /// <summary>
+        /// Gives each run of equal styles in [start, start + length) its style, with add set and
+        /// remove cleared.
+        /// </summary>
+        private void SetStyles(FontStyle[] styles, int start, int length, FontStyle add, FontStyle remove)
+        {
+            for (int i = start, end; i < start + length; i = end)
+            {
+                for (end = i; end < start + length && styles[end] == styles[i]; end++) ;
+                base.Select(i, end - i);
+                SelectionFont = new Font(Font, (styles[i] | add) & ~remove);
+            }
+        }
+
+        /// <summary>
+        /// Takes the family, size and colour of a CSS style such as the span's.
+        /// </summary>
+        private void ApplyStyle(string style)
+        {
+            if (string.IsNullOrEmpty(style))
+                return;
+            string family = ParseHtml.GetFontFamily(style);
+            float size = ParseHtml.GetFontSizeFloat(style, 1);
+            Font = new Font(family != "" ? family : Font.FontFamily.Name, size > 0 ? size : Font.SizeInPoints);
+            string color = ParseHtml.GetFontColor(style);
+            if (color != "")
+                ForeColor = ColorTranslator.FromHtml(color);
+        }
+
+        /// <summary>
+        /// Writes the content as the editor's HTML: [p align] span, strong/em/u runs, br, and
+        /// &lt; &gt; &amp;nbsp; escaped (&amp; stays as it is).
+        /// </summary>
+        private string GetHtml()
+        {
+            string text = Text;
+            FontStyle[] styles = GetStyles(text);
+            HorizontalAlignment align = SelectionAlignment;
+            StringBuilder html = new StringBuilder();
+            if (align != HorizontalAlignment.Left)
+                html.Append("<p align=\"" + (align == HorizontalAlignment.Center ? "center" : "right") + "\">");
+            html.Append("<span style=\"font-family: " + Font.FontFamily.Name + "; font-size: " + Font.SizeInPoints.ToString(CultureInfo.InvariantCulture)
+                + "pt; color: #" + (ForeColor.ToArgb() & 0xFFFFFF).ToString("x6") + "\">");
+            System.Collections.Generic.List<int> open = new System.Collections.Generic.List<int>();
+            for (int i = 0; i <= text.Length; i++)
+            {
+                if (i < text.Length && text[i] == '\n')
+                {
+                    html.Append("<br />");
+                    continue;
+                }
+                FontStyle style = i < text.Length ? styles[i] : FontStyle.Regular;
+                // Closes from the innermost tag down to the first one this character has not.
+                int keep = 0;
+                while (keep < open.Count && (style & tagStyles[open[keep]]) != 0) keep++;
+                for (int k = open.Count - 1; k >= keep; k--)
+                {
+                    html.Append("</" + styleTags[open[k]] + ">");
+                    open.RemoveAt(k);
+                }
+                for (int k = 0; k < styleTags.Length && i < text.Length; k++)
+                {
+                    if ((style & tagStyles[k]) != 0 && !open.Contains(k))
+                    {
+                        html.Append("<" + styleTags[k] + ">");
+                        open.Add(k);
+                    }
+                }
+                if (i < text.Length)
+                    html.Append(text[i] == '<' ? "&lt;" : text[i] == '>' ? "&gt;" : text[i] == '\u00A0' ? "&nbsp;" : text[i].ToString());
+            }
+            html.Append("</span>");
+            if (align != HorizontalAlignment.Left)
+                html.Append("</p>");
+            return html.ToString();
+        }
+
+        /// <summary>
+        /// The style of each character of text, read from Rtf: Mono's SelectionFont misreports the
+        /// last character, while its Rtf follows what is drawn. The characters come from text,
+        /// because Mono's Rtf leaves \ { } unescaped and writes characters above 127 as \\'hex.
+        /// </summary>
+        private FontStyle[] GetStyles(string text)
+        {
+            FontStyle[] styles = new FontStyle[text.Length];
+            FontStyle style = FontStyle.Regular;
+            string rtf = Rtf;
+            int k = Math.Max(0, rtf.IndexOf("\\pard")), t = 0;
+            while (k < rtf.Length && t < text.Length)
+            {
+                Match word = rtfWord.Match(rtf, k);
+                if (rtf[k] == '\r' || rtf[k] == '\n')
+                    k++;
+                else if (word.Success && text[t] != '\\')
+                {
+                    FontStyle wordStyle = word.Groups[1].Value == "b" ? FontStyle.Bold : word.Groups[1].Value == "i" ? FontStyle.Italic
+                        : word.Groups[1].Value.StartsWith("ul") ? FontStyle.Underline : FontStyle.Regular;
+                    bool off = word.Groups[2].Value == "0" || word.Groups[1].Value == "ulnone";
+                    style = off ? style & ~wordStyle : style | wordStyle;
+                    if ((word.Groups[1].Value == "par" || word.Groups[1].Value == "line") && text[t] == '\n')
+                        styles[t++] = style;
+                    k += word.Length;
+                }
+                else
+                {
+                    k = text[t] > 127 ? rtf.IndexOf('\'', k) + 1 + ((int)text[t]).ToString("X").Length : k + 1;
+                    styles[t++] = style;
+                }
+            }
+            return styles;
+        }
+
+        private static FontStyle StyleOf(string cmdID)
+        {
+            return cmdID == "Bold" ? FontStyle.Bold : cmdID == "Italic" ? FontStyle.Italic : cmdID == "Underline" ? FontStyle.Underline : FontStyle.Regular;
+        }
+
+        /// <summary>
+        /// The HorizontalAlignment of a Justify command (Left 0, Right 1, Center 2), or -1.
+        /// </summary>
+        private static int AlignmentOf(string cmdID)
+        {
+            return Array.IndexOf(new string[] { "JustifyLeft", "JustifyRight", "JustifyCenter" }, cmdID);
+        }
+
+        /// <summary>
+        /// Whether every character of the selection (at a caret, the one before it) has the style.
+        /// </summary>
+        private bool HasStyle(FontStyle style)
+        {
+            string text = Text;
+            FontStyle[] styles = GetStyles(text);
+            int start = base.SelectionStart, length = base.SelectionLength;
+            if (length == 0 && start > 0)
+            {
+                start--;
+                length = 1;
+            }
+            bool any = false;
+            for (int i = start; i < start + length && i < text.Length; i++)
+            {
+                if (text[i] == '\n')
+                    continue;
+                if ((styles[i] & style) == 0)
+                    return false;
+                any = true;
+            }
+            return any;
+        }
+
+        /// <summary>
+        /// Bold, Italic and Underline turn the style on for the selected text, or off when all of it
+        /// has it; the Justify commands align all the text (the page draws one alignment).
+        /// </summary>
+        bool IHTMLDocument2.execCommand(string cmdID, bool showUI, object value)
+        {
+            int start = base.SelectionStart, length = base.SelectionLength;
+            FontStyle style = StyleOf(cmdID);
+            if (style != FontStyle.Regular)
+            {
+                bool on = !HasStyle(style);
+                SetStyles(GetStyles(Text), start, length, on ? style : FontStyle.Regular, on ? FontStyle.Regular : style);
+            }
+            else if (AlignmentOf(cmdID) >= 0)
+            {
+                base.Select(0, TextLength);
+                SelectionAlignment = (HorizontalAlignment)AlignmentOf(cmdID);
+            }
+            else
+                return false;
+            base.Select(start, length);
+            return true;
+        }
+
+        bool IHTMLDocument2.queryCommandEnabled(string cmdID)
+        {
+            return StyleOf(cmdID) != FontStyle.Regular || AlignmentOf(cmdID) >= 0;
+        }
+
+        object IHTMLDocument2.queryCommandValue(string cmdID)
+        {
+            if (StyleOf(cmdID) != FontStyle.Regular)
+                return HasStyle(StyleOf(cmdID));
+            if (AlignmentOf(cmdID) >= 0)
+                return SelectionAlignment == (HorizontalAlignment)AlignmentOf(cmdID);
+            return null;
+        }
+
+        // The RichTextBox has no DOM, no undo labels and no title.
+        IHTMLElement IHTMLDocument2.body { get { throw new NotSupportedException(); } }
+        IHTMLSelectionObject IHTMLDocument2.selection { get { throw new NotSupportedException(); } }
+        string IHTMLDocument2.title { get { throw new NotSupportedException(); } }
+        IHTMLElement IHTMLDocument2.createElement(string eTag) { throw new NotSupportedException(); }
+        string IHTMLDocument2.queryCommandText(string cmdID) { throw new NotSupportedException(); }
 
         #endregion
 
@@ -522,16 +769,9 @@ namespace OBLARIA.RadMarkupEditor
                 if (disposing && !this.disposed)
                 {
                     this.disposed = true;
-                    if (null != Document)
-                    {
-                        Document.Focusing -= this.OnDocumentFocusing;
-                        if (null != Document.Body)
-                        {
-                            Document.Body.Click -= this.OnBodyInteraction;
-                            Document.Body.DoubleClick -= this.OnBodyInteraction;
-                            Document.Body.KeyUp -= this.OnBodyInteraction;
-                        }
-                    }
+                    this.Click -= this.OnBodyInteraction;
+                    this.DoubleClick -= this.OnBodyInteraction;
+                    this.KeyUp -= this.OnBodyInteraction;
 
                     this.domDocument = null;
                     this.filtersManager.Clear();

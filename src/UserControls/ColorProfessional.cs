@@ -14,7 +14,7 @@ namespace OBLARIA.UserControls
     /// <summary>
     /// Professional color panel that exposes its current color as SelectedHslColor.
     /// </summary>
-    public class ColorProfessional : ProfessionalColors
+    public class ColorProfessional : Telerik.WinControls.UI.RadColorPicker.ProfessionalColors
     {
         private System.ComponentModel.IContainer components;
 

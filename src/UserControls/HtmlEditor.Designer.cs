@@ -403,8 +403,6 @@ namespace OBLARIA.UserControls
 
                 designView.DocumentCompleted +=
                     new System.Windows.Forms.WebBrowserDocumentCompletedEventHandler(designView_DocumentCompleted);
-
-                designView.WebBrowserShortcutsEnabled = false;
             }
             catch (Exception ex)
             {
@@ -434,16 +432,10 @@ namespace OBLARIA.UserControls
         {
             try
             {
-                if (designView.Document != null)
-                {
-                    if (designView.Document.Body != null)
-                    {
-                        designView.Document.Body.KeyUp += new System.Windows.Forms.HtmlElementEventHandler(UpdateText);
-                        designView.Document.Body.DragEnd += new System.Windows.Forms.HtmlElementEventHandler(UpdateText);
-                        designView.Document.Body.KeyPress += new System.Windows.Forms.HtmlElementEventHandler(Body_KeyPress);
-                    }
-                    designView.Document.AttachEventHandler("onselectionchange", new EventHandler(UpdateToolbar));
-                }
+                designView.KeyUp += new System.Windows.Forms.KeyEventHandler(UpdateText);
+                designView.MouseUp += new System.Windows.Forms.MouseEventHandler(UpdateText);
+                designView.KeyPress += new System.Windows.Forms.KeyPressEventHandler(Body_KeyPress);
+                designView.SelectionChanged += new EventHandler(UpdateToolbar);
 
                 LoadFontNames();
 
@@ -681,7 +673,7 @@ namespace OBLARIA.UserControls
             }
         }
 
-        private void UpdateText(object sender, System.Windows.Forms.HtmlElementEventArgs e)
+        private void UpdateText(object sender, EventArgs e)
         {
             try
             {
@@ -732,8 +724,7 @@ namespace OBLARIA.UserControls
         {
             try
             {
-                IHTMLElement ele = (IHTMLElement)((IHTMLDOMNode)designView.DomDocument.body).firstChild;
-                if (string.IsNullOrEmpty(ele.innerText))
+                if (string.IsNullOrEmpty(designView.Text))
                 {
                     int index = html.IndexOf(">");
                     if (index != -1)
@@ -741,12 +732,7 @@ namespace OBLARIA.UserControls
                         html = html.Insert(index + 1, " ");
                     }
 
-                    IHTMLTxtRange textRange = designView.DomDocument.selection.createRange() as IHTMLTxtRange;
-                    if (textRange != null)
-                    {
-                        textRange.moveToElementText(ele);
-                        textRange.select();
-                    }
+                    designView.SelectAll();
                 }
             }
             catch (Exception ex)
@@ -823,14 +809,13 @@ namespace OBLARIA.UserControls
             }
         }
 
-        private void Body_KeyPress(object sender, System.Windows.Forms.HtmlElementEventArgs e)
+        private void Body_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
             try
             {
-                if (e.KeyPressedCode == 13)
+                if (e.KeyChar == 13)
                 {
-                    e.BubbleEvent = false;
-                    e.ReturnValue = false;
+                    e.Handled = true;
                     newLine.Execute();
                     UpdateText();
                 }

@@ -1,0 +1,4 @@
+// Namespace imported by Forms/FormColor.cs; nothing from it is used.
+namespace OBLARIA.App_Code.ExtendedMethods
+{
+}

@@ -1,0 +1,126 @@
+using System;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using OBLARIA.App_Code;
+using OBLARIA.Components;
+using OBLARIA.Forms;
+using OBLARIA.RadMarkupEditor;
+using OBLARIA.UserControls;
+using Xunit;
+
+namespace OBLARIA.Tests
+{
+    /// <summary>
+    /// Add Text / edit text: FormText and HtmlEditor, whose design view is a RichTextBox on Mono.
+    /// </summary>
+    public class TextTests
+    {
+        const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+        static object Get(object o, string name)
+        {
+            return o.GetType().GetField(name, Any).GetValue(o);
+        }
+
+        static object Call(object o, string name, params object[] args)
+        {
+            return o.GetType().GetMethod(name, Any).Invoke(o, args);
+        }
+
+        /// <summary>Types as the keyboard does: the text replaces the selection, then KeyUp.</summary>
+        static void Type(DesignView design, string text)
+        {
+            ((RichTextBox)design).SelectedText = text;
+            Call(design, "OnKeyUp", new KeyEventArgs(Keys.A));
+        }
+
+        /// <summary>An HtmlEditor on a shown form, as FormText holds it.</summary>
+        static T WithEditor<T>(Func<HtmlEditor, DesignView, T> f)
+        {
+            return Ui.Do(() =>
+            {
+                using (Form form = new Form())
+                {
+                    HtmlEditor editor = new HtmlEditor { Dock = DockStyle.Fill };
+                    form.Controls.Add(editor);
+                    form.Show();
+                    return f(editor, (DesignView)Get(editor, "designView"));
+                }
+            });
+        }
+
+        [Fact]
+        public void AddTextTypesStylesAndReopens()
+        {
+            ViewControl view = (ViewControl)Get(Ui.Main, "cView");
+            ViewPageText text = Ui.Do(() =>
+            {
+                if (view.ePage == null) view.AddDefaultTemplate();
+                Call(view, "ShowFormText", null, null);
+                FormText form = (FormText)Get(view, "formText");
+                HtmlEditor editor = (HtmlEditor)Get(form, "cEditor");
+                DesignView design = (DesignView)Get(editor, "designView");
+                Type(design, "Hello world");
+                design.Select(6, 5);
+                Call(editor, "cBtnBold_Click", null, EventArgs.Empty);
+                Call(editor, "cBtnCenter_Click", null, EventArgs.Empty);
+                editor.cCboFontSize.SelectedItem = editor.cCboFontSize.FindItemExact("24");
+                Call(editor, "cBtnFontColor_ColorChanged", Color.FromArgb(200, 0, 0), false);
+                return form.eText;
+            });
+            Assert.Equal("<html><p align=\"center\"><span style=\"font-family: arial; font-size: 24pt; color: #C80000\">Hello <strong>world</strong></span></p></html>", text.html);
+            Ui.Pump(2000);
+            Assert.True(Ui.Do(() => text.StreamMain != null && text.StreamMain.Width > 0));
+
+            // Closed and opened again (a double-click), the editor shows the same text and runs.
+            string shown = Ui.Do(() =>
+            {
+                FormText form = (FormText)Get(view, "formText");
+                form.Visible = false;
+                Call(view, "ShowFormText", text, null);
+                DesignView design = (DesignView)Get(Get(form, "cEditor"), "designView");
+                return design.Text + "|" + design.Value;
+            });
+            Assert.Equal("Hello world|<p align=\"center\"><span style=\"font-family: " + SystemFonts.MessageBoxFont.FontFamily.Name
+                + "; font-size: 12pt; color: #000000\">Hello <strong>world</strong></span></p>", shown);
+        }
+
+        [Fact]
+        public void DesignViewReadsAndWritesRunsBreaksAlignmentAndEscapes()
+        {
+            string result = WithEditor((editor, design) =>
+            {
+                design.Value = "<html><p align=\"right\"><span style=\"font-family: DejaVu Serif; font-size: 20pt; color: #ff0000\">a<b>b<i>c</i></b><u>d</u><br>1 &lt; 2 &amp; 3 &gt; 0</span></p></html>";
+                string read = design.Text + "|" + design.Value;
+                // Bold over a partly bold range sets it on all of it, a second time takes it off.
+                design.Select(0, 3);
+                Call(editor, "cBtnBold_Click", null, EventArgs.Empty);
+                string bold = design.Value;
+                Call(editor, "cBtnBold_Click", null, EventArgs.Empty);
+                Call(editor, "cBtnLeft_Click", null, EventArgs.Empty);
+                return read + "|" + bold + "|" + design.Value;
+            });
+            string span = "<span style=\"font-family: DejaVu Serif; font-size: 20pt; color: #ff0000\">";
+            Assert.Equal("abcd\n1 < 2 & 3 > 0"
+                + "|<p align=\"right\">" + span + "a<strong>b<em>c</em></strong><u>d</u><br />1 &lt; 2 & 3 &gt; 0</span></p>"
+                + "|<p align=\"right\">" + span + "<strong>ab<em>c</em></strong><u>d</u><br />1 &lt; 2 & 3 &gt; 0</span></p>"
+                + "|" + span + "ab<em>c</em><u>d</u><br />1 &lt; 2 & 3 &gt; 0</span>", result);
+        }
+
+        [Fact]
+        public void EmptiedTextKeepsItsStyledSpanWithASpace()
+        {
+            string sent = WithEditor((editor, design) =>
+            {
+                string html = null;
+                editor.HtmlChanged += h => html = h;
+                editor.Value = "<html><span style=\"font-family: DejaVu Sans; font-size: 20pt; color: #00ff00\">x</span></html>";
+                design.SelectAll();
+                Type(design, "");
+                return html;
+            });
+            Assert.Equal("<html><span style=\"font-family: DejaVu Sans; font-size: 20pt; color: #00ff00\"> </span></html>", sent);
+        }
+    }
+}
