@@ -1,6 +1,10 @@
+using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
 using OBLARIA.App_Code;
 using OBLARIA.Components;
 using Xunit;
@@ -25,24 +29,33 @@ namespace OBLARIA.Tests
         static ViewControl NewPage(out ViewPagePhoto photo, out ViewPageText text)
         {
             ViewControl cView = Ui.Main.cView;
-            cView.undo.bDocumentChanged = false;
-            cView.AddDefaultTemplate();
-            Bitmap bm = Picture(Color.Blue, Color.Red);
-            cView.DropObjectRandom(new ViewDropInfo { path = "", size = bm.Size, StreamMain = new BitmapStream(bm, true), objectType = typeof(ViewPagePhoto) });
-            text = cView.AddText();
-            photo = null;
-            foreach (ViewPageObject o in cView.ePage.Children)
-                if (o is ViewPagePhoto) photo = (ViewPagePhoto)o;
+            Ui.Pump(1000); // the start-up (splash, default page) finishes first
+            ViewPagePhoto p = null; ViewPageText t = null;
+            Ui.Do(() =>
+            {
+                cView.undo.bDocumentChanged = false;
+                cView.AddDefaultTemplate();
+                Bitmap bm = Picture(Color.Blue, Color.Red);
+                cView.DropObjectRandom(new ViewDropInfo { path = "", size = bm.Size, StreamMain = new BitmapStream(bm, true), objectType = typeof(ViewPagePhoto) });
+                t = cView.AddText();
+                foreach (ViewPageObject o in cView.ePage.Children)
+                    if (o is ViewPagePhoto) p = (ViewPagePhoto)o;
+            });
+            // AddText leaves a background render going, which calls back into the UI thread. It is
+            // stopped with the UI thread free, then the page is drawn at once.
+            while (Ui.Do(() => cView.viewThreadImage.StopGentle(false))) Ui.Pump(50);
+            Ui.Do(() => cView.StartImageThread(false, true));
+            photo = p; text = t;
             return cView;
         }
 
         [Fact]
         public void ProjectFileBringsBackPhotoTextAndShadows()
         {
+            ViewPagePhoto photo; ViewPageText text;
+            ViewControl cView = NewPage(out photo, out text);
             Ui.Do(() =>
             {
-                ViewPagePhoto photo; ViewPageText text;
-                ViewControl cView = NewPage(out photo, out text);
                 ViewPageShadow shadow = photo.eShadow;
                 shadow.distance = 0.1f; shadow.angle = 90; shadow.color = Color.Red; shadow.blur = 0.05f;
                 shadow.SetShadowBounds(false);
@@ -73,30 +86,43 @@ namespace OBLARIA.Tests
                 Assert.Equal(html, text2.html);
                 Assert.Equal(textShadowVisibility, text2.eShadow.Visibility);
                 Bitmap after = cView.GetThumbnail(new Size(200, 200));
+                // Shown the same: only the edges of the re-laid-out text may differ a little.
                 Assert.Equal(before.Size, after.Size);
-                for (int x = 0; x < before.Width; x += 7)
-                    for (int y = 0; y < before.Height; y += 7)
-                        Assert.Equal(before.GetPixel(x, y), after.GetPixel(x, y));
+                int differ = 0;
+                for (int x = 0; x < before.Width; x++)
+                    for (int y = 0; y < before.Height; y++)
+                    {
+                        Color a = before.GetPixel(x, y), b = after.GetPixel(x, y);
+                        if (Math.Max(Math.Abs(a.R - b.R), Math.Max(Math.Abs(a.G - b.G), Math.Abs(a.B - b.B))) > 64) differ++;
+                    }
+                Assert.True(differ < before.Width * before.Height / 100, differ + " pixels differ");
             });
         }
 
-        [Fact]
-        public void UndoPutsAMovedPhotoAndItsShadowBack()
+        static void Mouse(ViewControl cView, string name, Point pt)
         {
+            typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(cView, new object[] { new MouseEventArgs(MouseButtons.Left, 1, pt.X, pt.Y, 0) });
+        }
+
+        [Fact]
+        public void UndoPutsAPhotoMovedWithTheMouseBack()
+        {
+            ViewPagePhoto photo; ViewPageText text;
+            ViewControl cView = NewPage(out photo, out text);
             Ui.Do(() =>
             {
-                ViewPagePhoto photo; ViewPageText text;
-                ViewControl cView = NewPage(out photo, out text);
                 Rectangle start = photo.Bounds, shadowStart = photo.eShadow.Bounds;
                 cView.NewSelection(photo, true, false);
-                cView.undo.AddSelected(UndoType.Move);
-                ViewSelect eSelect = cView.GetFirstSelection();
-                eSelect.OnMouseDownControl(new DragStartInfo());
-                eSelect.DragElement(new Point(40, 30));
-                eSelect.OnMouseUpControl();
-                cView.undo.Complete();
+                Rectangle r = photo.ControlBoundingRectangle;
+                Point from = new Point(r.X + r.Width / 2, r.Y + r.Height / 2), to = new Point(from.X + 30, from.Y + 20);
+                Thread.Sleep(SystemInformation.DoubleClickTime + 50); // not the second click of a double click
+                Mouse(cView, "OnMouseDown", from);
+                Mouse(cView, "OnMouseMove", to);
+                Mouse(cView, "OnMouseUp", to);
                 Rectangle moved = photo.Bounds;
                 Assert.NotEqual(start, moved);
+                Assert.Equal(moved.X - start.X, photo.eShadow.Bounds.X - shadowStart.X);
 
                 cView.undo.Undo();
                 Assert.Equal(start, photo.Bounds);
@@ -126,6 +152,7 @@ namespace OBLARIA.Tests
         {
             ViewPagePhoto photo = new ViewPagePhoto(null, true);
             photo.eShadow.color = Color.Red;
+            photo.eShadow.blur = 0.1f;
             Bitmap main = Picture(Color.Blue, Color.Transparent), shadow = null, before = null;
             ViewPageShadow.CreateShadowImage(photo, main, ref shadow, ref before);
             Assert.Equal(Color.Red.ToArgb(), before.GetPixel(5, 10).ToArgb());

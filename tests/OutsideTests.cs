@@ -46,6 +46,7 @@ namespace OBLARIA.Tests
         public void Dispose()
         {
             if (server != null) { server.Kill(); server.WaitForExit(); }
+            Ui.Do(() => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != main && f.Visible).ToArray()) f.Close(); });
             Directory.Delete(outbox, true);
         }
 
@@ -70,7 +71,10 @@ namespace OBLARIA.Tests
         void Click(object form, string name)
         {
             object item = Field(form, name);
-            main.BeginInvoke((MethodInvoker)(() => item.GetType().GetMethod("PerformClick", Type.EmptyTypes).Invoke(item, null)));
+            System.Reflection.MethodInfo click = item is Control
+                ? typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                : item.GetType().GetMethod("PerformClick", Type.EmptyTypes);
+            main.BeginInvoke((MethodInvoker)(() => click.Invoke(item, click.GetParameters().Length == 0 ? null : new object[] { EventArgs.Empty })));
         }
 
         static T WaitForm<T>(Func<Form, bool> match) where T : Form
@@ -80,7 +84,7 @@ namespace OBLARIA.Tests
                 Form f = Ui.Do(() => Application.OpenForms.Cast<Form>().ToArray().FirstOrDefault(x => x.Visible && match(x)));
                 if (f != null) return (T)f;
             }
-            throw new TimeoutException("open: " + string.Join(", ", Ui.Do(() => Application.OpenForms.Cast<Form>().Select(x => x.GetType().Name + " '" + x.Text + "'").ToArray())));
+            throw new TimeoutException("open: " + string.Join(", ", Ui.Do(() => Application.OpenForms.Cast<Form>().Select(x => x is FormError ? "FormError: " + ((FormError)x).eX.Message : x.GetType().Name + " '" + x.Text + "'").ToArray())));
         }
 
         /// <summary>Waits for a message box, closes it and returns its caption.</summary>
@@ -147,6 +151,22 @@ namespace OBLARIA.Tests
             Assert.Equal("Error Report Sent", Box());
             string call = File.ReadAllText(Stored(outbox, "*ReportError.txt"));
             Assert.Contains(",Trial\nmessage: Disk is full", call);
+        }
+
+        /// <summary>Needs cupsd with a cups-pdf queue as default printer; cups-pdf writes ~/PDF/*.pdf.</summary>
+        [Fact]
+        public void PrintWritesThePageToPdf()
+        {
+            string pdfs = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+            DateTime start = DateTime.Now.AddSeconds(-1);
+            Click(main, "menuPrint");
+            Click(WaitForm<FormPrint>(f => f is FormPrint), "cBtnPrint");
+            string pdf = null;
+            for (int i = 0; i < 300 && pdf == null; i++, Thread.Sleep(100))
+                pdf = Directory.Exists(pdfs) ? new DirectoryInfo(pdfs).GetFiles("*.pdf").Where(f => f.LastWriteTime > start && f.Length > 0).Select(f => f.FullName).FirstOrDefault() : null;
+            string text = File.ReadAllText(pdf);
+            Assert.StartsWith("%PDF", text);
+            Assert.Contains("/Image", text);
         }
 
         [Fact]

@@ -53,7 +53,12 @@ namespace OBLARIA.Tests
         [Fact]
         public void AddTextTypesStylesAndReopens()
         {
-            ViewControl view = (ViewControl)Get(Ui.Main, "cView");
+            FormMain main = Ui.Main;
+            // The main window loads its page once the splash has faded.
+            for (int i = 0; i < 50 && !Ui.Do(() => ((Form)Get(main, "splash")).IsDisposed); i++)
+                Ui.Pump(100);
+            ViewControl view = (ViewControl)Get(main, "cView");
+            string html = null;
             ViewPageText text = Ui.Do(() =>
             {
                 if (view.ePage == null) view.AddDefaultTemplate();
@@ -67,17 +72,32 @@ namespace OBLARIA.Tests
                 Call(editor, "cBtnCenter_Click", null, EventArgs.Empty);
                 editor.cCboFontSize.SelectedItem = editor.cCboFontSize.FindItemExact("24");
                 Call(editor, "cBtnFontColor_ColorChanged", Color.FromArgb(200, 0, 0), false);
+                html = form.eText.html;
                 return form.eText;
             });
-            Assert.Equal("<html><p align=\"center\"><span style=\"font-family: arial; font-size: 24pt; color: #C80000\">Hello <strong>world</strong></span></p></html>", text.html);
-            Ui.Pump(2000);
-            Assert.True(Ui.Do(() => text.StreamMain != null && text.StreamMain.Width > 0));
+            Assert.Equal("<html><p align=\"center\"><span style=\"font-family: arial; font-size: 24pt; color: #C80000\">Hello <strong>world</strong></span></p></html>", html);
+            // The page draws the text in its colour (the image thread redraws it).
+            Func<bool> red = () => Ui.Do(() =>
+            {
+                try
+                {
+                    Bitmap bm = text.StreamMain == null ? null : text.StreamMain.Bitmap;
+                    for (int x = 0; bm != null && x < bm.Width; x++)
+                        for (int y = 0; y < bm.Height; y++)
+                            if (bm.GetPixel(x, y).A > 200 && bm.GetPixel(x, y).R > 150 && bm.GetPixel(x, y).G < 60)
+                                return true;
+                }
+                catch (ArgumentException) { } // replaced by the image thread while read
+                return false;
+            });
+            for (int i = 0; i < 50 && !red(); i++)
+                Ui.Pump(200);
+            Assert.True(red());
 
-            // Closed and opened again (a double-click), the editor shows the same text and runs.
+            // Opened again (a double-click on the text), the editor shows the same text and runs.
             string shown = Ui.Do(() =>
             {
                 FormText form = (FormText)Get(view, "formText");
-                form.Visible = false;
                 Call(view, "ShowFormText", text, null);
                 DesignView design = (DesignView)Get(Get(form, "cEditor"), "designView");
                 return design.Text + "|" + design.Value;
@@ -99,13 +119,16 @@ namespace OBLARIA.Tests
                 string bold = design.Value;
                 Call(editor, "cBtnBold_Click", null, EventArgs.Empty);
                 Call(editor, "cBtnLeft_Click", null, EventArgs.Empty);
+                // Enter goes through the new-line command.
+                design.Select(1, 0);
+                Call(design, "OnKeyPress", new KeyPressEventArgs('\r'));
                 return read + "|" + bold + "|" + design.Value;
             });
             string span = "<span style=\"font-family: DejaVu Serif; font-size: 20pt; color: #ff0000\">";
             Assert.Equal("abcd\n1 < 2 & 3 > 0"
                 + "|<p align=\"right\">" + span + "a<strong>b<em>c</em></strong><u>d</u><br />1 &lt; 2 & 3 &gt; 0</span></p>"
                 + "|<p align=\"right\">" + span + "<strong>ab<em>c</em></strong><u>d</u><br />1 &lt; 2 & 3 &gt; 0</span></p>"
-                + "|" + span + "ab<em>c</em><u>d</u><br />1 &lt; 2 & 3 &gt; 0</span>", result);
+                + "|" + span + "a<br />b<em>c</em><u>d</u><br />1 &lt; 2 & 3 &gt; 0</span>", result);
         }
 
         [Fact]

@@ -20,10 +20,11 @@ namespace OBLARIA.Tests
         {
             Environment.SetEnvironmentVariable("MONO_IOMAP", "all");
             var ready = new ManualResetEvent(false);
+            Control c = null;
             var thread = new Thread(() =>
             {
-                marshal = new Control();
-                marshal.CreateControl();
+                c = new Control();
+                c.CreateControl();
                 ready.Set();
                 Application.Run();
             });
@@ -31,6 +32,7 @@ namespace OBLARIA.Tests
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             ready.WaitOne();
+            marshal = c;
         }
 
         /// <summary>Runs f on the UI thread and returns its result; an exception is thrown here.</summary>

@@ -178,7 +178,7 @@ namespace OBLARIA.App_Code
                             eThumbnail.Opacity = 1;
                             eThumbnail.ResumeLayout(false);
                             // Because of black backgorund cursor must be painted after we apply thumbnail
-                            graphics.DrawIcon(Icon.FromHandle(Cursors.Default.Handle), ptCursorRelative.X, ptCursorRelative.Y);
+                            Cursors.Default.Draw(graphics, new Rectangle(ptCursorRelative, Cursors.Default.Size));
                             // Create cursors with a transparent background and aplhablending for the thumnail
                             Cursor cursor1 = CreateCursor(bitmap, ptMouse);
                             // Repeat paining without a transparency cheating
@@ -190,7 +190,7 @@ namespace OBLARIA.App_Code
                                 bitmap3.Dispose();
                             }
                             // Draw the mouse cursor again
-                            graphics.DrawIcon(Icon.FromHandle(Cursors.Default.Handle), ptCursorRelative.X, ptCursorRelative.Y);
+                            Cursors.Default.Draw(graphics, new Rectangle(ptCursorRelative, Cursors.Default.Size));
                             // Create anothe cursor this time without a transparency
                             Cursor cursor2 = CreateCursor(bitmap, ptMouse);
                             // Discard painting bitmap

@@ -106,7 +106,8 @@ namespace OBLARIA.App_Code
                   return false;
                Cursor oldCursor = cView.TopLevelControl.Cursor;
                cView.TopLevelControl.Cursor = Cursors.WaitCursor;
-               thread.Join();
+               // The thread may be waiting in Invoke for this UI thread, so messages keep flowing.
+               while (!thread.Join(10)) Application.DoEvents();
                cView.TopLevelControl.Cursor = oldCursor;
             }
             return true;

@@ -430,7 +430,7 @@ namespace OBLARIA.Components
                 {
                     return false;
                 }
-                bmBig.Save(path, imageFormat);
+                using (System.IO.FileStream fs = System.IO.File.Create(path)) bmBig.Save(fs, imageFormat);
                 bmBig.Dispose();
                 return true;
             }

@@ -409,6 +409,7 @@ namespace OBLARIA.Forms
 				try
 				{
 					RectangleF area = printDoc.PrinterSettings.DefaultPageSettings.PrintableArea;
+					if (area.IsEmpty) { PaperSize paper = printDoc.PrinterSettings.DefaultPageSettings.PaperSize; area = new RectangleF(0, 0, paper.Width, paper.Height); }
 					// PrintableArea stays in portrait orientation, so swap the axes to match the
 					// landscape Bounds.
 					if (printDoc.PrinterSettings.DefaultPageSettings.Landscape)
@@ -632,17 +633,14 @@ namespace OBLARIA.Forms
 
 					if (cCboScale.SelectedIndex == 0)
 					{
-						// Fit turns the paper to the page's orientation. The DEVMODE round trip
-						// carries the change into the printer settings.
+						// Fit turns the paper to the page's orientation.
 						if (cView.ePage.Size.Width > cView.ePage.Size.Height)
 						{
 							printDoc.PrinterSettings.DefaultPageSettings.Landscape = true;
-							printDoc.PrinterSettings.SetHdevmode(printDoc.PrinterSettings.DefaultPageSettings.PrinterSettings.GetHdevmode());
 						}
 						else
 						{
 							printDoc.PrinterSettings.DefaultPageSettings.Landscape = false;
-							printDoc.PrinterSettings.SetHdevmode(printDoc.PrinterSettings.DefaultPageSettings.PrinterSettings.GetHdevmode());
 						}
 					}
 

@@ -92,9 +92,8 @@ namespace OBLARIA.RadMarkupEditor
         }
 
         /// <summary>
-        /// Handles document completed event
+        /// The first handle completes the "document", once.
         /// </summary>
-        /// <param name="e">System.Windows.Forms.WebBrowserDocumentCompletedEventArgs</param>
         protected override void OnHandleCreated(EventArgs e)
         {
             base.OnHandleCreated(e);
@@ -105,6 +104,10 @@ namespace OBLARIA.RadMarkupEditor
             }
         }
 
+        /// <summary>
+        /// Handles document completed event
+        /// </summary>
+        /// <param name="e">System.Windows.Forms.WebBrowserDocumentCompletedEventArgs</param>
         protected virtual void OnDocumentCompleted(WebBrowserDocumentCompletedEventArgs e)
         {
             try
@@ -539,12 +542,7 @@ namespace OBLARIA.RadMarkupEditor
             System.Collections.Generic.List<int> open = new System.Collections.Generic.List<int>();
             for (int i = 0; i <= text.Length; i++)
             {
-                if (i < text.Length && text[i] == '\n')
-                {
-                    html.Append("<br />");
-                    continue;
-                }
-                FontStyle style = i < text.Length ? styles[i] : FontStyle.Regular;
+                FontStyle style = i < text.Length && text[i] != '\n' ? styles[i] : FontStyle.Regular;
                 // Closes from the innermost tag down to the first one this character has not.
                 int keep = 0;
                 while (keep < open.Count && (style & tagStyles[open[keep]]) != 0) keep++;
@@ -562,7 +560,7 @@ namespace OBLARIA.RadMarkupEditor
                     }
                 }
                 if (i < text.Length)
-                    html.Append(text[i] == '<' ? "&lt;" : text[i] == '>' ? "&gt;" : text[i] == '\u00A0' ? "&nbsp;" : text[i].ToString());
+                    html.Append(text[i] == '\n' ? "<br />" : text[i] == '<' ? "&lt;" : text[i] == '>' ? "&gt;" : text[i] == '\u00A0' ? "&nbsp;" : text[i].ToString());
             }
             html.Append("</span>");
             if (align != HorizontalAlignment.Left)

@@ -494,15 +494,16 @@ namespace OBLARIA.UserControls
         private ArrayList GetSearchPaths(string pathFolder)
         {
             // Example: "C:\A\B" gives "C:", "C:\A", "C:\A\B". A trailing backslash is trimmed at
-            // the last character, so "C:\A\" gives "C:", "C:\A" with no duplicate.
+            // the last character, so "C:\A\" gives "C:", "C:\A" with no duplicate. With "/" as the
+            // separator, "/A/B" gives "/", "/A", "/A/B".
             var aPaths = new ArrayList();
             try
             {
-                var caRemove = new[] {'\\'};
+                var caRemove = new[] {System.IO.Path.DirectorySeparatorChar};
                 for (var i = 0; i < pathFolder.Length; i++)
                 {
-                    if (i == pathFolder.Length - 1) aPaths.Add(pathFolder.Trim(caRemove));
-                    else if (pathFolder.Substring(i, 1) == "\\") aPaths.Add(pathFolder.Substring(0, i));
+                    if (i == pathFolder.Length - 1) aPaths.Add(pathFolder.Length > 1 ? pathFolder.TrimEnd(caRemove) : pathFolder);
+                    else if (pathFolder[i] == caRemove[0]) aPaths.Add(pathFolder.Substring(0, Math.Max(i, 1)));
                 }
             }
             catch (Exception e)

@@ -106,7 +106,7 @@ namespace Telerik.WinControls.UI
             RadItem box = ColorPaint.Add(this, new RadItem());
             TextBoxElement = ColorPaint.Add(box, new RadTextBoxElement(new RadTextBoxItem(Combo)));
             ListBoxElement = ColorPaint.Add(box, new RadScrollViewer());
-            Items = new RadItemCollection();
+            Items = new PlacedItems(ListBoxElement); // items sit in the list element (Parent set: the list is realised)
         }
         public void BeginInit() { }
         public void EndInit() { }
