@@ -224,7 +224,16 @@ namespace OBLARIA.App_Code
         {
             try
             {
-                return GetRegion().IsVisible(rc);
+                // libgdiplus tests a path region on a 1-bit bitmap of at most 262144 bytes and aborts
+                // beyond it, so the test runs scaled to at most 1000 units a side.
+                RectangleF b = GetGraphicsPath().GetBounds();
+                float f = Math.Min(1f, 1000f / Math.Max(1f, Math.Max(b.Width, b.Height)));
+                using (Region r = GetRegion().Clone())
+                using (Matrix m = new Matrix(f, 0, 0, f, 0, 0))
+                {
+                    r.Transform(m);
+                    return r.IsVisible(new RectangleF(rc.X * f, rc.Y * f, rc.Width * f, rc.Height * f));
+                }
             }
             catch (Exception ex)
             {

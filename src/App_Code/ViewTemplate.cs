@@ -174,7 +174,6 @@ namespace OBLARIA.App_Code
 				eObject.Bounds = Bounds;
 				eObject.ZIndex = ZIndex;
 				eObject.AngleTransform = AngleTransform;
-				eObject.guid = guid;
 				eObject.SetStreamMain(StreamMain, false, false);
 				eObject.pathMain = _pathMain;
 				eObject.SetEffects(aEffects == null ? null : (EffectArray)aEffects.Clone(), true);

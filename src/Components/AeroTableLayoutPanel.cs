@@ -78,8 +78,10 @@ namespace OBLARIA.Components
                         // Same cell and spans as the real control, so row and column sizes add up
                         // the same way.
                         cTableTemp.SetCellPosition(ctlTemp, this.GetCellPosition(ctl));
-                        cTableTemp.SetColumnSpan(ctlTemp, this.GetColumnSpan(ctl));
-                        cTableTemp.SetRowSpan(ctlTemp, this.GetRowSpan(ctl));
+                        // Mono leaves spanning controls out of the preferred size, so the copy
+                        // holds each placeholder in its first cell only.
+                        cTableTemp.SetColumnSpan(ctlTemp, 1);
+                        cTableTemp.SetRowSpan(ctlTemp, 1);
                     }
                 }
                 this.PerformLayout();

@@ -676,11 +676,11 @@ namespace OBLARIA.Components
 					if (eObject1.AngleTransform == 0)
 					{
 						if (eObject2.AngleTransform == 0) return true;
-						if (eObject2.GetRegion().IsVisible(eObject1.Bounds)) return true;
+						if (eObject2.IsDragOver(eObject1.Bounds)) return true;
 					}
 					else if (eObject2.AngleTransform == 0)
 					{
-						if (eObject1.GetRegion().IsVisible(eObject2.Bounds)) return true;
+						if (eObject1.IsDragOver(eObject2.Bounds)) return true;
 					}
 				}
 				// This is true only when at least one of the two is unrotated. When both are

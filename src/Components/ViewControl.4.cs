@@ -541,7 +541,7 @@ namespace OBLARIA.Components
                     return;
 
                 path = dlg.FileName;
-                Properties.Settings.Default.directoryAddPhoto = path.Substring(0, path.LastIndexOf("\\")); 
+                Properties.Settings.Default.directoryAddPhoto = path.Substring(0, path.LastIndexOf(Path.DirectorySeparatorChar)); 
 
                 if (this.TopLevelControl == null)
                     return;
@@ -650,7 +650,7 @@ namespace OBLARIA.Components
                 }
 
 
-                Properties.Settings.Default.directorySaveTemplate = path.Substring(0,path.LastIndexOf("\\"));
+                Properties.Settings.Default.directorySaveTemplate = path.Substring(0,path.LastIndexOf(Path.DirectorySeparatorChar));
 
                 if (bRelativePath)
                     pathCurrentTemplate = "";
@@ -772,7 +772,7 @@ namespace OBLARIA.Components
                 else
                 {
                     pathCurrentTemplate = path;
-                    Properties.Settings.Default.directoryOpenTemplate = path.Substring(0, path.LastIndexOf("\\"));
+                    Properties.Settings.Default.directoryOpenTemplate = path.Substring(0, path.LastIndexOf(Path.DirectorySeparatorChar));
                 }
 
                 StartImageThread(false, true);

@@ -389,7 +389,7 @@ namespace OBLARIA.Components
                 if (SaveAsImage(this, sfd.FileName, Settings.Default.ImageFormat, ImageType.SaveAsImage))
                 {
                     // The directory is remembered only after a successful save.
-                    Settings.Default.directorySaveAsImage = sfd.FileName.Substring(0, sfd.FileName.LastIndexOf(@"\"));
+                    Settings.Default.directorySaveAsImage = sfd.FileName.Substring(0, sfd.FileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar));
                 }
                 else
                 {

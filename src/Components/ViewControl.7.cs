@@ -279,6 +279,9 @@ namespace OBLARIA.Components
             {
                 if (ePage == null)
                     return;
+                // An open text dialog records its text on hiding: it hides while the text is still on the page.
+                if (formText != null)
+                    formText.Visible = false;
                 StopImageThread();
                 undo.TruncateUndoData(true);
                 for (int i = ePage.Children.Count - 1; i >= 0; i--)

@@ -102,7 +102,7 @@ namespace OBLARIA.Components
 
                 // Keeps only the file name, so "C:\Collages\Trip.oblaria" becomes "Trip.oblaria". A
                 // backslash at index 0 is not cut, because the test is i > 0.
-                int i = currentTitle.LastIndexOf("\\");
+                int i = currentTitle.LastIndexOf(Path.DirectorySeparatorChar);
                 if (i > 0)
                 {
                     this.currentTitle = this.currentTitle.Substring(i + 1);

@@ -988,17 +988,17 @@ namespace OBLARIA.Forms
             {
                 //Initial load for template,background,clipart,frame,mask,effects.
                 if (cThumbTemplate.pathStart == null && (object)args.Group == ePanelTemplate)
-                    cThumbTemplate.Start(Application.StartupPath + "\\Templates", true);
+                    cThumbTemplate.Start(Path.Combine(Application.StartupPath, "Templates"), true);
                 else if (cThumbBackground.pathStart == null && (object)args.Group == ePanelBackground)
-                    cThumbBackground.Start(Application.StartupPath + "\\Backgrounds", true);
+                    cThumbBackground.Start(Path.Combine(Application.StartupPath, "Backgrounds"), true);
                 else if (cThumbClipart.pathStart == null && this.ePanelClipart.Selected)
-                    cThumbClipart.Start(Application.StartupPath + "\\Clipart", true);
+                    cThumbClipart.Start(Path.Combine(Application.StartupPath, "Clipart"), true);
                 else if (cThumbFrame.pathStart == null && this.ePanelFrame.Selected)
-                    cThumbFrame.Start(Application.StartupPath + "\\Frames", true);
+                    cThumbFrame.Start(Path.Combine(Application.StartupPath, "Frames"), true);
                 else if (cThumbMask.pathStart == null && this.ePanelMask.Selected)
-                    cThumbMask.Start(Application.StartupPath + "\\Masks", true);
+                    cThumbMask.Start(Path.Combine(Application.StartupPath, "Masks"), true);
                 else if (cThumbEffect.pathStart == null && this.ePanelEffect.Selected)
-                    cThumbEffect.Start(Application.StartupPath + "\\Effects", true);
+                    cThumbEffect.Start(Path.Combine(Application.StartupPath, "Effects"), true);
             }
             catch (Exception ex)
             {

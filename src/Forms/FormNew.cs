@@ -69,7 +69,7 @@ namespace OBLARIA.Forms
                             continue;
                         }
 
-                        string subDirName = pathSubDir.Substring(pathSubDir.LastIndexOf(@"\") + 1);
+                        string subDirName = pathSubDir.Substring(pathSubDir.LastIndexOf(Path.DirectorySeparatorChar) + 1);
                         cList.AddItem(subDirName, GetImage(pathSubDir + @"\" + subDirName + ".png"), pathSubDir);
                     }
                 }
@@ -291,7 +291,7 @@ namespace OBLARIA.Forms
 
                 try
                 {
-                    image = Image.FromFile(pathImage);
+                    image = new Bitmap(new MemoryStream(File.ReadAllBytes(pathImage)));
                 }
                 catch
                 {

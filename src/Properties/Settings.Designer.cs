@@ -76,7 +76,7 @@ namespace OBLARIA.Properties {
 
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("2550, 3300")]
+        [global::System.Configuration.DefaultSettingValueAttribute("85000, 110000")]
         public global::System.Drawing.Size pageSize {
             get { return ((global::System.Drawing.Size)(this["pageSize"])); }
             set { this["pageSize"] = value; }

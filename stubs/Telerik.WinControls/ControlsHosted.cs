@@ -349,7 +349,14 @@ namespace Telerik.WinControls.UI
         internal RadTreeNodeCollection(TreeNodeCollection nodes, RadTreeNode owner) { this.nodes = nodes; this.owner = owner; }
         public int Count { get { return nodes.Count; } }
         public RadTreeNode this[int i] { get { return (RadTreeNode)nodes[i].Tag; } }
-        public void Add(RadTreeNode n) { n.Parent = owner; nodes.Add(n.Node); }
+        public void Add(RadTreeNode n)
+        {
+            n.Parent = owner;
+            bool collapsed = owner != null && !owner.Node.IsExpanded;
+            nodes.Add(n.Node);
+            // Mono re-opens a node that was open once when a child is added: it stays collapsed, quietly
+            if (collapsed && owner.Node.IsExpanded) { RadTreeView.quiet = true; owner.Node.Collapse(); RadTreeView.quiet = false; }
+        }
         public void Clear() { nodes.Clear(); }
         public void Remove(RadTreeNode n) { nodes.Remove(n.Node); n.Parent = null; }
         public void RemoveAt(int i) { this[i].Parent = null; nodes.RemoveAt(i); }
@@ -377,7 +384,17 @@ namespace Telerik.WinControls.UI
         public RadTreeNodeCollection Nodes { get; }
         public RadTreeNode Parent { get; internal set; }
         public int Index { get { return Node.Index; } }
-        public bool Expanded { get { return Node.IsExpanded; } set { if (value) Node.Expand(); else Node.Collapse(); } }
+        public bool Expanded
+        {
+            get { return Node.IsExpanded; }
+            set
+            {
+                if (value) Node.Expand();
+                else if (Node.Nodes.Count > 0) Node.Collapse();
+                // Mono's Collapse skips a node without children: one is lent for the moment
+                else { RadTreeView.quiet = true; Node.Nodes.Add(new TreeNode()); Node.Collapse(); Node.Nodes.RemoveAt(0); RadTreeView.quiet = false; }
+            }
+        }
         public bool Selected { get { return Node.IsSelected; } set { if (value && Node.TreeView != null) Node.TreeView.SelectedNode = Node; } }
         public void Expand() { Node.Expand(); }
     }
@@ -401,18 +418,21 @@ namespace Telerik.WinControls.UI
                 if (n != null && NodeMouseDown != null) NodeMouseDown(this, new RadTreeViewMouseEventArgs((RadTreeNode)n.Tag));
             };
             tree.MouseDown += (s, e) => OnMouseDown(e);
+            tree.NodeMouseClick += (s, e) => { if (ToggleMode == ToggleMode.SingleClick && e.Button == MouseButtons.Left && e.X >= e.Node.Bounds.Left) e.Node.Toggle(); };
             tree.MouseUp += (s, e) => OnMouseUp(e);
             tree.AfterSelect += (s, e) => { if (e.Node.ImageKey != "") e.Node.SelectedImageKey = e.Node.ImageKey; };
             Controls.Add(tree);
         }
+        internal static bool quiet;
         void Changing(TreeViewCancelEventArgs e)
         {
+            if (quiet) return;
             RadTreeViewCancelEventArgs a = new RadTreeViewCancelEventArgs((RadTreeNode)e.Node.Tag);
             if (NodeExpandedChanging != null) NodeExpandedChanging(this, a);
             e.Cancel = a.Cancel;
             foreach (TreeNode n in e.Node.Nodes) SetImage((RadTreeNode)n.Tag);
         }
-        void Changed(TreeNode n) { if (NodeExpandedChanged != null) NodeExpandedChanged(this, new RadTreeViewEventArgs((RadTreeNode)n.Tag)); }
+        void Changed(TreeNode n) { if (!quiet && NodeExpandedChanged != null) NodeExpandedChanged(this, new RadTreeViewEventArgs((RadTreeNode)n.Tag)); }
         internal void SetImage(RadTreeNode n)
         {
             if (n.Image == null) { n.Node.ImageIndex = n.Node.SelectedImageIndex = 0; return; }
@@ -429,7 +449,8 @@ namespace Telerik.WinControls.UI
         }
         public RadTreeNodeCollection Nodes { get; }
         public RadTreeNode SelectedNode { get { return tree.SelectedNode == null ? null : (RadTreeNode)tree.SelectedNode.Tag; } set { tree.SelectedNode = value == null ? null : value.Node; } }
-        public ToggleMode ToggleMode { get; set; }
+        /// <summary>SingleClick: a click on a node's text opens or closes it, as on its expander.</summary>
+        public ToggleMode ToggleMode { get; set; } = ToggleMode.DoubleClick;
         public int TreeIndent { get { return tree.Indent; } set { tree.Indent = value; } }
         public int VisibleNodes { get { return tree.VisibleCount; } }
         public RadScrollBar VScrollBar { get; }
