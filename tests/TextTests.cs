@@ -28,10 +28,16 @@ namespace OBLARIA.Tests
             return o.GetType().GetMethod(name, Any).Invoke(o, args);
         }
 
-        /// <summary>Types as the keyboard does: the text replaces the selection, then KeyUp.</summary>
+        /// <summary>Types as the keyboard does: the text replaces the selection key by key (WM_CHAR), then KeyUp.</summary>
         static void Type(DesignView design, string text)
         {
-            ((RichTextBox)design).SelectedText = text;
+            if (design.SelectionLength > 0)
+                ((RichTextBox)design).SelectedText = "";
+            foreach (char c in text)
+            {
+                Message m = Message.Create(design.Handle, 0x0102, (IntPtr)c, IntPtr.Zero);
+                typeof(Control).GetMethod("WndProc", Any).Invoke(design, new object[] { m });
+            }
             Call(design, "OnKeyUp", new KeyEventArgs(Keys.A));
         }
 
@@ -129,6 +135,23 @@ namespace OBLARIA.Tests
                 + "|<p align=\"right\">" + span + "a<strong>b<em>c</em></strong><u>d</u><br />1 &lt; 2 & 3 &gt; 0</span></p>"
                 + "|<p align=\"right\">" + span + "<strong>ab<em>c</em></strong><u>d</u><br />1 &lt; 2 & 3 &gt; 0</span></p>"
                 + "|" + span + "a<br />b<em>c</em><u>d</u><br />1 &lt; 2 & 3 &gt; 0</span>", result);
+        }
+
+        [Fact]
+        public void BoldAtACaretStylesWhatIsTypedNext()
+        {
+            string value = WithEditor((editor, design) =>
+            {
+                design.Value = "<span style=\"font-family: DejaVu Sans; font-size: 20pt; color: #000000\">x</span>";
+                design.SelectAll();
+                Type(design, "Hello ");
+                Call(editor, "cBtnBold_Click", null, EventArgs.Empty);
+                Type(design, "there");
+                Call(editor, "cBtnBold_Click", null, EventArgs.Empty);
+                Type(design, " big");
+                return design.Value;
+            });
+            Assert.Equal("<span style=\"font-family: DejaVu Sans; font-size: 20pt; color: #000000\">Hello <strong>there</strong> big</span>", value);
         }
 
         [Fact]

@@ -309,8 +309,9 @@ namespace OBLARIA.RadMarkupEditor
                         return;
                     }
 
-                    // The selection keeps its length.
-                    base.Select(value, this.SelectionLength);
+                    // The selection keeps its length. Moving the caret drops the style set for typing.
+                    if (base.SelectionStart != value)
+                        base.Select(value, this.SelectionLength);
                 }
                 catch (Exception ex) { Messages.ShowErrorForm(ex); }
             }
@@ -336,7 +337,8 @@ namespace OBLARIA.RadMarkupEditor
                     }
 
                     // Only the end moves.
-                    base.SelectionLength = value;
+                    if (this.SelectionLength != value)
+                        base.SelectionLength = value;
                 }
                 catch (Exception ex) { Messages.ShowErrorForm(ex); }
             }
@@ -642,18 +644,17 @@ namespace OBLARIA.RadMarkupEditor
         }
 
         /// <summary>
-        /// Bold, Italic and Underline turn the style on for the selected text, or off when all of it
-        /// has it; the Justify commands align all the text (the page draws one alignment).
+        /// Bold, Italic and Underline turn the style on for the selected text (at a caret, for the text
+        /// typed next), or off when all of it has it; the Justify commands align all the text (the page draws one alignment).
         /// </summary>
         bool IHTMLDocument2.execCommand(string cmdID, bool showUI, object value)
         {
             int start = base.SelectionStart, length = base.SelectionLength;
             FontStyle style = StyleOf(cmdID);
+            FontStyle[] styles = GetStyles(Text);
+            bool on = !HasStyle(style);
             if (style != FontStyle.Regular)
-            {
-                bool on = !HasStyle(style);
-                SetStyles(GetStyles(Text), start, length, on ? style : FontStyle.Regular, on ? FontStyle.Regular : style);
-            }
+                SetStyles(styles, start, length, on ? style : FontStyle.Regular, on ? FontStyle.Regular : style);
             else if (AlignmentOf(cmdID) >= 0)
             {
                 base.Select(0, TextLength);
@@ -662,6 +663,9 @@ namespace OBLARIA.RadMarkupEditor
             else
                 return false;
             base.Select(start, length);
+            // At a caret the style applies to what is typed next.
+            if (length == 0 && style != FontStyle.Regular)
+                SelectionFont = new Font(Font, on ? (start > 0 ? styles[start - 1] : FontStyle.Regular) | style : styles[start - 1] & ~style);
             return true;
         }
 
