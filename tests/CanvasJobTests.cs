@@ -105,7 +105,7 @@ namespace OBLARIA.Tests
             return new Point((int)(r.X + r.Width / 2) + s.Location.X, (int)(r.Y + r.Height / 2) + s.Location.Y);
         }
 
-        [Fact(Skip = "random drop positions can put the second photo over the first")]
+        [Fact]
         public void PhotoBrowserDoubleClickAddsPhotosAndDragOntoOneReplacesItsPicture()
         {
             ViewControl cView = NewPage();
@@ -125,17 +125,18 @@ namespace OBLARIA.Tests
                 Color c = first.BitmapMain.GetPixel(first.BitmapMain.Width / 2, first.BitmapMain.Height / 2);
                 Assert.True(c.R > 200 && c.B < 60, c.ToString());
 
-                // A thumbnail dragged onto the first photo gives it the other picture.
+                // A thumbnail dragged onto the second photo (on top, wherever it was dropped) gives it the other picture.
+                ViewPagePhoto second = (ViewPagePhoto)photos[1];
                 IDataObject data = null;
-                object[] args = { new ThumbDropInfo { path = blue, imageSize = new Size(200, 300), thumbType = ThumbViewer.ThumbType.Photo, rcThumbnail = new Rectangle(-5, -5, 10, 10) }, data };
+                object[] args = { new ThumbDropInfo { path = red, imageSize = new Size(320, 240), thumbType = ThumbViewer.ThumbType.Photo, rcThumbnail = new Rectangle(-5, -5, 10, 10) }, data };
                 Call(Ui.Main, Ui.Main.GetType(), "cThumb_GetDropInfo", args);
-                Rectangle r = first.ControlBoundingRectangle;
+                Rectangle r = second.ControlBoundingRectangle;
                 Point screen = cView.PointToScreen(new Point(r.X + r.Width / 2, r.Y + r.Height / 2));
                 DragEventArgs e = new DragEventArgs((IDataObject)args[1], 0, screen.X, screen.Y, DragDropEffects.Copy, DragDropEffects.None);
                 Call(cView, typeof(Control), "OnDragOver", e);
                 Assert.Equal(DragDropEffects.Copy, e.Effect);
                 Call(cView, typeof(Control), "OnDragDrop", e);
-                Assert.Equal(blue, first.pathMain);
+                Assert.Equal(red, second.pathMain);
                 Assert.Equal(2, Objects(cView, typeof(ViewPagePhoto)).Length);
             });
         }

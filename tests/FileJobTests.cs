@@ -27,6 +27,10 @@ namespace OBLARIA.Tests
         public FileJobTests()
         {
             Directory.CreateDirectory(dir);
+            // A desktop's folders: Save As Image first opens Pictures, and Mono's file dialog falls back to the Desktop
+            // when a remembered folder is gone (it warns of a missing one).
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.MyPictures));
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
             cView = main.cView;
             Ui.Pump(500);
             Ui.Do(() => { cView.undo.bDocumentChanged = false; cView.AddDefaultTemplate(); });
@@ -78,7 +82,9 @@ namespace OBLARIA.Tests
             Ui.Do(() =>
             {
                 Find<ComboBox>(f, c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
-                Find<Button>(f, b => b.Text.Replace("&", "") == "Open" || b.Text.Replace("&", "") == "Save").PerformClick();
+                // Later, so a box the button opens doesn't block this thread.
+                Button ok = Find<Button>(f, b => b.Text.Replace("&", "") == "Open" || b.Text.Replace("&", "") == "Save");
+                f.BeginInvoke((MethodInvoker)ok.PerformClick);
             });
         }
 
@@ -119,7 +125,7 @@ namespace OBLARIA.Tests
             return Ui.Do(() => cView.ePage.Children.Cast<object>().Select(o => o.GetType().Name).OrderBy(n => n).ToArray());
         }
 
-        [Fact(Skip = "hangs in the full run: under investigation")]
+        [Fact]
         public void SaveAsWritesProjectThatOpenBringsBack()
         {
             MakePage();
