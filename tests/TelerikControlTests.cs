@@ -128,10 +128,17 @@ namespace OBLARIA.Tests
                 ((ToolStripMenuItem)DropDown(view).Items[0]).PerformClick();
                 Assert.True(((Control)Field(main, "cToolMain")).Visible);
 
-                AeroPanelBar bar = (AeroPanelBar)Field(main, "cPanel");
-                RadPanelBarGroupElement backgrounds = (RadPanelBarGroupElement)bar.Items[1];
+            });
+            AeroPanelBar bar = Ui.Do(() => (AeroPanelBar)Field(main, "cPanel"));
+            RadPanelBarGroupElement backgrounds = Ui.Do(() => (RadPanelBarGroupElement)bar.Items[1]);
+            Ui.Do(() =>
+            {
                 Rectangle header = backgrounds.ControlBoundingRectangle;
                 Call(bar, typeof(Control), "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, header.X + 20, header.Y + 5, 0));
+            });
+            Ui.Pump(100); // the opened group is laid out in the next pass
+            Ui.Do(() =>
+            {
                 Assert.True(backgrounds.Selected && backgrounds.ContentPanel.Visible);
                 Assert.False(((RadPanelBarGroupElement)bar.Items[0]).ContentPanel.Visible);
                 Assert.NotNull(((ThumbViewer)Field(main, "cThumbBackground")).pathStart); // FormMain's Selected handler ran

@@ -553,7 +553,7 @@ namespace OBLARIA.UserControls
                   {
                      // The display name is the last path segment, and Tag keeps the full path for
                      // Start.
-                     item = new RadComboBoxItem(str.Substring(str.LastIndexOf(@"\") + 1));
+                     item = new RadComboBoxItem(str.Substring(str.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1));
                      item.Tag = str;
                      cComboCategory.Items.Add(item);
                   }
