@@ -116,13 +116,9 @@ namespace OBLARIA.App_Code
 
                             ThumbInfo _thumbData = new ThumbInfo();
                             _thumbData.path = fileName;
-                            // Takes the last backslash, or failing that the last slash. If neither
-                            // is found, num stays -1 and the whole path becomes the name.
-                            int num = _thumbData.path.LastIndexOf("\\");
-                            if (num < 0)
-                            {
-                                num = _thumbData.path.LastIndexOf("/");
-                            }
+                            // Takes the last backslash or slash (paths built with "\\" on this system
+                            // mix both). If neither is found, num stays -1 and the whole path becomes the name.
+                            int num = Math.Max(_thumbData.path.LastIndexOf("\\"), _thumbData.path.LastIndexOf("/"));
 
                             _thumbData.name = _thumbData.path.Substring(num + 1);
 

@@ -26,6 +26,27 @@ namespace OBLARIA.Components
         }
 
         /// <summary>
+        /// Mono leaves controls that span columns out of the preferred width: each needs the
+        /// columns before it and its own width.
+        /// </summary>
+        public override Size GetPreferredSize(Size proposedSize)
+        {
+            Size size = base.GetPreferredSize(proposedSize);
+            int[] widths = GetColumnWidths();
+            foreach (Control ctl in this.Controls)
+            {
+                int column = GetCellPosition(ctl).Column;
+                if (!ctl.Visible || GetColumnSpan(ctl) < 2 || column < 0)
+                    continue;
+                int left = Padding.Left;
+                for (int i = 0; i < column && i < widths.Length; i++)
+                    left += widths[i];
+                size.Width = Math.Max(size.Width, left + ctl.Margin.Horizontal + ctl.PreferredSize.Width + Padding.Right);
+            }
+            return size;
+        }
+
+        /// <summary>
         /// Preferred size of the hidden copy measured with no size limit. On error it returns
         /// Size.Empty.
         /// </summary>

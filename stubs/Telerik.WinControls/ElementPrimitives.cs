@@ -138,9 +138,12 @@ namespace Telerik.WinControls.Primitives
             if (string.IsNullOrEmpty(Text)) return;
             Graphics g = (Graphics)graphics.UnderlayGraphics;
             Rectangle r = new Rectangle(Padding.Left, Padding.Top, Size.Width - Padding.Horizontal, Size.Height - Padding.Vertical);
+            GraphicsState state = g.Save();
+            g.IntersectClip(r); // as GDI+ clips to the layout rectangle (libgdiplus does not with NoWrap)
             using (StringFormat sf = CreateFormat(textAlignment, textWrap))
             using (Brush b = new SolidBrush(Fade(ForeColor, TotalOpacity)))
                 g.DrawString(Text, Font, b, r, sf);
+            g.Restore(state);
         }
     }
     /// <summary>Per-side border lines (width and colour per side), or the outline of Shape in ForeColor.</summary>
