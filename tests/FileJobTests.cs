@@ -196,7 +196,8 @@ namespace OBLARIA.Tests
                 typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Field(form, "cBtnOK"), new object[] { EventArgs.Empty });
             });
             Until(() => cView.ePage.Children.Cast<object>().Any(o => o is ViewPageText) && cView.ePage.Children.Cast<object>().Any(o => o is ViewPagePhoto));
-            Assert.Equal(Path.GetFileName(template) + " - OBLARIA", Ui.Do(() => main.Text));
+            // A template (saved with paths relative to the program) starts a new, untitled collage.
+            Assert.Equal("Untitled.oblaria - OBLARIA", Ui.Do(() => main.Text));
         }
 
         [Fact]
