@@ -136,8 +136,13 @@ namespace Telerik.WinControls.UI
         {
             ComboBoxElement = ColorPaint.Add(RootElement, new RadComboBoxElement());
             combo = ComboBoxElement.Combo;
-            combo.DrawMode = DrawMode.OwnerDrawFixed;
+            combo.DrawMode = DrawMode.OwnerDrawVariable;
             combo.DrawItem += DrawItem;
+            combo.MeasureItem += (s, e) =>
+            {
+                RadComboBoxItem item = e.Index >= 0 && e.Index < combo.Items.Count ? combo.Items[e.Index] as RadComboBoxItem : null;
+                if (item != null && item.MinSize.Height > 0) e.ItemHeight = item.MinSize.Height; // the item's own height (the font list's previews)
+            };
             combo.DropDown += (s, e) => { Sync(); ((RadScrollViewer)ComboBoxElement.ListBoxElement).RaiseScroll(); };
             combo.SelectedIndexChanged += (s, e) => { if (!syncing && SelectedIndexChanged != null) SelectedIndexChanged(this, e); };
             combo.TextChanged += (s, e) => { if (!syncing) OnTextChanged(e); };
@@ -171,7 +176,7 @@ namespace Telerik.WinControls.UI
             e.DrawBackground();
             if (e.Index < 0 || e.Index >= combo.Items.Count) return;
             RadComboBoxItem item = combo.Items[e.Index] as RadComboBoxItem;
-            Font f = item != null && item.Font != null ? item.Font : e.Font;
+            Font f = item != null && item.Font != null && (e.State & DrawItemState.ComboBoxEdit) == 0 ? item.Font : e.Font; // the box itself shows plain text
             TextRenderer.DrawText(e.Graphics, combo.Items[e.Index].ToString(), f, e.Bounds, e.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.NoPrefix | TextFormatFlags.EndEllipsis);
         }
         public RadComboBoxElement ComboBoxElement { get; }
