@@ -47,6 +47,27 @@ namespace OBLARIA.Components
         }
 
         /// <summary>
+        /// Mono sizes auto-sized rows and columns without the controls that span them, so such a
+        /// control gets back its own size (a row of only spanning controls has no height).
+        /// </summary>
+        protected override void OnLayout(LayoutEventArgs levent)
+        {
+            base.OnLayout(levent);
+            SuspendLayout();
+            foreach (Control ctl in this.Controls)
+            {
+                if (!ctl.Visible || !ctl.AutoSize)
+                    continue;
+                Size preferred = ctl.PreferredSize;
+                if (GetRowSpan(ctl) > 1 && ctl.Height < preferred.Height)
+                    ctl.Height = preferred.Height;
+                if (GetColumnSpan(ctl) > 1 && ctl.Width < preferred.Width)
+                    ctl.Width = preferred.Width;
+            }
+            ResumeLayout(false);
+        }
+
+        /// <summary>
         /// Preferred size of the hidden copy measured with no size limit. On error it returns
         /// Size.Empty.
         /// </summary>
