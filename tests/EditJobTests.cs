@@ -65,6 +65,8 @@ namespace OBLARIA.Tests
             Ui.Do(() =>
             {
                 Assert.True(form.Visible);
+                // Solid and Gradient share two rows of the table: they stand one above the other.
+                Assert.True(((Control)Get(form, "cRadioGradient")).Top > ((Control)Get(form, "cRadioSolid")).Bottom);
                 ButtonColor button = (ButtonColor)Get(form, "cBtnColor1");
                 button.formColor.color = Color.FromArgb(0, 128, 0);
                 ((RadCheckBox)Get(form, "cCheckColor")).Checked = !shown;

@@ -143,6 +143,12 @@ namespace OBLARIA.Tests
             FormError form = Ui.Do(() => new FormError { eX = new InvalidOperationException("Disk is full") });
             main.BeginInvoke((MethodInvoker)(() => form.ShowDialog()));
             WaitForm<FormError>(f => f == form);
+            // The text spans four columns of the dialog's table: it is shown whole, and the dialog holds its buttons.
+            Ui.Do(() =>
+            {
+                Control text = (Control)Field(form, "cTextOops"), cancel = (Control)Field(form, "cBtnCancel");
+                Assert.True(text.Width >= text.PreferredSize.Width && form.ClientRectangle.Contains(form.RectangleToClient(cancel.RectangleToScreen(cancel.ClientRectangle))));
+            });
             Click(form, "cBtnSendError");
             Assert.Equal("Unable to Connect to Internet", Box());
 
