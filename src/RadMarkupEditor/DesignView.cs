@@ -621,10 +621,8 @@ namespace OBLARIA.RadMarkupEditor
         /// <summary>
         /// Whether every character of the selection (at a caret, the one before it) has the style.
         /// </summary>
-        private bool HasStyle(FontStyle style)
+        private bool HasStyle(FontStyle style, string text, FontStyle[] styles)
         {
-            string text = Text;
-            FontStyle[] styles = GetStyles(text);
             int start = base.SelectionStart, length = base.SelectionLength;
             if (length == 0 && start > 0)
             {
@@ -651,21 +649,23 @@ namespace OBLARIA.RadMarkupEditor
         {
             int start = base.SelectionStart, length = base.SelectionLength;
             FontStyle style = StyleOf(cmdID);
-            FontStyle[] styles = GetStyles(Text);
-            bool on = !HasStyle(style);
             if (style != FontStyle.Regular)
-                SetStyles(styles, start, length, on ? style : FontStyle.Regular, on ? FontStyle.Regular : style);
-            else if (AlignmentOf(cmdID) >= 0)
             {
-                base.Select(0, TextLength);
-                SelectionAlignment = (HorizontalAlignment)AlignmentOf(cmdID);
+                string text = Text;
+                FontStyle[] styles = GetStyles(text);
+                bool on = !HasStyle(style, text, styles);
+                SetStyles(styles, start, length, on ? style : FontStyle.Regular, on ? FontStyle.Regular : style);
+                base.Select(start, length);
+                // At a caret the style applies to what is typed next.
+                if (length == 0)
+                    SelectionFont = new Font(Font, on ? (start > 0 ? styles[start - 1] : FontStyle.Regular) | style : styles[start - 1] & ~style);
+                return true;
             }
-            else
+            if (AlignmentOf(cmdID) < 0)
                 return false;
+            base.Select(0, TextLength);
+            SelectionAlignment = (HorizontalAlignment)AlignmentOf(cmdID);
             base.Select(start, length);
-            // At a caret the style applies to what is typed next.
-            if (length == 0 && style != FontStyle.Regular)
-                SelectionFont = new Font(Font, on ? (start > 0 ? styles[start - 1] : FontStyle.Regular) | style : styles[start - 1] & ~style);
             return true;
         }
 
@@ -677,7 +677,10 @@ namespace OBLARIA.RadMarkupEditor
         object IHTMLDocument2.queryCommandValue(string cmdID)
         {
             if (StyleOf(cmdID) != FontStyle.Regular)
-                return HasStyle(StyleOf(cmdID));
+            {
+                string text = Text;
+                return HasStyle(StyleOf(cmdID), text, GetStyles(text));
+            }
             if (AlignmentOf(cmdID) >= 0)
                 return SelectionAlignment == (HorizontalAlignment)AlignmentOf(cmdID);
             return null;
