@@ -186,15 +186,25 @@ namespace OBLARIA.Tests
         {
             // The template ships beside the program (under a test host, StartupPath is the host's folder).
             string template = Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Templates", "Basic"), "*.oblaria").Single();
+            // Cancel leaves the changed page as it was.
+            MakePage();
+            string[] before = Kinds();
             Menu("menuNew");
             FormNew form = (FormNew)WaitForm(f => f is FormNew);
+            Ui.Press((Control)Field(form, "cBtnCancel"));
+            Until(() => !form.Visible);
+            Assert.Equal(before, Kinds());
+
+            Menu("menuNew");
+            form = (FormNew)WaitForm(f => f is FormNew);
             Ui.Do(() =>
             {
                 form.GetType().GetMethod("cThumb_ThumbMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
                     .Invoke(form, new object[] { new ThumbDropInfo { path = template } });
                 Assert.NotNull(((PictureBox)Field(form, "cPicture")).Image);
-                typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Field(form, "cBtnOK"), new object[] { EventArgs.Empty });
             });
+            Ui.Press((Control)Field(form, "cBtnOK"));
+            Assert.StartsWith("Save changes to", Box("No"));
             Until(() => cView.ePage.Children.Cast<object>().Any(o => o is ViewPageText) && cView.ePage.Children.Cast<object>().Any(o => o is ViewPagePhoto));
             // A template (saved with paths relative to the program) starts a new, untitled collage.
             Assert.Equal("Untitled.oblaria - OBLARIA", Ui.Do(() => main.Text));

@@ -110,11 +110,11 @@ namespace OBLARIA.Tests
                 ((Control)Field(form, "cName")).Text = "Ann";
                 ((Control)Field(form, "cMessage")).Text = "Our trip";
             });
-            Click(form, "cBtnEmail");
+            Ui.Press((Control)Field(form, "cBtnEmail"));
             Assert.Equal("Unable to Connect to Internet", Box());
 
             StartServer();
-            Click(form, "cBtnEmail");
+            Ui.Press((Control)Field(form, "cBtnEmail"));
             Assert.Equal("Success", Box());
             string call = File.ReadAllText(Stored(outbox, "*EmailCollage.txt"));
             Assert.Contains("email: ann@example.com;bob@example.org\nname: Ann\nmessage: Our trip", call);
@@ -131,7 +131,7 @@ namespace OBLARIA.Tests
             Click(main, "menuFacebook");
             FormFacebook form = WaitForm<FormFacebook>(f => f is FormFacebook);
             Ui.Do(() => ((Control)Field(form, "cTextCaption")).Text = "Our trip");
-            Click(form, "cBtnPost");
+            Ui.Press((Control)Field(form, "cBtnPost"));
             Assert.Equal("Success", Box());
             Assert.Contains("caption: Our trip", File.ReadAllText(Stored(outbox, "*.txt")));
             Assert.Equal(new byte[] { 0xFF, 0xD8 }, File.ReadAllBytes(Stored(outbox, "*.jpg")).Take(2));
@@ -166,7 +166,7 @@ namespace OBLARIA.Tests
             string pdfs = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
             DateTime start = DateTime.Now.AddSeconds(-1);
             Click(main, "menuPrint");
-            Click(WaitForm<FormPrint>(f => f is FormPrint), "cBtnPrint");
+            Ui.Press((Control)Field(WaitForm<FormPrint>(f => f is FormPrint), "cBtnPrint"));
             string pdf = null;
             for (int i = 0; i < 300 && pdf == null; i++, Thread.Sleep(100))
                 pdf = Directory.Exists(pdfs) ? new DirectoryInfo(pdfs).GetFiles("*.pdf").Where(f => f.LastWriteTime > start && f.Length > 0).Select(f => f.FullName).FirstOrDefault() : null;
