@@ -1,5 +1,7 @@
 using System;
 using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -11,6 +13,8 @@ using Microsoft.Win32;
 using OBLARIA.Components;
 using OBLARIA.Forms;
 using OBLARIA.Properties;
+using Telerik.WinControls;
+using Telerik.WinControls.UI;
 using Xunit;
 
 namespace OBLARIA.Tests
@@ -26,6 +30,8 @@ namespace OBLARIA.Tests
         readonly int port;
         readonly FormMain main = Ui.Main;
         Process server;
+        RegistryKey browserKey;
+        object browserOld;
 
         public OutsideTests()
         {
@@ -46,6 +52,11 @@ namespace OBLARIA.Tests
         public void Dispose()
         {
             if (server != null) { server.Kill(); server.WaitForExit(); }
+            if (browserKey != null)
+            {
+                if (browserOld != null) browserKey.SetValue(null, browserOld); else Registry.ClassesRoot.DeleteSubKeyTree("HTTP");
+                browserKey.Close();
+            }
             Ui.Do(() => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != main && f.Visible).ToArray()) f.Close(); });
             Directory.Delete(outbox, true);
         }
@@ -159,43 +170,111 @@ namespace OBLARIA.Tests
             Assert.Contains(",Trial\nmessage: Disk is full", call);
         }
 
-        /// <summary>Needs cupsd with a cups-pdf queue as default printer; cups-pdf writes ~/PDF/*.pdf.</summary>
+        /// <summary>The red part of a picture (a red page), or an empty rectangle.</summary>
+        static Rectangle Red(Bitmap bm)
+        {
+            Rectangle box = Rectangle.Empty;
+            for (int y = 0; y < bm.Height; y++)
+                for (int x = 0; x < bm.Width; x++)
+                {
+                    Color c = bm.GetPixel(x, y);
+                    if (c.R > 200 && c.G < 80 && c.B < 80)
+                        box = box.IsEmpty ? new Rectangle(x, y, 1, 1) : Rectangle.Union(box, new Rectangle(x, y, 1, 1));
+                }
+            return box;
+        }
+
+        /// <summary>
+        /// A red page is previewed whole, centred on the paper (at Fit and at 50 %), and printed at 50 % it lies
+        /// half its size in the middle of the PDF's paper. Needs cupsd with a cups-pdf queue as default printer
+        /// (cups-pdf writes ~/PDF/*.pdf) and ghostscript to read the PDF.
+        /// </summary>
         [Fact]
         public void PrintWritesThePageToPdf()
         {
-            string pdfs = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+            string pdfs = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF"), png = Path.Combine(outbox, "page.png");
+            ViewControl view = (ViewControl)Field(main, "cView");
+            SizeF page = Ui.Do(() =>
+            {
+                view.AddDefaultTemplate();
+                view.ePage.color1 = Color.Red;
+                view.ePage.colorStyle = GradientStyles.Solid;
+                view.ePage.bVisible = true;
+                return new SizeF(view.ePage.Size.Width / 10000f, view.ePage.Size.Height / 10000f);
+            });
             DateTime start = DateTime.Now.AddSeconds(-1);
             Click(main, "menuPrint");
-            Ui.Press((Control)Field(WaitForm<FormPrint>(f => f is FormPrint), "cBtnPrint"));
+            FormPrint form = WaitForm<FormPrint>(f => f is FormPrint);
+            foreach (int scale in new[] { 0, 2 })
+                Ui.Do(() =>
+                {
+                    ((RadComboBox)Field(form, "cCboScale")).SelectedIndex = scale;
+                    Bitmap preview = (Bitmap)((PictureBox)Field(form, "cPicture")).Image;
+                    Rectangle red = Red(preview);
+                    Assert.InRange(red.Left - (preview.Width - red.Right), -2, 2);
+                    Assert.InRange(red.Top - (preview.Height - red.Bottom), -2, 2);
+                    Assert.InRange(red.Width / (float)red.Height, page.Width / page.Height * 0.97f, page.Width / page.Height * 1.03f);
+                    if (scale == 2)
+                    {
+                        PaperSize paper = ((PrintDocument)Field(form, "printDoc")).PrinterSettings.DefaultPageSettings.PaperSize;
+                        Assert.InRange(red.Width, preview.Width * page.Width * 50 / paper.Width - 2, preview.Width * page.Width * 50 / paper.Width + 2);
+                    }
+                });
+            Ui.Press((Control)Field(form, "cBtnPrint"));
             string pdf = null;
             for (int i = 0; i < 300 && pdf == null; i++, Thread.Sleep(100))
                 pdf = Directory.Exists(pdfs) ? new DirectoryInfo(pdfs).GetFiles("*.pdf").Where(f => f.LastWriteTime > start && f.Length > 0).Select(f => f.FullName).FirstOrDefault() : null;
-            string text = File.ReadAllText(pdf);
-            Assert.StartsWith("%PDF", text);
-            Assert.Contains("/Image", text);
+            Assert.StartsWith("%PDF", File.ReadAllText(pdf));
+            Process.Start(new ProcessStartInfo("gs", "-q -dSAFER -dBATCH -dNOPAUSE -sDEVICE=png16m -r30 -o \"" + png + "\" \"" + pdf + "\"") { UseShellExecute = false }).WaitForExit();
+            using (Bitmap printed = new Bitmap(png))
+            {
+                Rectangle red = Red(printed);
+                Assert.InRange(red.Left - (printed.Width - red.Right), -2, 2);
+                Assert.InRange(red.Top - (printed.Height - red.Bottom), -2, 2);
+                Assert.InRange(red.Width, page.Width * 15 - 2, page.Width * 15 + 2);
+            }
+        }
+
+        /// <summary>An expired trial's print dialog opens the register form over it; its Purchase button takes the click.</summary>
+        [Fact]
+        public void ExpiredTrialPrintOffersPurchaseOverTheDialog()
+        {
+            string urls = RegisterBrowser();
+            Program.bExpired = true;
+            try
+            {
+                Click(main, "menuPrint");
+                WaitForm<FormPrint>(f => f is FormPrint);
+                Ui.Press((Control)Field(WaitForm<Form>(f => f.GetType().Name == "FormRegister"), "aeroButton1"));
+                for (int i = 0; i < 100 && !File.Exists(urls); i++) Thread.Sleep(100);
+                Assert.Equal(Resources.UrlBuyNow + "\n", File.ReadAllText(urls));
+            }
+            finally
+            {
+                Program.bExpired = false;
+            }
         }
 
         [Fact]
         public void HelpWebsiteStartsTheRegisteredBrowserWithItsUrl()
         {
+            string urls = RegisterBrowser();
+            Click(main, "radBradavik");
+            for (int i = 0; i < 100 && !File.Exists(urls); i++) Thread.Sleep(100);
+            Assert.Equal(Resources.UrlBradavik + "\n", File.ReadAllText(urls));
+        }
+
+        /// <summary>Makes the browser stand-in the HTTP open command (Dispose puts the old one back); returns the file of its URLs.</summary>
+        string RegisterBrowser()
+        {
             // The program cuts the command after ".exe" and lower-cases it: register a lower-case link to the stand-in.
             string browser = Path.Combine(outbox, "browser.exe"), urls = Path.Combine(outbox, "urls.txt");
             Process.Start("ln", "-s \"" + Stub("browser/browser.exe") + "\" " + browser).WaitForExit();
             Environment.SetEnvironmentVariable("BROWSER_OUTBOX", urls);
-            RegistryKey key = Registry.ClassesRoot.CreateSubKey(@"HTTP\shell\open\command");
-            object old = key.GetValue(null);
-            key.SetValue(null, "\"" + browser + "\" \"%1\"");
-            try
-            {
-                Click(main, "radBradavik");
-                for (int i = 0; i < 100 && !File.Exists(urls); i++) Thread.Sleep(100);
-                Assert.Equal(Resources.UrlBradavik + "\n", File.ReadAllText(urls));
-            }
-            finally
-            {
-                if (old != null) key.SetValue(null, old); else Registry.ClassesRoot.DeleteSubKeyTree("HTTP");
-                key.Close();
-            }
+            browserKey = Registry.ClassesRoot.CreateSubKey(@"HTTP\shell\open\command");
+            browserOld = browserKey.GetValue(null);
+            browserKey.SetValue(null, "\"" + browser + "\" \"%1\"");
+            return urls;
         }
     }
 }

@@ -993,6 +993,10 @@ namespace OBLARIA.Components
                 SetFormStartPosition(null, formRegister);
                 formRegister.Visible = true;
                 formRegister.BringToFront();
+                // On Mono a modal dialog's loop disables every other window, this one too when it
+                // was made before the dialog or shown from its Shown event (print). Once the loop
+                // runs, the prompt takes clicks again.
+                formRegister.BeginInvoke((MethodInvoker)delegate { formRegister.Enabled = false; formRegister.Enabled = true; });
             }
             catch (Exception ex)
             {

@@ -384,9 +384,11 @@ namespace OBLARIA.Forms
 			{
 				try
 				{
-					// PageSettings.Bounds is in hundredths of an inch. Scaling by 100 gives it the
+					// The whole paper, turned as the page is, in hundredths of an inch (Mono's
+					// PageSettings.Bounds leaves out the margins). Scaling by 100 gives it the
 					// units of PrintableBounds, e.g. 850 x 1100 becomes 85000 x 110000.
-					Size mm100 = printDoc.PrinterSettings.DefaultPageSettings.Bounds.Size;
+					PageSettings page = printDoc.PrinterSettings.DefaultPageSettings;
+					Size mm100 = page.Landscape ? new Size(page.PaperSize.Height, page.PaperSize.Width) : new Size(page.PaperSize.Width, page.PaperSize.Height);
 
 					mm100.Width *= 100;
 					mm100.Height *= 100;
