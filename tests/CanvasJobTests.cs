@@ -122,7 +122,7 @@ namespace OBLARIA.Tests
                 ViewPagePhoto first = (ViewPagePhoto)photos[0];
                 Assert.InRange(first.Size.Width - 4 * first.Size.Height / 3, -2, 2); // the slot keeps the picture's shape
                 // The render thread draws the photo in its own colour.
-                Color c = first.BitmapMain.GetPixel(first.BitmapMain.Width / 2, first.BitmapMain.Height / 2);
+                Color c = Centre(first);
                 Assert.True(c.R > 200 && c.B < 60, c.ToString());
 
                 // A thumbnail dragged onto the second photo (on top, wherever it was dropped) gives it the other picture.
@@ -139,6 +139,16 @@ namespace OBLARIA.Tests
                 Assert.Equal(red, second.pathMain);
                 Assert.Equal(2, Objects(cView, typeof(ViewPagePhoto)).Length);
             });
+            // Undo gives it its own picture back, drawn again.
+            Settle(cView);
+            Ui.Do(() => cView.undo.Undo());
+            Settle(cView);
+            Ui.Do(() =>
+            {
+                ViewPagePhoto second = (ViewPagePhoto)Objects(cView, typeof(ViewPagePhoto))[1];
+                Assert.Equal(blue, second.pathMain);
+                Assert.True(Centre(second).B > 200 && Centre(second).R < 60, Centre(second).ToString());
+            });
         }
 
         [Fact]
@@ -151,13 +161,31 @@ namespace OBLARIA.Tests
                 for (int i = 0; i < 3; i++) cView.DropObjectRandom(new ViewDropInfo { path = "", size = new Size(40, 30), objectType = typeof(ViewPagePhoto) });
                 tv.pathStart = dir;
                 Call(tv, typeof(ThumbViewer), "cBtnAutoFill_Click", F(tv, "cBtnAutoFill"), EventArgs.Empty);
-                string[] paths = Objects(cView, typeof(ViewPagePhoto)).Select(o => o.pathMain).ToArray();
-                Assert.All(paths, p => Assert.Contains(p, new[] { red, blue }));
-                Assert.NotEqual(paths[0], paths[1]); // no repeat until both pictures are used
+            });
+            Settle(cView);
+            string[] paths = Ui.Do(() => Objects(cView, typeof(ViewPagePhoto)).Select(o => o.pathMain).ToArray());
+            Assert.All(paths, p => Assert.Contains(p, new[] { red, blue }));
+            Assert.NotEqual(paths[0], paths[1]); // no repeat until both pictures are used
+            // AutoFill again and Undo: each slot has the first AutoFill's picture back, and draws it.
+            Ui.Do(() => Call(tv, typeof(ThumbViewer), "cBtnAutoFill_Click", F(tv, "cBtnAutoFill"), EventArgs.Empty));
+            Settle(cView);
+            Ui.Do(() => cView.undo.Undo());
+            Settle(cView);
+            Ui.Do(() =>
+            {
+                ViewPageObject[] photos = Objects(cView, typeof(ViewPagePhoto));
+                Assert.Equal(paths, photos.Select(o => o.pathMain).ToArray());
+                Assert.All(photos, o => Assert.Equal(o.pathMain == red, Centre(o).R > 200));
                 cView.undo.Undo();
                 Assert.All(Objects(cView, typeof(ViewPagePhoto)), o => Assert.Equal("", o.pathMain));
             });
             Settle(cView);
+        }
+
+        /// <summary>The colour the render thread drew in the middle of a photo.</summary>
+        static Color Centre(ViewPageObject photo)
+        {
+            return photo.BitmapMain.GetPixel(photo.BitmapMain.Width / 2, photo.BitmapMain.Height / 2);
         }
 
         [Fact]
@@ -229,6 +257,16 @@ namespace OBLARIA.Tests
 
                 Call(Ui.Main, Ui.Main.GetType(), "FormMain_KeyDown", Ui.Main, new KeyEventArgs(Keys.Control | Keys.A));
                 Assert.Equal(2, cView.GetSelectedObjects(false).Count);
+
+                // A click on empty page (the default page's background is collapsed) clears the selection.
+                Rectangle page = cView.ePage.ControlBoundingRectangle;
+                Rectangle[] photos = Objects(cView, typeof(ViewPagePhoto)).Select(o => Rectangle.Inflate(o.ControlBoundingRectangle, 10, 10)).ToArray();
+                Point empty = Enumerable.Range(1, 99).SelectMany(i => Enumerable.Range(1, 99).Select(j => new Point(page.X + page.Width * i / 100, page.Y + page.Height * j / 100)))
+                    .First(pt => !photos.Any(r => r.Contains(pt)));
+                Thread.Sleep(SystemInformation.DoubleClickTime + 50);
+                Mouse(cView, "OnMouseDown", empty);
+                Mouse(cView, "OnMouseUp", empty);
+                Assert.Null(cView.GetFirstSelection());
             });
             Settle(cView);
         }

@@ -170,13 +170,18 @@ namespace OBLARIA.Tests
             Assert.InRange(bm.GetPixel(5, 5).GetHue(), 115f, 125f);
         }
 
+        /// <summary>On a picture drawn as the program draws them (through Graphics), which Mono's RotateFlip leaves as it was.</summary>
         [Fact]
-        public void FlipTurnsThePictureUpsideDown()
+        public void MirrorTurnsThePictureLeftToRightAndFlipUpsideDown()
         {
             Bitmap bm = new Bitmap(10, 10, PixelFormat.Format32bppArgb);
-            bm.SetPixel(3, 0, Color.Lime);
+            using (Graphics g = Graphics.FromImage(bm)) { g.Clear(Color.White); g.FillRectangle(Brushes.Lime, 0, 0, 3, 2); }
+            Assert.True(new EffectMirror(1).ProcessEffect(ref bm));
+            Assert.Equal(Color.Lime.ToArgb(), bm.GetPixel(8, 0).ToArgb());
+            Assert.Equal(Color.White.ToArgb(), bm.GetPixel(1, 0).ToArgb());
             Assert.True(new EffectFlip(1).ProcessEffect(ref bm));
-            Assert.Equal(Color.Lime.ToArgb(), bm.GetPixel(3, 9).ToArgb());
+            Assert.Equal(Color.Lime.ToArgb(), bm.GetPixel(8, 9).ToArgb());
+            Assert.Equal(Color.White.ToArgb(), bm.GetPixel(8, 0).ToArgb());
         }
 
         [Fact]

@@ -35,7 +35,7 @@ namespace OBLARIA.App_Code
                     }
                     return true;
                 }
-                bmDest.RotateFlip(RotateFlipType.RotateNoneFlipY);
+                EffectSupport.RotateFlip(bmDest, RotateFlipType.RotateNoneFlipY);
                 return true;
             }
             catch (Exception ex)

@@ -49,7 +49,7 @@ namespace OBLARIA.App_Code
 				}
 				// A nonzero value flips whatever bmDest already holds, horizontally and in place;
 				// bmSource is not read here.
-				bmDest.RotateFlip(RotateFlipType.RotateNoneFlipX);
+				EffectSupport.RotateFlip(bmDest, RotateFlipType.RotateNoneFlipX);
 				return true;
 			}
 			catch (System.Exception Exc)

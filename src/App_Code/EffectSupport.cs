@@ -147,6 +147,22 @@ namespace OBLARIA.App_Code
             }
         }
 
+        /// <summary>
+        /// Turns bm in place. Mono's RotateFlip leaves a bitmap that has been drawn into as it
+        /// was, so a copy is turned and drawn back over it.
+        /// </summary>
+        public static void RotateFlip(Bitmap bm, RotateFlipType type)
+        {
+            using (Bitmap turned = (Bitmap)bm.Clone())
+            using (Graphics g = Graphics.FromImage(bm))
+            {
+                turned.RotateFlip(type);
+                g.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;
+                g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
+                g.DrawImage(turned, new Rectangle(0, 0, bm.Width, bm.Height));
+            }
+        }
+
         public static bool GetAlphaTransparency(Bitmap bm)
         {
             try

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.IO;
 using System.Windows.Forms;
 using Telerik.WinControls.UI;
 using Telerik.WinControls;
@@ -281,11 +282,14 @@ namespace OBLARIA.App_Code
       {
          try{
             if(template==null)return;
-            if(!data.bUseMainStream)template.StreamMain=null;
-            if(!data.bUseFrameMaskStream && template is ViewTemplatePhoto){
+            // A picture read from a file is read from it again on restore: its stream is disposed
+            // when the picture is replaced ("last file was a path"). Only a picture without a file
+            // keeps its stream.
+            if(!data.bUseMainStream || File.Exists(template._pathMain))template.StreamMain=null;
+            if(template is ViewTemplatePhoto){
                ViewTemplatePhoto t=(ViewTemplatePhoto)template;
-               t.StreamFrame=null;
-               t.StreamMask=null;
+               if(!data.bUseFrameMaskStream || File.Exists(t._pathFrame))t.StreamFrame=null;
+               if(!data.bUseFrameMaskStream || File.Exists(t._pathMask))t.StreamMask=null;
             }
          }
          catch(Exception ex){Messages.ShowErrorForm(ex);}

@@ -800,7 +800,9 @@ namespace OBLARIA.Components
 				{
 					Point ptClick = DeviceToInches(ePage.PointFromScreen(PointToScreen(new Point(e.X, e.Y))));
 					ViewPageObject eNew = PointToElement(ptClick, false);
-					if (eNew == null)
+					// A background that isn't shown (the default page's is collapsed) can't be
+					// selected: the click is on empty page.
+					if (eNew == null || eNew.Visibility != ElementVisibility.Visible)
 					{
 						DisposeSelections(true, null);
 					}
