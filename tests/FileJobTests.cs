@@ -159,11 +159,15 @@ namespace OBLARIA.Tests
             MakePage();
             Ui.Do(() => cView.undo.bDocumentChanged = true);
 
-            // Cancel keeps the page; No drops the changes and loads the other project.
-            main.BeginInvoke((MethodInvoker)(() => cView.LoadTemplate(path, true)));
+            // A project double-clicked in the Templates panel: Cancel keeps the changed page; No drops the changes
+            // and loads the other project.
+            string[] before = Kinds();
+            UserControls.ThumbViewer templates = (UserControls.ThumbViewer)Field(main, "cThumbTemplate");
+            main.BeginInvoke((MethodInvoker)(() => templates.DoubleClickThumb(new ThumbDropInfo { path = path, thumbType = templates.thumbType })));
             Assert.StartsWith("Save changes to Untitled.oblaria?", Box("Cancel"));
             Ui.Pump(300);
             Assert.Equal("Untitled.oblaria - OBLARIA", Ui.Do(() => main.Text));
+            Assert.Equal(before, Kinds());
             main.BeginInvoke((MethodInvoker)(() => cView.LoadTemplate(path, true)));
             Box("No");
             Until(() => main.Text == "Other.oblaria - OBLARIA");

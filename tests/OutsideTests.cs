@@ -170,6 +170,30 @@ namespace OBLARIA.Tests
             Assert.Contains(",Trial\nmessage: Disk is full", call);
         }
 
+        /// <summary>
+        /// An error reported within 10 s of the last one ends the program once its report is closed; one reported a
+        /// minute after (or the first) leaves it running, whatever the second of the minute.
+        /// </summary>
+        [Fact]
+        public void OnlyAnErrorWithin10SecondsOfTheLastEndsTheProgram()
+        {
+            System.Reflection.FieldInfo last = typeof(App_Code.Messages).GetField("prevReportTime", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic),
+                exit = typeof(App_Code.Messages).GetField("bExit", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic),
+                showing = typeof(App_Code.Messages).GetField("bShowing", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+            foreach (int ago in new[] { 3, 65 })
+            {
+                last.SetValue(null, DateTime.Now.AddSeconds(-ago));
+                main.BeginInvoke((MethodInvoker)(() => App_Code.Messages.ShowErrorForm(new InvalidOperationException("Disk is full"))));
+                FormError form = WaitForm<FormError>(f => f is FormError);
+                bool exits = (bool)exit.GetValue(null);
+                // The run goes on: the report is closed as if the program stays.
+                exit.SetValue(null, false);
+                Ui.Do(() => form.Close());
+                for (int i = 0; i < 100 && (bool)showing.GetValue(null); i++) Thread.Sleep(50);
+                Assert.Equal(ago < 10, exits);
+            }
+        }
+
         /// <summary>The red part of a picture (a red page), or an empty rectangle.</summary>
         static Rectangle Red(Bitmap bm)
         {

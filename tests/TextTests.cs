@@ -76,7 +76,11 @@ namespace OBLARIA.Tests
                 design.Select(6, 5);
                 Call(editor, "cBtnBold_Click", null, EventArgs.Empty);
                 Call(editor, "cBtnCenter_Click", null, EventArgs.Empty);
-                editor.cCboFontSize.SelectedItem = editor.cCboFontSize.FindItemExact("24");
+                // The size typed in the emptied size box and Enter, key by key (WM_CHAR).
+                ComboBox size = (ComboBox)typeof(Telerik.WinControls.UI.RadComboBox).GetField("combo", Any).GetValue(editor.cCboFontSize);
+                size.Text = "";
+                foreach (char c in "24\r")
+                    typeof(Control).GetMethod("WndProc", Any).Invoke(size, new object[] { Message.Create(size.Handle, 0x0102, (IntPtr)c, IntPtr.Zero) });
                 Call(editor, "cBtnFontColor_ColorChanged", Color.FromArgb(200, 0, 0), false);
                 html = form.eText.html;
                 return form.eText;

@@ -25,7 +25,7 @@ namespace OBLARIA.App_Code
             bShowing = true;
 
             TimeSpan ts = DateTime.Now - prevReportTime;
-            bExit = (ts.Seconds < 10);
+            bExit = (ts.TotalSeconds < 10);
 
             formError = new FormError();
             formError.eX = eX;

@@ -261,7 +261,8 @@ namespace OBLARIA.Components
 					if (dropInfo.bTemplate)
 					{
 						eSelectDrop.SetSelectObject(null);
-						if (!LoadTemplate(dropInfo.path, true))
+						// A cancelled "Save changes?" keeps the page.
+						if (!LoadTemplate(dropInfo.path, true) && ePage == null)
 						{
 							AddDefaultTemplate();
 						}
@@ -459,7 +460,8 @@ namespace OBLARIA.Components
 		    {
 				if (dropInfo.bTemplate)
 				{
-					if (!LoadTemplate(dropInfo.path, true))
+					// A cancelled "Save changes?" keeps the page.
+					if (!LoadTemplate(dropInfo.path, true) && ePage == null)
 					{
 						AddDefaultTemplate();
 					}

@@ -843,9 +843,10 @@ namespace OBLARIA.Components
                 SetFormStartPosition(null, formNew);
                 if (formNew.ShowDialog() == DialogResult.OK)
                 {
-                    // If loading fails, the default template is added; on cancel a default is
-                    // loaded only when no page exists, so there is always a page.
-                    if (!LoadTemplate(formNew.path, true))
+                    // If loading fails with no page left, the default template is added (a
+                    // cancelled "Save changes?" keeps the page); on cancel a default is loaded
+                    // only when no page exists, so there is always a page.
+                    if (!LoadTemplate(formNew.path, true) && ePage == null)
                     {
                         AddDefaultTemplate();
                     }

@@ -921,7 +921,7 @@ namespace OBLARIA.Forms
         #region private void FormMain_KeyDown
 
         /// <summary>
-        /// Caption(keyDown):[Ctrl+A]-SelectAll;[Ctrl+O]-Open New Project; [Ctrl+N]-New Project; [Ctrl+S]-Save Project; [Ctrl+P]-Print;[Ctrl+Z]-Undo; [Ctrl+Y]-Redo; [Ctrl+C]-Copy; [Ctrl+V]-Paste; [Ctrl+X]-Cut; [Del/Back]-Delete; [F5]-Refresh
+        /// Caption(keyDown):[Ctrl+A]-SelectAll;[Ctrl+O]-Open New Project; [Ctrl+N]-New Project; [Ctrl+S]-Save Project; [Ctrl+P]-Print;[Ctrl+Z]-Undo; [Ctrl+Y]-Redo; [Ctrl+C]-Copy; [Ctrl+V]-Paste; [Ctrl+X]-Cut; [Del/Back]-Delete; [F5]-Refresh; [F1]-Help
         /// </summary>
         private void FormMain_KeyDown(object sender, KeyEventArgs e)
         {
@@ -970,6 +970,14 @@ namespace OBLARIA.Forms
 
                     // The folder explorer is restarted as well on every F5.
                     this.cFolderExplorer.Restart();
+                }
+
+                // F1 opens the help file as Help Topics does: on Mono the help request goes to the
+                // focused control alone, and a HelpProvider opens no help file.
+                else if (e.KeyCode == Keys.F1)
+                {
+                    Help.ShowHelp(this, cHelpBradavik.HelpNamespace);
+                    e.Handled = true;
                 }
             }
             catch (Exception ex)

@@ -197,7 +197,8 @@ namespace Telerik.WinControls.UI
                 combo.SelectedIndex = -1;
             }
         }
-        public string SelectedText { get { return combo.DropDownStyle == ComboBoxStyle.DropDownList ? "" : combo.SelectedText; } set { if (combo.DropDownStyle != ComboBoxStyle.DropDownList) combo.SelectedText = value; } }
+        /// <summary>The text in the box, typed or of the chosen item (the text editor reads a typed size from it and writes it back).</summary>
+        public string SelectedText { get { return combo.Text; } set { Sync(); combo.Text = value; } }
         public override string Text { get { return combo.Text; } set { Sync(); combo.Text = value; } }
         public event EventHandler SelectedIndexChanged;
         public int DropDownHeight { get { return combo.DropDownHeight; } set { if (value > 0) combo.DropDownHeight = value; } }
