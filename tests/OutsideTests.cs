@@ -208,6 +208,13 @@ namespace OBLARIA.Tests
             return box;
         }
 
+        /// <summary>The box lies in the middle of a picture of that size, to 2 pixels.</summary>
+        static void Centred(Rectangle box, Size picture)
+        {
+            Assert.InRange(box.Left - (picture.Width - box.Right), -2, 2);
+            Assert.InRange(box.Top - (picture.Height - box.Bottom), -2, 2);
+        }
+
         /// <summary>
         /// A red page is previewed whole, centred on the paper (at Fit and at 50 %), and printed at 50 % it lies
         /// half its size in the middle of the PDF's paper. Needs cupsd with a cups-pdf queue as default printer
@@ -235,8 +242,7 @@ namespace OBLARIA.Tests
                     ((RadComboBox)Field(form, "cCboScale")).SelectedIndex = scale;
                     Bitmap preview = (Bitmap)((PictureBox)Field(form, "cPicture")).Image;
                     Rectangle red = Red(preview);
-                    Assert.InRange(red.Left - (preview.Width - red.Right), -2, 2);
-                    Assert.InRange(red.Top - (preview.Height - red.Bottom), -2, 2);
+                    Centred(red, preview.Size);
                     Assert.InRange(red.Width / (float)red.Height, page.Width / page.Height * 0.97f, page.Width / page.Height * 1.03f);
                     if (scale == 2)
                     {
@@ -253,8 +259,7 @@ namespace OBLARIA.Tests
             using (Bitmap printed = new Bitmap(png))
             {
                 Rectangle red = Red(printed);
-                Assert.InRange(red.Left - (printed.Width - red.Right), -2, 2);
-                Assert.InRange(red.Top - (printed.Height - red.Bottom), -2, 2);
+                Centred(red, printed.Size);
                 Assert.InRange(red.Width, page.Width * 15 - 2, page.Width * 15 + 2);
             }
         }
