@@ -30,8 +30,6 @@ namespace OBLARIA.Tests
         public EditJobTests()
         {
             FormMain main = Ui.Main;
-            for (int i = 0; i < 50 && !Ui.Do(() => ((Form)Get(main, "splash")).IsDisposed); i++)
-                Ui.Pump(100);
             view = main.cView;
             Ui.Do(() =>
             {

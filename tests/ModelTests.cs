@@ -29,7 +29,6 @@ namespace OBLARIA.Tests
         static ViewControl NewPage(out ViewPagePhoto photo, out ViewPageText text)
         {
             ViewControl cView = Ui.Main.cView;
-            Ui.Pump(1000); // the start-up (splash, default page) finishes first
             ViewPagePhoto p = null; ViewPageText t = null;
             Ui.Do(() =>
             {

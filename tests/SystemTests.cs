@@ -58,7 +58,6 @@ namespace OBLARIA.Tests
         public void SplashGoesAndHelpAboutShowsNameAndVersion()
         {
             FormMain main = Ui.Main;
-            Ui.Pump(1500);
             Ui.Do(() =>
             {
                 Assert.Empty(Application.OpenForms.OfType<SplashForm>());

@@ -60,9 +60,6 @@ namespace OBLARIA.Tests
         public void AddTextTypesStylesAndReopens()
         {
             FormMain main = Ui.Main;
-            // The main window loads its page once the splash has faded.
-            for (int i = 0; i < 50 && !Ui.Do(() => ((Form)Get(main, "splash")).IsDisposed); i++)
-                Ui.Pump(100);
             ViewControl view = (ViewControl)Get(main, "cView");
             string html = null;
             ViewPageText text = Ui.Do(() =>
