@@ -215,6 +215,62 @@ namespace OBLARIA.Tests
         }
 
         [Fact]
+        public void BlankTemplateGivesTheBlankPageOverALoadedTemplate()
+        {
+            string[] blank = Kinds();
+            string template = Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Templates", "Basic"), "*.oblaria").Single();
+            UserControls.ThumbViewer templates = (UserControls.ThumbViewer)Field(main, "cThumbTemplate");
+            // The Templates panel's "Blank Template" entry has no path; ThumbImage hands its path on when double-clicked.
+            Action loaded = () => { Ui.Do(() => cView.LoadTemplate(template, true)); Assert.NotEqual(blank, Kinds()); };
+            Action doubleClickBlank = () => main.BeginInvoke((MethodInvoker)(() => templates.DoubleClickThumb(new ThumbDropInfo { thumbType = templates.thumbType })));
+
+            loaded();
+            doubleClickBlank();
+            Until(() => Kinds().SequenceEqual(blank));
+
+            // After "Save changes?" > No, the changes are dropped for the blank page.
+            loaded();
+            Ui.Do(() => cView.undo.bDocumentChanged = true);
+            doubleClickBlank();
+            Assert.StartsWith("Save changes to", Box("No"));
+            Until(() => Kinds().SequenceEqual(blank) && !cView.undo.bDocumentChanged);
+
+            // File > New with the Blank Template chosen.
+            loaded();
+            Menu("menuNew");
+            FormNew form = (FormNew)WaitForm(f => f is FormNew);
+            Ui.Do(() => form.GetType().GetMethod("cThumb_ThumbMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { new ThumbDropInfo() }));
+            Ui.Press((Control)Field(form, "cBtnOK"));
+            Until(() => Kinds().SequenceEqual(blank));
+        }
+
+        [Fact]
+        public void NewWithOkAtOnceGivesTheBlankPage()
+        {
+            // The first File > New of a run chooses the default template, Templates/Default.oblaria beside the program
+            // (under a test host, StartupPath is the host's folder: the path is moved to the program's).
+            Ui.Do(() =>
+            {
+                FormNew old = (FormNew)Field(cView, "formNew");
+                if (old != null) old.Dispose();
+                typeof(ViewControl).GetField("formNew", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(cView, null);
+                FieldInfo pathDefault = typeof(ViewControl).GetField("pathDefaultTemplate", BindingFlags.Instance | BindingFlags.NonPublic);
+                pathDefault.SetValue(cView, ((string)pathDefault.GetValue(cView)).Replace(Application.StartupPath, AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/')));
+            });
+            string[] blank = Kinds();
+            string template = Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Templates", "Basic"), "*.oblaria").Single();
+            Ui.Do(() => cView.LoadTemplate(template, true));
+            Assert.NotEqual(blank, Kinds());
+            Menu("menuNew");
+            FormNew form = (FormNew)WaitForm(f => f is FormNew);
+            Ui.Press((Control)Field(form, "cBtnOK"));
+            Until(() => Kinds().SequenceEqual(blank));
+            Ui.Pump(300);
+            Assert.False(Ui.Do(() => Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "MessageBoxForm")));
+            Assert.Equal("Untitled.oblaria - OBLARIA", Ui.Do(() => main.Text));
+        }
+
+        [Fact]
         public void SaveAsImageWritesEachFormatAndRefusesOthers()
         {
             MakePage();

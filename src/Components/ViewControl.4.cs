@@ -691,8 +691,13 @@ namespace OBLARIA.Components
                 if (SaveChanges() == false)
                     return false;
 
+                // The Blank Template (no path): the page is dropped, and the caller adds the default page.
                 if (String.IsNullOrEmpty(path))
+                {
+                    DisposeSelections(true, null);
+                    DisposePage();
                     return false;
+                }
 
                 if (this.TopLevelControl != null)
                     this.TopLevelControl.Cursor = Cursors.WaitCursor;
