@@ -23,6 +23,8 @@ namespace OBLARIA.Tests
         readonly string dir = Path.Combine(Path.GetTempPath(), "h8-files-" + Guid.NewGuid().ToString("N"));
         readonly FormMain main = Ui.Main;
         readonly ViewControl cView;
+        // The shipped template, beside the program (under a test host, StartupPath is the host's folder).
+        readonly string template = Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Templates", "Basic"), "*.oblaria").Single();
 
         public FileJobTests()
         {
@@ -188,8 +190,6 @@ namespace OBLARIA.Tests
         [Fact]
         public void NewLoadsTheShippedTemplateChosenInFormNew()
         {
-            // The template ships beside the program (under a test host, StartupPath is the host's folder).
-            string template = Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Templates", "Basic"), "*.oblaria").Single();
             // Cancel leaves the changed page as it was.
             MakePage();
             string[] before = Kinds();
@@ -218,7 +218,6 @@ namespace OBLARIA.Tests
         public void BlankTemplateGivesTheBlankPageOverALoadedTemplate()
         {
             string[] blank = Kinds();
-            string template = Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Templates", "Basic"), "*.oblaria").Single();
             UserControls.ThumbViewer templates = (UserControls.ThumbViewer)Field(main, "cThumbTemplate");
             // The Templates panel's "Blank Template" entry has no path; ThumbImage hands its path on when double-clicked.
             Action loaded = () => { Ui.Do(() => cView.LoadTemplate(template, true)); Assert.NotEqual(blank, Kinds()); };
@@ -258,7 +257,6 @@ namespace OBLARIA.Tests
                 pathDefault.SetValue(cView, ((string)pathDefault.GetValue(cView)).Replace(Application.StartupPath, AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/')));
             });
             string[] blank = Kinds();
-            string template = Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Templates", "Basic"), "*.oblaria").Single();
             Ui.Do(() => cView.LoadTemplate(template, true));
             Assert.NotEqual(blank, Kinds());
             Menu("menuNew");
