@@ -122,6 +122,19 @@ namespace OBLARIA.Tests
             while (Ui.Do(() => cView.viewThreadImage.StopGentle(false))) Ui.Pump(50);
         }
 
+        /// <summary>Loads the shipped template over the page, which then holds more than a blank page.</summary>
+        void LoadShipped(string[] blank)
+        {
+            Ui.Do(() => cView.LoadTemplate(template, true));
+            Assert.NotEqual(blank, Kinds());
+        }
+
+        /// <summary>Chooses a template in File > New as a click on its thumbnail does.</summary>
+        static void Choose(FormNew form, string path)
+        {
+            form.GetType().GetMethod("cThumb_ThumbMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { new ThumbDropInfo { path = path } });
+        }
+
         string[] Kinds()
         {
             return Ui.Do(() => cView.ePage.Children.Cast<object>().Select(o => o.GetType().Name).OrderBy(n => n).ToArray());
@@ -203,8 +216,7 @@ namespace OBLARIA.Tests
             form = (FormNew)WaitForm(f => f is FormNew);
             Ui.Do(() =>
             {
-                form.GetType().GetMethod("cThumb_ThumbMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(form, new object[] { new ThumbDropInfo { path = template } });
+                Choose(form, template);
                 Assert.NotNull(((PictureBox)Field(form, "cPicture")).Image);
             });
             Ui.Press((Control)Field(form, "cBtnOK"));
@@ -220,25 +232,24 @@ namespace OBLARIA.Tests
             string[] blank = Kinds();
             UserControls.ThumbViewer templates = (UserControls.ThumbViewer)Field(main, "cThumbTemplate");
             // The Templates panel's "Blank Template" entry has no path; ThumbImage hands its path on when double-clicked.
-            Action loaded = () => { Ui.Do(() => cView.LoadTemplate(template, true)); Assert.NotEqual(blank, Kinds()); };
             Action doubleClickBlank = () => main.BeginInvoke((MethodInvoker)(() => templates.DoubleClickThumb(new ThumbDropInfo { thumbType = templates.thumbType })));
 
-            loaded();
+            LoadShipped(blank);
             doubleClickBlank();
             Until(() => Kinds().SequenceEqual(blank));
 
             // After "Save changes?" > No, the changes are dropped for the blank page.
-            loaded();
+            LoadShipped(blank);
             Ui.Do(() => cView.undo.bDocumentChanged = true);
             doubleClickBlank();
             Assert.StartsWith("Save changes to", Box("No"));
             Until(() => Kinds().SequenceEqual(blank) && !cView.undo.bDocumentChanged);
 
             // File > New with the Blank Template chosen.
-            loaded();
+            LoadShipped(blank);
             Menu("menuNew");
             FormNew form = (FormNew)WaitForm(f => f is FormNew);
-            Ui.Do(() => form.GetType().GetMethod("cThumb_ThumbMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { new ThumbDropInfo() }));
+            Ui.Do(() => Choose(form, null));
             Ui.Press((Control)Field(form, "cBtnOK"));
             Until(() => Kinds().SequenceEqual(blank));
         }
@@ -257,8 +268,7 @@ namespace OBLARIA.Tests
                 pathDefault.SetValue(cView, ((string)pathDefault.GetValue(cView)).Replace(Application.StartupPath, AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/')));
             });
             string[] blank = Kinds();
-            Ui.Do(() => cView.LoadTemplate(template, true));
-            Assert.NotEqual(blank, Kinds());
+            LoadShipped(blank);
             Menu("menuNew");
             FormNew form = (FormNew)WaitForm(f => f is FormNew);
             Ui.Press((Control)Field(form, "cBtnOK"));

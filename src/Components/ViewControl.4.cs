@@ -691,12 +691,11 @@ namespace OBLARIA.Components
                 if (SaveChanges() == false)
                     return false;
 
-                // The Blank Template (no path): the page is dropped, and the caller adds the default page.
+                // The Blank Template (no path) gives the default page.
                 if (String.IsNullOrEmpty(path))
                 {
-                    DisposeSelections(true, null);
-                    DisposePage();
-                    return false;
+                    AddDefaultTemplate();
+                    return true;
                 }
 
                 if (this.TopLevelControl != null)
