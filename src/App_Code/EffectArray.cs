@@ -189,6 +189,8 @@ namespace OBLARIA.App_Code
 					return null;
 				}
 
+				if(Count == 0)
+					return null;
 				Effect eff1 = (Effect)this[Count-1];
 				if(eff1.GetType()==effectTemplate.GetType())
 					return eff1;
