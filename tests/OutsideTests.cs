@@ -130,6 +130,8 @@ namespace OBLARIA.Tests
             string call = File.ReadAllText(Stored(outbox, "*EmailCollage.txt"));
             Assert.Contains("email: ann@example.com;bob@example.org\nname: Ann\nmessage: Our trip", call);
             Assert.Equal(new byte[] { 0xFF, 0xD8 }, File.ReadAllBytes(Stored(outbox, "*EmailCollage.jpg")).Take(2));
+            // Each check lets its connection go: more checks than the connections a site allows still get through.
+            for (int i = 0; i < 3; i++) Assert.True(App_Code.NetworkConnections.CheckInternet(false));
         }
 
         [Fact]

@@ -29,16 +29,24 @@ namespace OBLARIA.App_Code
                 webRequest = (HttpWebRequest)WebRequest.Create(websiteNames[0]);
                 webRequest.Timeout = 5000;
 
-                webResponse = (HttpWebResponse)webRequest.GetResponse();
-                if (webResponse.StatusCode.ToString().Equals("OK"))
-                    return true;
+                try
+                {
+                    using (webResponse = (HttpWebResponse)webRequest.GetResponse())
+                        if (webResponse.StatusCode.ToString().Equals("OK"))
+                            return true;
+                }
+                catch (WebException ex)
+                {
+                    if (ex.Response != null)
+                        ex.Response.Close();
+                }
 
                 webRequest = (HttpWebRequest)WebRequest.Create(websiteNames[1]);
                 webRequest.Timeout = 5000;
 
-                webResponse = (HttpWebResponse)webRequest.GetResponse();
-                if (webResponse.StatusCode.ToString().Equals("OK"))
-                    return true;
+                using (webResponse = (HttpWebResponse)webRequest.GetResponse())
+                    if (webResponse.StatusCode.ToString().Equals("OK"))
+                        return true;
 
                 if (bShowErrorMessage)
                     MessageBox.Show("Oops! Artopia was " +
