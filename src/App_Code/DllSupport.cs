@@ -100,7 +100,7 @@ namespace OBLARIA.App_Code
             public IntPtr hbmColor;
         }
 
-        // Keeps the built cursors, whose handles the callers wrap without owning them.
+        // Keeps the built cursors, whose handles the callers wrap without owning them, until DestroyIcon.
         private static readonly ArrayList aCursors = new ArrayList();
 
         /// <summary>
@@ -132,9 +132,20 @@ namespace OBLARIA.App_Code
             return true;
         }
 
-        /// <summary>Frees a handle from Bitmap.GetHicon: an HICON on Windows, an image in libgdiplus.</summary>
+        /// <summary>
+        /// Frees a cursor from CreateIconIndirect, or a handle from Bitmap.GetHicon: an HICON on
+        /// Windows, an image in libgdiplus.
+        /// </summary>
         public static bool DestroyIcon(IntPtr hIcon)
         {
+            lock (aCursors)
+                foreach (Cursor cursor in aCursors)
+                    if (cursor.Handle == hIcon)
+                    {
+                        aCursors.Remove(cursor);
+                        cursor.Dispose();
+                        return true;
+                    }
             return bWindows ? DestroyIconWin32(hIcon) : GdipDisposeImage(hIcon) == 0;
         }
 

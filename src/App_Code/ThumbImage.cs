@@ -202,8 +202,14 @@ namespace OBLARIA.App_Code
                             // Set the image targeting rectangle, later used for communication purpose
                             thumbDropInfo.rcThumbnail = Rectangle.FromLTRB(up.X, up.Y,
                                 up.X + rcThumnail.Width, up.Y + rcThumnail.Height);
+                            // The icon handles the cursors wrap, which disposing the cursors after the drag doesn't free
+                            IntPtr hCursor1 = cursor1 == null ? IntPtr.Zero : cursor1.Handle;
+                            IntPtr hCursor2 = cursor2 == null ? IntPtr.Zero : cursor2.Handle;
                             // Execute the drag&drag event
                             cThumb.ThumbDragDrop(e, thumbDropInfo, cursor1, cursor2);
+                            // Release the icon handles created for the drag operation
+                            DllSupport.DestroyIcon(hCursor1);
+                            DllSupport.DestroyIcon(hCursor2);
                             // Get the mouse cursor position
                             Point ptScreen = Cursor.Position;
                             // Get the position of thumb control
