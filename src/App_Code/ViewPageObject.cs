@@ -401,8 +401,6 @@ namespace OBLARIA.App_Code
                     return;
                 RectangleF r = RectangleF.Empty;
                 r.Size = Bounds.Size;
-                r.Width -= 34;
-                r.Height -= 34;
                 GraphicsPath outerPath = CreateTransformedPath(r);
                 PointF ptInch = cView.DeviceToInches(new PointF(6, 6));
                 // A negative inflate shrinks each side. With ptInch (0.1, 0.1), the width and
