@@ -393,7 +393,7 @@ namespace OBLARIA.App_Code
                 Rectangle bounds = new Rectangle(0, 0, BitmapMain.Width, BitmapMain.Height);
 
                 Imaging.BitmapData resultBits =
-                    BitmapMain.LockBits(bounds, Imaging.ImageLockMode.WriteOnly, BitmapMain.PixelFormat);
+                    BitmapMain.LockBits(bounds, Imaging.ImageLockMode.ReadWrite, BitmapMain.PixelFormat);
                 Imaging.BitmapData maskBits =
                     BitmapMask.LockBits(bounds, Imaging.ImageLockMode.ReadOnly, BitmapMask.PixelFormat);
 
