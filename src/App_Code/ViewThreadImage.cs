@@ -50,7 +50,8 @@ namespace OBLARIA.App_Code
          {
             if (cView.ePage == null)
                return;
-            bMultiThread = _bMultiThread;
+            if (_bMultiThread)
+               bMultiThread = true;
             // Set before the alive check, so a call made while a background pass is running makes
             // that thread's while loop run one more full pass instead of starting a second thread.
             bStartOver = true;
@@ -79,6 +80,7 @@ namespace OBLARIA.App_Code
                // Stops and joins any background run first, so two loops never walk the same
                // children at the same time.
                StopGentle(true);
+               bMultiThread = false;
                ImageThread(threadID);
                cView.TopLevelControl.Cursor = oldCursor;
             }
@@ -358,6 +360,7 @@ namespace OBLARIA.App_Code
             if (eObject is ViewPageText && ((ViewPageText)eObject).bFontMissing == false)  // Fits exactly, no cropping or streching
             {
                images.bmMain = bmMain;
+               bmMain = null;
             }
             else  // need to be cropped to fit size, or completely missing
             {
@@ -728,7 +731,7 @@ namespace OBLARIA.App_Code
             gBuffer.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
             gBuffer.DrawImage(ePhoto.StreamMask.Bitmap, rc);
             gBuffer.Dispose();
-            BitmapData bmdDest = bmDest.LockBits(rc, ImageLockMode.WriteOnly, bmDest.PixelFormat);
+            BitmapData bmdDest = bmDest.LockBits(rc, ImageLockMode.ReadWrite, bmDest.PixelFormat);
             BitmapData bmdMask = bmMaskBitmap.LockBits(rc, ImageLockMode.ReadOnly, bmMaskBitmap.PixelFormat);
             if (ePhoto.StreamMain != null && ePhoto.StreamMain.bHasAlpha == true) // multiply masks with alphas if they exist, usually PNG
             {
@@ -876,6 +879,8 @@ namespace OBLARIA.App_Code
                      ePhoto.pathMask = pathframe;
                   }
                }
+               if (location < 0)
+                  return;
                pathframe = ePhoto.pathFrame.Substring(0, location);
                pathframe += "frm";
                try
