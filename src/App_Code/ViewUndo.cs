@@ -69,7 +69,7 @@ namespace OBLARIA.App_Code
             // before snapshot is kept.
             if(eBefore!=null && eBefore is ViewPageObject)
                foreach(ViewUndoData data in aUndos){
-                  if(data.beforeTemplate.guid==((ViewPageObject)eBefore).guid){
+                  if(data.beforeTemplate!=null && data.beforeTemplate.guid==((ViewPageObject)eBefore).guid){
                      data.undoType=undoType; return;
                   }
                }
