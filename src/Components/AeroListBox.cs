@@ -190,9 +190,9 @@ namespace OBLARIA.Components
             try
             {
                 foreach (RadToggleButton button in this.cFlow.Controls)
-                    if (button.ToggleState == Telerik.WinControls.Enumerations.ToggleState.On)
+                    if (object.Equals(button.Tag, value))
                     {
-                        button.Tag = value;
+                        button.ToggleState = Telerik.WinControls.Enumerations.ToggleState.On;
                         break;
                     }
             }
