@@ -71,9 +71,13 @@ namespace OBLARIA.Components
             {
                 if (bAero && this.Site == null)
                 {
-                    // Created on the first aero paint and reused on later paints.
-                    if (bitmap == null)
+                    // Created on the first aero paint and reused on later paints of the same size.
+                    if (bitmap == null || bitmap.Width != Width || bitmap.Height != Height)
+                    {
+                        if (bitmap != null)
+                            bitmap.Dispose();
                         bitmap = BitmapSafe.New(Width, Height, PixelFormat.Format32bppArgb, true);
+                    }
 
                     // The base paints into the 32-bit ARGB bitmap, so alpha is kept, and the
                     // result is drawn onto the control in one call.
