@@ -90,7 +90,7 @@ namespace OBLARIA.Components
                 try
                 {
                     if (DesignMode)
-                        FormAero.SetMinSize(this, _designSize, _bFixedWidth, 0, ThemeName, DesignMode);
+                        FormAero.SetMinSize(this, value, _bFixedWidth, 0, ThemeName, DesignMode);
                     _designSize = value;
                 }
                 catch (Exception ex) { Messages.ShowErrorForm(ex); }

@@ -106,15 +106,13 @@ namespace OBLARIA.Components
             {
                 return _designSize;
             }
-            // SetMinSize runs with the size held before this assignment. The new value is used
-            // from the next call.
             set
             {
                 try
                 {
                     if (DesignMode)
                     {
-                        FormAero.SetMinSize(this, _designSize, false, 0, ThemeName, DesignMode);
+                        FormAero.SetMinSize(this, value, false, 0, ThemeName, DesignMode);
                     }
 
 

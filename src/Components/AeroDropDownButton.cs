@@ -52,10 +52,10 @@ namespace OBLARIA.Components
 			{
 				try
 				{
-					// In design mode the minimum size is applied before the new value is stored.
+					// In design mode the new minimum size is applied at once.
 					if (base.DesignMode)
 					{
-						FormAero.SetMinSize(this, _designSize, false, 0, base.ThemeName, base.DesignMode);
+						FormAero.SetMinSize(this, value, false, 0, base.ThemeName, base.DesignMode);
 					}
 					_designSize = value;
 				}

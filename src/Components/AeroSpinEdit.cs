@@ -38,7 +38,7 @@ namespace OBLARIA.Components
                 try
                 {
                     if (DesignMode)
-                        FormAero.SetMinSize(this, _designSize, false, 0, ThemeName, DesignMode);
+                        FormAero.SetMinSize(this, value, false, 0, ThemeName, DesignMode);
                     _designSize = value;
                 }
                 catch (Exception ex) { Messages.ShowErrorForm(ex); }

@@ -40,7 +40,7 @@ namespace OBLARIA.Components
          get{return _designRows;}
          set{
             try{
-               if(base.DesignMode)FormAero.SetMinSize(this,_designSize,_bFixedWidth,_designRows,ThemeName,base.DesignMode);
+               if(base.DesignMode)FormAero.SetMinSize(this,_designSize,_bFixedWidth,value,ThemeName,base.DesignMode);
                _designRows=value;
             }
             catch(Exception ex){Messages.ShowErrorForm(ex);}
@@ -53,7 +53,7 @@ namespace OBLARIA.Components
          get{return _designSize;}
          set{
             try{
-               if(base.DesignMode)FormAero.SetMinSize(this,_designSize,_bFixedWidth,_designRows,ThemeName,base.DesignMode);
+               if(base.DesignMode)FormAero.SetMinSize(this,value,_bFixedWidth,_designRows,ThemeName,base.DesignMode);
                _designSize=value;
             }
             catch(Exception ex){Messages.ShowErrorForm(ex);}

@@ -30,7 +30,7 @@ namespace OBLARIA.Components
                     // applies it.
                     if (this.DesignMode)
                     {
-                        OBLARIA.Forms.FormAero.SetMinSize(this, this._designSize, false, 0, this.ThemeName, this.DesignMode);
+                        OBLARIA.Forms.FormAero.SetMinSize(this, value, false, 0, this.ThemeName, this.DesignMode);
                     }
                     this._designSize = value;
                 }
