@@ -225,7 +225,6 @@ namespace OBLARIA.Components
 			try
 			{
 				dc = Graphics.FromImage(bmDest);
-				dc.TranslateTransform(bmDest.Width, bmDest.Height);
 				this.OnPrint(new PaintEventArgs(dc, new Rectangle(Point.Empty, bmDest.Size)));
 				dc.Dispose();
 				return true;
