@@ -153,6 +153,29 @@ namespace OBLARIA.Tests
             Assert.Equal(Color.Blue.ToArgb(), Center(pasted).ToArgb());
             Click(ActionType.Cut);
             Assert.Equal(2, Photos().Length);
+
+            // A text sent to the back, then all selected: the photo after it in the selection still takes the frame.
+            Select(photos[1]);
+            Click(ActionType.ClearFrame);
+            Ui.Do(() => view.AddText());
+            Click(ActionType.SendToBack);
+            Ui.Do(() => view.SelectAll());
+            Click(ActionType.PasteFrame);
+            Assert.NotNull(photos[1].StreamFrame);
+
+            // A photo set as the background, copied and pasted as a photo with nothing selected, goes back on the
+            // background.
+            Select(pasted);
+            Click(ActionType.SetAsBackground);
+            Click(ActionType.Copy);
+            Ui.Do(() => view.DisposeSelections(true, null));
+            // Later on the UI thread, so an error's modal form doesn't hold this one.
+            Ui.Do(() => view.BeginInvoke((MethodInvoker)(() => Click(ActionType.PastePhoto))));
+            Ui.Pump(500);
+            FormError[] errors = Ui.Do(() => Application.OpenForms.OfType<FormError>().ToArray());
+            Ui.Do(() => Array.ForEach(errors, f => f.Close()));
+            Assert.Empty(errors);
+            Assert.Equal(new[] { view.eBackground }, Selected());
         }
 
         [Fact]

@@ -602,7 +602,7 @@ namespace OBLARIA.Components
                     {
                         if (!(eObject is ViewPagePhoto))
                         {
-                            return;
+                            continue;
                         }
 
                         undo.AddObject(UndoType.FrameMaskStream, eObject, null);
@@ -733,7 +733,7 @@ namespace OBLARIA.Components
                     {
                         if (!(eObject is ViewPagePhoto))
                         {
-                            return;
+                            continue;
                         }
 
                         undo.AddObject(UndoType.FrameMaskStream, eObject, null);
@@ -851,10 +851,10 @@ namespace OBLARIA.Components
                     foreach (ViewPageObject eObject in aObjects)
                     {
                         // Photos and the background can take a main picture. Any other object in
-                        // the selection ends the loop at that point.
+                        // the selection is skipped.
                         if (!(eObject is ViewPagePhoto) && !(eObject is ViewPageBackground))
                         {
-                            return;
+                            continue;
                         }
 
                         undo.AddObject(UndoType.PhotoStream, eObject, null);
@@ -921,11 +921,10 @@ namespace OBLARIA.Components
                 bool bRedraw = StopImageThread();
                 foreach (ViewPageObject eObject in aObjects)
                 {
-                    // The background has no shadow. A background in the selection ends the loop at
-                    // that point.
+                    // The background has no shadow. A background in the selection is skipped.
                     if (eObject is ViewPageBackground)
                     {
-                        return;
+                        continue;
                     }
 
                     undo.AddObject(UndoType.ShadowAddRemove, eObject, null);
@@ -1232,7 +1231,7 @@ namespace OBLARIA.Components
                     //main photo
                     eBackground.SetStreamMain(eAppliedTemplate.StreamMain, false, true);
                     eBackground.pathMain = eAppliedTemplate._pathMain;
-                    eBackground.SetEffects((EffectArray)eAppliedTemplate.aEffects.Clone(), true);
+                    eBackground.SetEffects(eAppliedTemplate.aEffects == null ? null : (EffectArray)eAppliedTemplate.aEffects.Clone(), true);
 
                     //tiling
                     eBackground.tileIndex = eAppliedBackgroundTemplate.tileIndex;
