@@ -40,7 +40,7 @@ namespace OBLARIA.Tests
                     using (Graphics g = Graphics.FromImage(bm)) g.Clear(c);
                     view.DropObjectRandom(new ViewDropInfo { path = "", size = bm.Size, StreamMain = new BitmapStream(bm, true), objectType = typeof(ViewPagePhoto) });
                     // The Frames panel's default frame (the program folder here is the test host's).
-                    view.DropObject(new ViewDropInfo { bFrame = true, path = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Frames", "default..png"), size = bm.Size }, Point.Empty, Photos().Last());
+                    view.DropObject(new ViewDropInfo { bFrame = true, path = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Frames", "default.png"), size = bm.Size }, Point.Empty, Photos().Last());
                     view.undo.Complete();
                 }
             });

@@ -376,7 +376,7 @@ namespace OBLARIA.Components
 					    if (!dropInfo.bFrame && !dropInfo.bMask)
 					    {
 					        ((ViewPagePhoto)eObject).pathFrame = Application.StartupPath
-					            +"\\Frames\\default..png";
+					            +"\\Frames\\default.png";
 					    }
 					}
 
