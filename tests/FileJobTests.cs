@@ -183,6 +183,15 @@ namespace OBLARIA.Tests
             Ui.Pump(300);
             Assert.Equal("Untitled.oblaria - OBLARIA", Ui.Do(() => main.Text));
             Assert.Equal(before, Kinds());
+            // Yes, then Cancel in the Save As dialog, keeps it too.
+            main.BeginInvoke((MethodInvoker)(() => cView.LoadTemplate(path, true)));
+            Box("Yes");
+            Form save = WaitForm(x => x.Text == "Save As");
+            Ui.Do(() => save.BeginInvoke((MethodInvoker)Find<Button>(save, b => b.Text == "Cancel").PerformClick));
+            Until(() => !save.Visible);
+            Ui.Pump(300);
+            Assert.Equal(before, Kinds());
+            Assert.True(Ui.Do(() => cView.undo.bDocumentChanged));
             main.BeginInvoke((MethodInvoker)(() => cView.LoadTemplate(path, true)));
             Box("No");
             Until(() => main.Text == "Other.oblaria - OBLARIA");

@@ -808,7 +808,11 @@ namespace OBLARIA.Components
                         return false;
 
                     if (result == DialogResult.Yes)
-                       Save(true, false);
+                    {
+                        Save(true, false);
+                        if (undo.bDocumentChanged)
+                            return false;
+                    }
 
                     undo.TruncateUndoData(true);
                 }
