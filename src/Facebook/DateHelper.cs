@@ -16,7 +16,11 @@ namespace OBLARIA.Facebook
                 DateTime dt = DateHelper.BaseUTCDateTime.AddSeconds(secondsSinceEpoch);
                 // The Pacific offset is fixed at -7 in daylight time, otherwise -8. For example, 0
                 // outside daylight time gives 1969-12-31 16:00.
-                int offset = dt.IsDaylightSavingTime() ? -7 : -8;
+                TimeZoneInfo pacific;
+                try { pacific = TimeZoneInfo.FindSystemTimeZoneById("Pacific Standard Time"); }
+                // The zone's id off Windows
+                catch (TimeZoneNotFoundException) { pacific = TimeZoneInfo.FindSystemTimeZoneById("America/Los_Angeles"); }
+                int offset = pacific.IsDaylightSavingTime(DateTime.SpecifyKind(dt, DateTimeKind.Utc)) ? -7 : -8;
                 res = dt.AddHours(offset);
             }
             catch (Exception ex)
