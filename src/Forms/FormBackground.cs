@@ -117,10 +117,14 @@ namespace OBLARIA.Forms
 			{
 				base.OnShown(e);
 				//fix the control not showing the text on the first display
-				this.cTrackGradient.Value++;
-				this.cTrackGradient.Value--;
-				this.cTrackTile.Value++;
-				this.cTrackTile.Value--;
+				if (this.cTrackGradient.Value < this.cTrackGradient.Maximum)
+				{ this.cTrackGradient.Value++; this.cTrackGradient.Value--; }
+				else
+				{ this.cTrackGradient.Value--; this.cTrackGradient.Value++; }
+				if (this.cTrackTile.Value < this.cTrackTile.Maximum)
+				{ this.cTrackTile.Value++; this.cTrackTile.Value--; }
+				else
+				{ this.cTrackTile.Value--; this.cTrackTile.Value++; }
 			}
 			catch (Exception ex)
 			{
