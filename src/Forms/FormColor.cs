@@ -62,6 +62,7 @@ namespace OBLARIA.Forms
                 }
                 else
                 {
+                    cProfessional.ColorChanged += new ColorChangedEventHandler(cProfessional_ColorChanged);
                     cTab.Items.Remove(eTabProfessional);
                 }
             }
