@@ -295,6 +295,10 @@ namespace OBLARIA.Forms {
 
             } catch(Exception ex) {
                 Program.ExceptionFunnel(ex, "");
+                EmailThreadData d = obj as EmailThreadData;
+                if(d != null && !d.bStopThread) {
+                    d.formEmail.ThreadFinished("Oops! We were not able to email your collage for the following reason:\r\n" + ex.Message, "", MessageBoxIcon.Exclamation);
+                }
             }
         }
 
