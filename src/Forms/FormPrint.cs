@@ -505,8 +505,8 @@ namespace OBLARIA.Forms
 				DllSupport.DocumentProperties(this.Handle, IntPtr.Zero, printerSettings.PrinterName, pDevMode, pDevMode, 14);
 				DllSupport.GlobalUnlock(hDevMode);
 
-				printerSettings.SetHdevmode(pDevMode);
-				printerSettings.DefaultPageSettings.SetHdevmode(pDevMode);
+				printerSettings.SetHdevmode(hDevMode);
+				printerSettings.DefaultPageSettings.SetHdevmode(hDevMode);
 
 				// Only a change of paper or margins needs a new preview.
 				if (size != PrintSize || bounds != PrintableBounds)
