@@ -421,17 +421,17 @@ namespace OBLARIA.Forms
         {
             try
             {
-                // Each track bar value is stepped up and back down, ending on the value it had
+                // Each track bar value is stepped by one and back, ending on the value it had
                 // before.
                 base.OnShown(e);
-                cTrackOffset.Value++;
-                cTrackOffset.Value--;
-                cTrackAngle.Value++;
-                cTrackAngle.Value--;
-                cTrackBlur.Value++;
-                cTrackBlur.Value--;
-                cTrackOpacity.Value++;
-                cTrackOpacity.Value--;
+                if (cTrackOffset.Value < cTrackOffset.Maximum) { cTrackOffset.Value++; cTrackOffset.Value--; }
+                else { cTrackOffset.Value--; cTrackOffset.Value++; }
+                if (cTrackAngle.Value < cTrackAngle.Maximum) { cTrackAngle.Value++; cTrackAngle.Value--; }
+                else { cTrackAngle.Value--; cTrackAngle.Value++; }
+                if (cTrackBlur.Value < cTrackBlur.Maximum) { cTrackBlur.Value++; cTrackBlur.Value--; }
+                else { cTrackBlur.Value--; cTrackBlur.Value++; }
+                if (cTrackOpacity.Value < cTrackOpacity.Maximum) { cTrackOpacity.Value++; cTrackOpacity.Value--; }
+                else { cTrackOpacity.Value--; cTrackOpacity.Value++; }
             }
             catch (Exception ex) { Messages.ShowErrorForm(ex); }
         }
