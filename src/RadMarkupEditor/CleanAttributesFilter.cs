@@ -175,9 +175,12 @@ namespace OBLARIA.RadMarkupEditor {
                     // Percentages such as "50%" skip this block and are copied to the style
                     // unchanged.
                     if (!(cssValue is string && ((string)cssValue).Contains("%"))) {
-                        string newValue = (string)cssValue;
+                        string newValue = Convert.ToString(cssValue, Program.cultureUS);
                         newValue = newValue.Trim();
-                        newValue = newValue.Substring(0, newValue.IndexOf("%") + 1);
+                        int percentIndex = newValue.IndexOf("%");
+                        if (percentIndex >= 0) {
+                            newValue = newValue.Substring(0, percentIndex + 1);
+                        }
                         int n = 0;
                         if (Int32.TryParse(newValue, System.Globalization.NumberStyles.Integer, Program.cultureUS, out n)) {
                             cssValue = n + "px";
