@@ -81,6 +81,7 @@ namespace OBLARIA.RadMarkupEditor
                             try
                             {
                                 if (size < 0) size = size + 4;
+                                else if (((string)fontElementSpec.size).StartsWith("+")) size = size + 3;
                                 newSpan.style.fontSize = fontSizesPx[size - 1];
                             }
                             catch ( Exception )
@@ -116,7 +117,7 @@ namespace OBLARIA.RadMarkupEditor
                     parentElement.replaceChild((IHTMLDOMNode)newSpan, fontElement);
 
                 }
-                // Second pass: a span whose markup starts with a child span (MSHTML writes tag
+                // Second pass: a span whose only content is a child span (MSHTML writes tag
                 // names in upper case) takes that child's attributes. The child is then removed,
                 // but its content stays in place. The next span in the collection is that child,
                 // because the collection follows document order.
@@ -134,7 +135,7 @@ namespace OBLARIA.RadMarkupEditor
                                 && currentSpanElement.innerHTML.Substring(0, 5) == "<SPAN")
                             {
                                 var childSpan = (IHTMLDOMNode)spanElements.item(i + 1, null);
-                                if (childSpan != null)
+                                if (childSpan != null && ((IHTMLDOMChildrenCollection)spanNodes.childNodes).length == 1)
                                 {
                                     FilterUtils.MergeElementAttributes((IHTMLElement)childSpan, (IHTMLElement2)currentSpanElement);
                                     childSpan.removeNode(false);
