@@ -23,7 +23,7 @@ namespace OBLARIA.RadMarkupEditor
 				// For a whole document, the filter works on BODY instead of the html element.
 				if (((IHTMLElement)contentElement).tagName.ToLowerInvariant() == "html")
 				{
-					element = (IHTMLDOMNode)((IHTMLDOMChildrenCollection)((IHTMLElement2)contentElement).getElementsByTagName("BODY")).item(0);
+					element = (IHTMLDOMNode)((IHTMLElement2)contentElement).getElementsByTagName("BODY").item(0, 0);
 				}
 				else
 				{
