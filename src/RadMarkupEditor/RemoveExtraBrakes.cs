@@ -46,10 +46,10 @@ namespace OBLARIA.RadMarkupEditor
                 // Drops a BR, plus any whitespace after it, right before the closing tag of H1-H6,
                 // LI or P. IgnoreCase lets lowercase tags match. Example: "<p>Text<br />  </p>"
                 // becomes "<p>Text</p>".
-                content = Regex.Replace(content, @"<BR\s?\/?>\s*</(H1|H2|H3|H4|H5|H6|LI|P)", "</$1", RegexOptions.IgnoreCase);
+                content = Regex.Replace(content, @"<BR\s?\/?>\s*</(H1|H2|H3|H4|H5|H6|LI|P)\b", "</$1", RegexOptions.IgnoreCase);
                 // Drops a BR placed directly after the opening tag, with no whitespace allowed
                 // between. The replacement always inserts a space: "<p><br>" becomes "<p >".
-                content = Regex.Replace(content, @"<(H1|H2|H3|H4|H5|H6|LI|P)([^>]*)?><BR\s?\/?>", "<$1 $2>", RegexOptions.IgnoreCase);
+                content = Regex.Replace(content, @"<(H1|H2|H3|H4|H5|H6|LI|P)\b([^>]*)?><BR\s?\/?>", "<$1 $2>", RegexOptions.IgnoreCase);
 
                 // Unescapes one level only, so "&amp;amp;" becomes "&amp;".
                 content = content.Replace("&amp;", "&");
