@@ -250,10 +250,8 @@ namespace OBLARIA.RadMarkupEditor
                     if (!string.IsNullOrEmpty(target))
                     {
                         sb.Append(" target=\"" + target + '"');
-                        // Removed from the element after being written, so the attribute loop
-                        // below doesn't write target a second time. This changes the live
-                        // document.
-                        ele.removeAttribute("target", 0);
+                        // The attribute loop below skips target, so it is not written a second
+                        // time.
                     }
                 }
 
@@ -262,6 +260,9 @@ namespace OBLARIA.RadMarkupEditor
                     IHTMLAttributeCollection attributes = (IHTMLAttributeCollection)node.attributes;
                     foreach (IHTMLDOMAttribute attr in attributes)
                     {
+                        string attrName = attr.nodeName.ToLowerInvariant();
+                        if (("img" == tag && (attrName == "width" || attrName == "height")) || (("area" == tag || "a" == tag) && (attrName == "shape" || attrName == "coords" || attrName == "target")))
+                            continue;
                         GetAttributeValue(attr, node, sb);
                     }
                 }
@@ -307,7 +308,7 @@ namespace OBLARIA.RadMarkupEditor
                     case "comment":
                     case "noscript":
                         String val = ele.innerHTML;
-                        if (val.Length == 0)
+                        if (val.Length == 0 && tag == "title")
                         {
                             val = ((IHTMLDocument2)((IHTMLDOMNode2)node).ownerDocument).title;
                         }
