@@ -185,7 +185,7 @@ namespace OBLARIA.UserControls
         {
             // The path is read before ClearAllNodes resets the tree, so the same folder can be
             // reopened.
-            var path = ((TreeViewFolderData)cTree.SelectedNode.Tag).Path;
+            var path = cTree.SelectedNode == null ? "" : ((TreeViewFolderData)cTree.SelectedNode.Tag).Path;
             ClearAllNodes();
             ExpandPath(path);
         }
@@ -400,6 +400,11 @@ namespace OBLARIA.UserControls
             catch (Exception e)
             {
                 App_Code.Messages.ShowErrorForm(e);
+            }
+            finally
+            {
+                bSuspendEvent = false;
+                bMultiThread = true;
             }
         }
 
