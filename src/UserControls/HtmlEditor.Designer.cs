@@ -526,14 +526,14 @@ namespace OBLARIA.UserControls
                 if (e.KeyChar == 13)
                 {
                     double nValue;
-                    if (double.TryParse(cCboFontSize.SelectedText, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, Program.cultureUS, out nValue))
+                    if (double.TryParse(cCboFontSize.Text, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, Program.cultureUS, out nValue))
                     {
                         bSuspendEvents = true;
                         if (nValue < 6.0)
                         {
                             nValue = 6.0;
                         }
-                        cCboFontSize.SelectedText = nValue.ToString();
+                        cCboFontSize.Text = nValue.ToString();
                         _fontSize = nValue + "pt";
                         UpdateText();
                         bSuspendEvents = false;
