@@ -361,8 +361,6 @@ namespace OBLARIA.UserControls
       {
          try
          {
-            // With bMultiThread off, no layout happens here at all.
-            if (!bMultiThread) return;
             if (aThumbInfo.Count < 1) return;
             Size szClient = this.cThumbView.Bounds.Size;
             int cols = szClient.Width / szTotalThumb.Width;
