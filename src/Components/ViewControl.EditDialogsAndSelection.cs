@@ -1,13 +1,13 @@
 namespace OBLARIA.Components { public partial class ViewControl : Telerik.WinControls.RadControl {
- private void ShowFormText (OBLARIA.App_Code.ViewPageText eText, object sender) { try { if ((object) this.ePage == null) { return; }
-if ((object) base.TopLevelControl == null) { return; }
+ private void ShowFormText (OBLARIA.App_Code.ViewPageText eText, object sender) { try { if (this.ePage == null) { return; }
+if (base.TopLevelControl == null) { return; }
 Telerik.WinControls.RadElement parentElement = null;
 if ((sender is Telerik.WinControls.UI.RadButton)) { parentElement = ((Telerik.WinControls.RadControl) ((Telerik.WinControls.UI.RadButton) sender)).RootElement; }
 this.InitializeFormText (parentElement) ;
 this.formText.eText = eText;
 this.formText.bNewText = false;
 // A null text means a new one is created, and bNewText marks it as new for the form.
-if ((object) this.formText.eText == null) { this.formText.eText = this.AddText () ;
+if (this.formText.eText == null) { this.formText.eText = this.AddText () ;
 this.formText.bNewText = true; }
 if (this.formText.eText.bFontMissing) { string fontName = OBLARIA.App_Code.ParseHtml.GetFontFamily (OBLARIA.App_Code.ParseHtml.GetSpanStyle (eText.html));
 string s = "The font used to create this template is not installed on your computer.\r\nA substitute font will be used when the text is changed.\r\n\r\nMissing Font:   " + fontName;
@@ -22,7 +22,7 @@ base.TopLevelControl.Cursor = System.Windows.Forms.Cursors.Default; } catch (Sys
 /// The form is created and HtmlChanged is subscribed only once, so the handler is never attached
 /// twice. Later calls only update the parent element.
 /// </summary>
-public void InitializeFormText (Telerik.WinControls.RadElement parentElement) { try { if ((object) this.formText == null) { this.formText = new OBLARIA.Forms.FormText(this);
+public void InitializeFormText (Telerik.WinControls.RadElement parentElement) { try { if (this.formText == null) { this.formText = new OBLARIA.Forms.FormText(this);
 this.formText.HtmlChanged += new OBLARIA.Forms.FormText.HTMLEventHandler(this.SetText); }
 this.formText.parentElement = parentElement; } catch (System.Exception exception) { OBLARIA.App_Code.Messages.ShowErrorForm (exception) ; } }
 private void SetText (OBLARIA.App_Code.ViewPageText eText, string html) { try { eText.html = html;
@@ -32,7 +32,7 @@ private void SetText (OBLARIA.App_Code.ViewPageText eText, string html) { try { 
 if (eText.bFontMissing) { if (eText.IsFontInstalled()) { eText.bFontMissing = false; }
 else {
 string fontFamily = eText.ReplaceMissingFont();
-if ((object) this.formText != null) { this.formText.SetFont(fontFamily) ; } }
+if (this.formText != null) { this.formText.SetFont(fontFamily) ; } }
 eText.zoom = 0;
 eText.SetStreamMain(null, false, false); }
 eText.bRedrawMainImage = true;
@@ -44,7 +44,7 @@ this.StartImageThread (true) ; } catch (System.Exception exception) { OBLARIA.Ap
 /// 200×50 with a 300×150 form gives X = 400 + 100 − 150 = 350 and Y = 100 − 180 = −80, so Y becomes
 /// 150 + 30 = 180.
 /// </summary>
-private System.Drawing.Point GetTextBoxLocation (OBLARIA.App_Code.ViewPageText eText) { try { System.Drawing.Rectangle rect1 = ((Telerik.WinControls.RadElement) this.ePage).RectangleToScreen(((Telerik.WinControls.RadElement) eText).Bounds);
+private System.Drawing.Point GetTextBoxLocation (OBLARIA.App_Code.ViewPageText eText) { try { System.Drawing.Rectangle rect1 = this.ePage.RectangleToScreen(eText.Bounds);
 System.Drawing.Rectangle rect2 = rect1;
 rect2.X = rect1.X + rect1.Width / 2 - this.formText.Width / 2;
 rect2.Y = rect1.Y - (this.formText.Height + 30);
@@ -58,13 +58,13 @@ return System.Drawing.Point.Empty; } }
 /// so the shadow draws beneath its text. The shadow starts hidden.
 /// </summary>
 public OBLARIA.App_Code.ViewPageText AddText () { try { OBLARIA.App_Code.ViewPageText eText = new OBLARIA.App_Code.ViewPageText(this, true);
-((Telerik.WinControls.RadElement) eText).Bounds = this.GetDropBounds (this.GetRadomDropPoint (), eText, new System.Drawing.Size(20, 10));
-((Telerik.WinControls.RadElement) eText.eShadow).Visibility = Telerik.WinControls.ElementVisibility.Hidden;
-((Telerik.WinControls.RadElement) eText.eShadow).ZIndex = this.NextZIndex ();
-((Telerik.WinControls.RadElement) eText).ZIndex = ((Telerik.WinControls.RadElement) eText.eShadow).ZIndex + 1;
+eText.Bounds = this.GetDropBounds (this.GetRadomDropPoint (), eText, new System.Drawing.Size(20, 10));
+eText.eShadow.Visibility = Telerik.WinControls.ElementVisibility.Hidden;
+eText.eShadow.ZIndex = this.NextZIndex ();
+eText.ZIndex = eText.eShadow.ZIndex + 1;
 eText.html = eText.defaultHtml;
-((Telerik.WinControls.RadElement) this.ePage).Children.Add(((Telerik.WinControls.RadElement) eText.eShadow));
-((Telerik.WinControls.RadElement) this.ePage).Children.Add(((Telerik.WinControls.RadElement) eText));
+this.ePage.Children.Add(eText.eShadow);
+this.ePage.Children.Add(eText);
 // This replaces the current selection unless Ctrl or Shift alone is held.
 this.NewSelection (eText, true, true) ;
 eText.bRedrawMainImage = true;
@@ -75,19 +75,19 @@ return null; } }
 /// Colour settings come from the page. The image settings are reported as shown only when the
 /// background element is visible.
 /// </summary>
-private void ShowFormBackground (object sender, System.EventArgs e) { try { if ((object) this.ePage == null) { return; }
+private void ShowFormBackground (object sender, System.EventArgs e) { try { if (this.ePage == null) { return; }
 Telerik.WinControls.RadElement parentElement = this.GetParentElement (sender) ;
 this.InitializeFormBackground (parentElement) ;
 this.SetFormStartPosition (parentElement, this.formBackground) ;
 this.formBackground.Visible = true;
 this.formBackground.BringToFront();
 this.formBackground.SetColor (this.ePage.bVisible, this.ePage.colorStyle, (int) this.ePage.GradientAngle, this.ePage.color1, this.ePage.color2) ;
-bool bVisible = ((Telerik.WinControls.RadElement) this.eBackground).Visibility == Telerik.WinControls.ElementVisibility.Visible;
+bool bVisible = this.eBackground.Visibility == Telerik.WinControls.ElementVisibility.Visible;
 this.formBackground.SetImage (bVisible, this.eBackground.layout, this.eBackground.tileIndex) ; } catch (System.Exception exception) { OBLARIA.App_Code.Messages.ShowErrorForm (exception) ; } }
 /// <summary>
 /// On later calls only the parent element is updated, so each handler stays attached once.
 /// </summary>
-private void InitializeFormBackground (Telerik.WinControls.RadElement parentElement) { try { if ((object) this.formBackground != null) { this.formBackground.parentElement = parentElement;
+private void InitializeFormBackground (Telerik.WinControls.RadElement parentElement) { try { if (this.formBackground != null) { this.formBackground.parentElement = parentElement;
 return; }
 this.formBackground = new OBLARIA.Forms.FormBackground(parentElement, this);
 this.formBackground.BackgroundVisibilityChanged += new OBLARIA.Forms.FormBackground.VisibleEventHandler(this.SetBackgroundVisibilty);
@@ -97,9 +97,9 @@ this.formBackground.ColorVisibilityChanged += new OBLARIA.Forms.FormBackground.V
 this.formBackground.GradientStyleChanged += new OBLARIA.Forms.FormBackground.StyleEventHandler(this.SetColorGradientStyle);
 this.formBackground.GradientAngleChanged += new OBLARIA.Forms.FormBackground.AngleEventHandler(this.SetColorGradientAngle);
 this.formBackground.ColorChanged += new OBLARIA.Forms.FormBackground.ColorEventHandler(this.SetColor); } catch (System.Exception exception) { OBLARIA.App_Code.Messages.ShowErrorForm (exception) ; } }
-private void SetBackgroundVisibilty (bool bVisible) { try { if (bVisible) { ((Telerik.WinControls.RadElement) this.eBackground).Visibility = Telerik.WinControls.ElementVisibility.Visible;
-((Telerik.WinControls.RadElement) this.eBackground).Invalidate(); }
-else { ((Telerik.WinControls.RadElement) this.eBackground).Visibility = Telerik.WinControls.ElementVisibility.Hidden;
+private void SetBackgroundVisibilty (bool bVisible) { try { if (bVisible) { this.eBackground.Visibility = Telerik.WinControls.ElementVisibility.Visible;
+this.eBackground.Invalidate(); }
+else { this.eBackground.Visibility = Telerik.WinControls.ElementVisibility.Hidden;
 // Hiding the background also removes its selection and notifies listeners. Showing it does not
 // select it.
 this.DisposeSelection((OBLARIA.App_Code.ViewPageObject) this.eBackground);
@@ -110,16 +110,16 @@ else if (position == "Stretch")  { this.eBackground.layout = OBLARIA.App_Code.Vi
 else if (position == "Tile")  { this.eBackground.layout = OBLARIA.App_Code.ViewPageBackground.Layout.Tile; }
 // Choosing a position while the image is hidden clears the old main bitmap and shows the image. An
 // unrecognised position string leaves the layout as it was but still redraws.
-if (((Telerik.WinControls.RadElement) this.eBackground).Visibility == Telerik.WinControls.ElementVisibility.Hidden)  { this.eBackground.SetBitmapMain(null, true, true);
-((Telerik.WinControls.RadElement) this.eBackground).Visibility = Telerik.WinControls.ElementVisibility.Visible; }
-((Telerik.WinControls.RadElement) this.ePage).Invalidate();
+if (this.eBackground.Visibility == Telerik.WinControls.ElementVisibility.Hidden)  { this.eBackground.SetBitmapMain(null, true, true);
+this.eBackground.Visibility = Telerik.WinControls.ElementVisibility.Visible; }
+this.ePage.Invalidate();
 this.RedrawSelection (this.eBackground) ;
 this.eBackground.bRedrawMainImage = true;
 this.StartImageThread (true) ; } catch (System.Exception exception) { OBLARIA.App_Code.Messages.ShowErrorForm (exception) ; } }
 private void SetBackgroundTile (int tileIndex) { try { this.eBackground.tileIndex = tileIndex;
 // The tile index is stored even while the image is hidden, but a redraw starts only when the image
 // is visible.
-if (((Telerik.WinControls.RadElement) this.eBackground).Visibility != Telerik.WinControls.ElementVisibility.Visible) { return; }
+if (this.eBackground.Visibility != Telerik.WinControls.ElementVisibility.Visible) { return; }
 this.eBackground.bRedrawMainImage = true;
 this.StartImageThread (true) ; } catch (System.Exception exception) { OBLARIA.App_Code.Messages.ShowErrorForm (exception) ; } }
 /// <summary>
@@ -132,7 +132,7 @@ private void SetColor (System.Drawing.Color color1, System.Drawing.Color color2)
 this.ePage.color2 = color2;
 this.ePage.UpdateColors(); } catch (System.Exception exception) { OBLARIA.App_Code.Messages.ShowErrorForm (exception) ; } }
 private void ShowFormEffect (OBLARIA.App_Code.EffectData effectData) { try { Telerik.WinControls.RadElement parentElement = effectData.parentElement;
-if ((object) this.ePage == null) { return; }
+if (this.ePage == null) { return; }
 this.InitializeFormEffect (parentElement) ;
 this.SetFormStartPosition (parentElement, this.formEffect) ;
 this.formEffect.Visible = true;
@@ -144,7 +144,7 @@ this.formEffect.Capture = true; } catch (System.Exception exception) { OBLARIA.A
 /// The form is created once. Unlike the text, background and shadow forms, later calls keep the
 /// parent element it was created with.
 /// </summary>
-private void InitializeFormEffect (Telerik.WinControls.RadElement parentElement) { try { if ((object) this.formEffect != null) { return; }
+private void InitializeFormEffect (Telerik.WinControls.RadElement parentElement) { try { if (this.formEffect != null) { return; }
 this.formEffect = new OBLARIA.Forms.FormEffect(parentElement, this);
 this.formEffect.ValueChanged += new OBLARIA.Forms.FormEffect.ValueHandler(this.SetEffect); } catch (System.Exception exception) { OBLARIA.App_Code.Messages.ShowErrorForm (exception) ; } }
 /// <summary>
@@ -200,7 +200,7 @@ bool bGetImage = false;
 foreach (OBLARIA.App_Code.ViewPageObject eObject in effectData.aSelected) { if (eObject.aEffects == null || eObject.aEffects.BitmapBeforeEffect == null) { eObject.bGetEffectCache = true;
 bGetImage = true; } }
 if (bGetImage) { this.StartImageThread (false) ; } } catch (System.Exception exception) { OBLARIA.App_Code.Messages.ShowErrorForm (exception) ; } }
-private void ShowFormShadow (object sender, System.EventArgs e) { try { if ((object) this.ePage == null) { return; }
+private void ShowFormShadow (object sender, System.EventArgs e) { try { if (this.ePage == null) { return; }
 Telerik.WinControls.RadElement parentElement = this.GetParentElement (sender) ;
 this.InitializeFormShadow (parentElement) ;
 this.SetFormStartPosition (parentElement, this.formShadow) ;
@@ -209,7 +209,7 @@ this.formShadow.BringToFront();
 OBLARIA.App_Code.ViewTemplateShadow originalValue = this.GetShadowSettings() ;
 OBLARIA.App_Code.ViewTemplateShadow defaultValue = OBLARIA.App_Code.ViewPageShadow.GetDefaults() ;
 this.formShadow.SetControls (originalValue, defaultValue) ; } catch (System.Exception exception) { OBLARIA.App_Code.Messages.ShowErrorForm (exception) ; } }
-private void InitializeFormShadow (Telerik.WinControls.RadElement parentElement) { try { if ((object) this.formShadow != null) { this.formShadow.parentElement = parentElement;
+private void InitializeFormShadow (Telerik.WinControls.RadElement parentElement) { try { if (this.formShadow != null) { this.formShadow.parentElement = parentElement;
 return; }
 this.formShadow = new OBLARIA.Forms.FormShadow(parentElement, this);
 this.formShadow.ShadowVisibiltyChanged += new OBLARIA.Forms.FormShadow.VisibleEventHandler(this.SetShadowVisibilty);
@@ -225,7 +225,7 @@ this.formShadow.ShadowColorChanged += new OBLARIA.Forms.FormShadow.ColorEventHan
 private void SetShadowVisibilty (Telerik.WinControls.ElementVisibility visibility) { try { System.Collections.ArrayList selectedObjects = this.GetSelectedObjects(false);
 if (selectedObjects == null) { return; }
 foreach (OBLARIA.App_Code.ViewPageObject eObject in selectedObjects) { if (!(eObject is OBLARIA.App_Code.ViewPageBackground)) { OBLARIA.App_Code.ViewPageShadow eShadow = eObject.eShadow;
-((Telerik.WinControls.RadElement) eShadow).Visibility = visibility;
+eShadow.Visibility = visibility;
 if (eShadow.BitmapMain == null && visibility == Telerik.WinControls.ElementVisibility.Visible) { eShadow.RedrawShadow(false); }
 else { eShadow.SetShadowBounds(false); } } } } catch (System.Exception exception) { OBLARIA.App_Code.Messages.ShowErrorForm (exception) ; } }
 private void SetShadowDistance (float offset) { try { System.Collections.ArrayList selectedObjects = this.GetSelectedObjects(false);
@@ -233,12 +233,12 @@ if (selectedObjects == null) { return; }
 // The distance is stored on every selected shadow, the background's included. Bounds are
 // recomputed only for visible shadows of other objects.
 foreach (OBLARIA.App_Code.ViewPageObject eObject in selectedObjects) { eObject.eShadow.distance = offset;
-if (!(eObject is OBLARIA.App_Code.ViewPageBackground)) { if (((Telerik.WinControls.RadElement) eObject.eShadow).Visibility != Telerik.WinControls.ElementVisibility.Hidden) { eObject.eShadow.SetShadowBounds(false); } } } } catch (System.Exception exception) { OBLARIA.App_Code.Messages.ShowErrorForm (exception) ; } }
+if (!(eObject is OBLARIA.App_Code.ViewPageBackground)) { if (eObject.eShadow.Visibility != Telerik.WinControls.ElementVisibility.Hidden) { eObject.eShadow.SetShadowBounds(false); } } } } catch (System.Exception exception) { OBLARIA.App_Code.Messages.ShowErrorForm (exception) ; } }
 private void SetShadowAngle (float angle) { try { System.Collections.ArrayList selectedObjects = this.GetSelectedObjects(false);
 if (selectedObjects == null) { return; }
 // Same rule as for the distance.
 foreach (OBLARIA.App_Code.ViewPageObject eObject in selectedObjects) { eObject.eShadow.angle = angle;
-if (!(eObject is OBLARIA.App_Code.ViewPageBackground)) { if (((Telerik.WinControls.RadElement) eObject.eShadow).Visibility != Telerik.WinControls.ElementVisibility.Hidden) { eObject.eShadow.SetShadowBounds(false); } } } } catch (System.Exception exception) { OBLARIA.App_Code.Messages.ShowErrorForm (exception) ; } }
+if (!(eObject is OBLARIA.App_Code.ViewPageBackground)) { if (eObject.eShadow.Visibility != Telerik.WinControls.ElementVisibility.Hidden) { eObject.eShadow.SetShadowBounds(false); } } } } catch (System.Exception exception) { OBLARIA.App_Code.Messages.ShowErrorForm (exception) ; } }
 private void SetShadowBlur (float radius) { try { System.Collections.ArrayList selectedObjects = this.GetSelectedObjects(false);
 if (selectedObjects == null) { return; }
 System.Collections.ArrayList aShadow = new System.Collections.ArrayList();
@@ -247,7 +247,7 @@ foreach (OBLARIA.App_Code.ViewPageObject eObject in selectedObjects) { OBLARIA.A
 // hold an EffectBlur at index 1, or the whole call ends in the error form.
 OBLARIA.App_Code.EffectBlur effect = (OBLARIA.App_Code.EffectBlur) eShadow.aEffects[1];
 effect.effectValue = radius;
-if (!(eObject is OBLARIA.App_Code.ViewPageBackground)) { if (((Telerik.WinControls.RadElement) eShadow).Visibility != Telerik.WinControls.ElementVisibility.Hidden) { System.Drawing.Bitmap newBitmap = eShadow.BitmapMain;
+if (!(eObject is OBLARIA.App_Code.ViewPageBackground)) { if (eShadow.Visibility != Telerik.WinControls.ElementVisibility.Hidden) { System.Drawing.Bitmap newBitmap = eShadow.BitmapMain;
 // The blur is always recomputed from the pre-effect bitmap, so repeated slider moves do not stack.
 // newBitmap is passed by ref, so the bitmap stored on the next line is whatever Blur leaves there.
 effect.Blur(eShadow.aEffects.BitmapBeforeEffect, ref newBitmap, true);
@@ -266,7 +266,7 @@ if (selectedObjects == null) { return; }
 System.Collections.ArrayList aShadow = new System.Collections.ArrayList();
 foreach (OBLARIA.App_Code.ViewPageObject eObject in selectedObjects) { OBLARIA.App_Code.ViewPageShadow eShadow = eObject.eShadow;
 eShadow.color = color;
-if (!(eObject is OBLARIA.App_Code.ViewPageBackground)) { if (((Telerik.WinControls.RadElement) eShadow).Visibility != Telerik.WinControls.ElementVisibility.Hidden) { OBLARIA.App_Code.ViewPageShadow.ChangeShadowColor(eShadow.BitmapMain, color);
+if (!(eObject is OBLARIA.App_Code.ViewPageBackground)) { if (eShadow.Visibility != Telerik.WinControls.ElementVisibility.Hidden) { OBLARIA.App_Code.ViewPageShadow.ChangeShadowColor(eShadow.BitmapMain, color);
 eShadow.SetBitmapMain(eShadow.BitmapMain, false, false);
 if (!bDragging) { OBLARIA.App_Code.ViewPageShadow.ChangeShadowColor(eShadow.aEffects.BitmapBeforeEffect, color); }
 aShadow.Add(eShadow); } } }
@@ -288,7 +288,7 @@ private OBLARIA.App_Code.ViewTemplateShadow GetShadowSettings () { try { OBLARIA
 System.Collections.ArrayList selectedObjects = this.GetSelectedObjects(false);
 if (selectedObjects != null) { foreach (OBLARIA.App_Code.ViewPageObject eObject in selectedObjects) { if (!(eObject is OBLARIA.App_Code.ViewPageBackground)) { OBLARIA.App_Code.ViewPageShadow eShadow = eObject.eShadow;
 if (eTemplate == null) { eTemplate = (OBLARIA.App_Code.ViewTemplateShadow) OBLARIA.App_Code.ViewTemplate.GetTemplate(eShadow, true); }
-if (eTemplate.Visibility != ((Telerik.WinControls.RadElement) eShadow).Visibility) { eTemplate.Visibility = Telerik.WinControls.ElementVisibility.Collapsed; }
+if (eTemplate.Visibility != eShadow.Visibility) { eTemplate.Visibility = Telerik.WinControls.ElementVisibility.Collapsed; }
 if (eTemplate.distance != eShadow.distance) { eTemplate.distance = -1; }
 if (eTemplate.angle != eShadow.angle) { eTemplate.angle = -1; }
 if (eTemplate.shadowOpacity != eShadow.shadowOpacity) { eTemplate.shadowOpacity = -1; }
@@ -300,9 +300,9 @@ return null; } }
 /// <summary>
 /// Null objects, shadows and elements that are not visible are never selected.
 /// </summary>
-public void NewSelection (OBLARIA.App_Code.ViewPageObject eObject, bool bClearExisting, bool bSendEvent) { try { if ((object) eObject == null) { return; }
+public void NewSelection (OBLARIA.App_Code.ViewPageObject eObject, bool bClearExisting, bool bSendEvent) { try { if (eObject == null) { return; }
 if ((eObject is OBLARIA.App_Code.ViewPageShadow)) { return; }
-if (((Telerik.WinControls.RadElement) eObject).Visibility != Telerik.WinControls.ElementVisibility.Visible) { return; }
+if (eObject.Visibility != Telerik.WinControls.ElementVisibility.Visible) { return; }
 if (bClearExisting) {
 // Only Ctrl alone or Shift alone keeps the existing selection. ModifierKeys is compared for
 // equality, so Ctrl+Shift together still clears it.
@@ -313,12 +313,12 @@ OBLARIA.App_Code.ViewSelect eBackgroundSelect = null;
 int numSelect = 0;
 // Selections are ViewSelect children of RootElement. This loop counts them and notes the one
 // holding the background.
-foreach (Telerik.WinControls.RadElement child in ((Telerik.WinControls.RadElement) this.RootElement).Children) { if ((child is OBLARIA.App_Code.ViewSelect)) { eSelect = (OBLARIA.App_Code.ViewSelect) child;
+foreach (Telerik.WinControls.RadElement child in this.RootElement.Children) { if ((child is OBLARIA.App_Code.ViewSelect)) { eSelect = (OBLARIA.App_Code.ViewSelect) child;
 numSelect++;
 if ((eSelect.eObject is OBLARIA.App_Code.ViewPageBackground)) { eBackgroundSelect = eSelect; }
 // Clicking the already selected background with the left button held toggles its selection off.
 // Any other repeat selection adds nothing and only sends the event.
-if ((object) eSelect.eObject == (object) eObject) { if ((eObject is OBLARIA.App_Code.ViewPageBackground) && System.Windows.Forms.Control.MouseButtons == System.Windows.Forms.MouseButtons.Left) { this.DisposeSelection(ref eSelect); }
+if (eSelect.eObject == eObject) { if ((eObject is OBLARIA.App_Code.ViewPageBackground) && System.Windows.Forms.Control.MouseButtons == System.Windows.Forms.MouseButtons.Left) { this.DisposeSelection(ref eSelect); }
 if (bSendEvent) { this.SendSelectionChangedEvent(); }
 return; } } }
 if ((eObject is OBLARIA.App_Code.ViewPageBackground) && numSelect > 0) { if (bSendEvent) { this.SendSelectionChangedEvent(); }
@@ -326,10 +326,10 @@ return; }
 // Selecting any other object drops the background selection, and the check above refuses the
 // background while anything is selected. Through this method the background is therefore only ever
 // selected on its own.
-if ((object) eBackgroundSelect != null) { this.DisposeSelection(ref eBackgroundSelect); }
+if (eBackgroundSelect != null) { this.DisposeSelection(ref eBackgroundSelect); }
 eSelect = new OBLARIA.App_Code.ViewSelect(this, eObject);
-((Telerik.WinControls.RadElement) this.RootElement).Children.Add(((Telerik.WinControls.RadElement) eSelect));
-((Telerik.WinControls.RadElement) eSelect).UpdateLayout();
+this.RootElement.Children.Add(eSelect);
+eSelect.UpdateLayout();
 if (bSendEvent) { this.SendSelectionChangedEvent(); } } catch (System.Exception exception) { OBLARIA.App_Code.Messages.ShowErrorForm (exception) ; } }
 /// <summary>
 /// Returns null, not an empty list, when nothing is selected, so callers must check for null. The
@@ -337,27 +337,27 @@ if (bSendEvent) { this.SendSelectionChangedEvent(); } } catch (System.Exception 
 /// </summary>
 public System.Collections.ArrayList GetSelectedObjects (bool bIncludeShadow) { System.Collections.ArrayList objArray;
 try { objArray = new System.Collections.ArrayList();
-foreach (Telerik.WinControls.RadElement child in ((Telerik.WinControls.RadElement) this.RootElement).Children) { if ((child is OBLARIA.App_Code.ViewSelect)) { OBLARIA.App_Code.ViewSelect eSelect = (OBLARIA.App_Code.ViewSelect) child;
+foreach (Telerik.WinControls.RadElement child in this.RootElement.Children) { if ((child is OBLARIA.App_Code.ViewSelect)) { OBLARIA.App_Code.ViewSelect eSelect = (OBLARIA.App_Code.ViewSelect) child;
 if (bIncludeShadow) { objArray.Add(eSelect.eObject.eShadow); }
 objArray.Add(eSelect.eObject); } }
 if (objArray.Count == 0) { return null; }
 objArray.Sort(new OBLARIA.App_Code.SortZIndex());
 return objArray; } catch (System.Exception exception) { OBLARIA.App_Code.Messages.ShowErrorForm (exception) ;
 return null; } }
-public void SendSelectionChangedEvent () { try { if ((object) this.SelectionChanged != null) { this.SelectionChanged.Invoke (this.GetMenuState(false, true)) ; } } catch (System.Exception exception) { OBLARIA.App_Code.Messages.ShowErrorForm (exception) ; } }
+public void SendSelectionChangedEvent () { try { if (this.SelectionChanged != null) { this.SelectionChanged.Invoke (this.GetMenuState(false, true)) ; } } catch (System.Exception exception) { OBLARIA.App_Code.Messages.ShowErrorForm (exception) ; } }
 private void ScaleSelections (System.Drawing.SizeF ScaleTransform1) { try { OBLARIA.App_Code.ViewSelect eSelect;
-foreach (Telerik.WinControls.RadElement child in ((Telerik.WinControls.RadElement) this.RootElement).Children) { if ((child is OBLARIA.App_Code.ViewSelect)) { eSelect = (OBLARIA.App_Code.ViewSelect) child;
+foreach (Telerik.WinControls.RadElement child in this.RootElement.Children) { if ((child is OBLARIA.App_Code.ViewSelect)) { eSelect = (OBLARIA.App_Code.ViewSelect) child;
 eSelect.ResetScale(ScaleTransform1); } } } catch (System.Exception exception) { OBLARIA.App_Code.Messages.ShowErrorForm (exception) ; } }
 /// <summary>
 /// Clears the selection first, selects each child without events, then sends a single
 /// selection-changed event. NewSelection skips shadows and hidden elements, and the background ends
 /// up selected only if nothing else is.
 /// </summary>
-public void SelectAll () { try { if ((object) this.ePage == null) { return; }
+public void SelectAll () { try { if (this.ePage == null) { return; }
 this.DisposeSelections(false, null);
-foreach (OBLARIA.App_Code.ViewPageObject ePageObject in ((Telerik.WinControls.RadElement) this.ePage).Children) { this.NewSelection (ePageObject, false, false) ; }
+foreach (OBLARIA.App_Code.ViewPageObject ePageObject in this.ePage.Children) { this.NewSelection (ePageObject, false, false) ; }
 this.SendSelectionChangedEvent(); } catch (System.Exception exception) { OBLARIA.App_Code.Messages.ShowErrorForm (exception) ; } }
-public OBLARIA.App_Code.ViewSelect GetFirstSelection () { try { foreach (Telerik.WinControls.RadElement child in ((Telerik.WinControls.RadElement) this.RootElement).Children) { if ((child is OBLARIA.App_Code.ViewSelect)) { return (OBLARIA.App_Code.ViewSelect) child; } }
+public OBLARIA.App_Code.ViewSelect GetFirstSelection () { try { foreach (Telerik.WinControls.RadElement child in this.RootElement.Children) { if ((child is OBLARIA.App_Code.ViewSelect)) { return (OBLARIA.App_Code.ViewSelect) child; } }
 return null; } catch (System.Exception exception) { OBLARIA.App_Code.Messages.ShowErrorForm (exception) ;
 return null; } }
 /// <summary>
@@ -376,7 +376,7 @@ OBLARIA.App_Code.ViewSelect eSelect;
 OBLARIA.App_Code.DragStartInfo ds;
 // Only one direction moves per call, in the priority Up, Down, Left, Right. The step is 1 pixel,
 // or 5 with Shift or Ctrl held.
-foreach (Telerik.WinControls.RadElement child in ((Telerik.WinControls.RadElement) this.RootElement).Children) { if ((child is OBLARIA.App_Code.ViewSelect)) { iKeyStep = 1;
+foreach (Telerik.WinControls.RadElement child in this.RootElement.Children) { if ((child is OBLARIA.App_Code.ViewSelect)) { iKeyStep = 1;
 if (bShift || bCtrl) { iKeyStep = 5; }
 if (bUp) { ptDrag = new System.Drawing.Point(0, -iKeyStep); }
 else if (bDown) { ptDrag = new System.Drawing.Point(0, iKeyStep); }
@@ -386,7 +386,7 @@ eSelect = (OBLARIA.App_Code.ViewSelect) child;
 ds = new OBLARIA.App_Code.DragStartInfo() ;
 ds.selectIndex = 0;
 ds.ptStart = System.Drawing.Point.Empty;
-ds.angleOriginal = ((Telerik.WinControls.RadElement) eSelect.eObject).AngleTransform;
+ds.angleOriginal = eSelect.eObject.AngleTransform;
 // Each selection is moved as a simulated mouse drag (down, drag, up), so keyboard moves take the
 // same path as mouse moves.
 eSelect.OnMouseDownControl (ds) ;
