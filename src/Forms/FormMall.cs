@@ -167,7 +167,7 @@ namespace OBLARIA.Forms
         // May be called from a worker thread. It re-enters itself on the UI thread, so CloseForm
         // only touches controls there.
         if (this.InvokeRequired)
-          this.BeginInvoke((Delegate) new FormMall.DelegateThreadFinished(this.ThreadFinished), (object) message);
+          this.BeginInvoke(new FormMall.DelegateThreadFinished(this.ThreadFinished), message);
         else
           this.CloseForm(message, DialogResult.OK);
       }
@@ -201,15 +201,15 @@ namespace OBLARIA.Forms
         XmlTextReader xmlTextReader = new XmlTextReader(url);
         xmlTextReader.WhitespaceHandling = WhitespaceHandling.Significant;
         xmlTextReader.XmlResolver = null;
-        this.docProducts = (XmlDocument) null;
+        this.docProducts = null;
         this.docProducts = new XmlDocument();
-        this.docProducts.Load((XmlReader) xmlTextReader);
+        this.docProducts.Load(xmlTextReader);
         xmlTextReader.Close();
         XmlNodeList xmlNodeList = this.docProducts.SelectNodes("/merchandiseCollection/merchandise");
         if (xmlNodeList == null)
           return;
         foreach (XmlNode xmlNode in xmlNodeList)
-          this.cProducts.Items.Add((RadItem) new RadComboBoxItem(xmlNode.Attributes["name"].Value, (object) xmlNode.Attributes["id"].Value));
+          this.cProducts.Items.Add(new RadComboBoxItem(xmlNode.Attributes["name"].Value, xmlNode.Attributes["id"].Value));
         string imagePath = FormMain.pathAppData + "\\CafePress.jpg";
         if (!ViewControl.SaveAsImage(this.cView, imagePath, ImageFormat.Jpeg, ImageType.SaveAsImage))
         {
@@ -221,7 +221,7 @@ namespace OBLARIA.Forms
         xmlTextReader.WhitespaceHandling = WhitespaceHandling.Significant;
         xmlTextReader.XmlResolver = null;
         XmlDocument xmlDocument = new XmlDocument();
-        xmlDocument.Load((XmlReader) xmlTextReader);
+        xmlDocument.Load(xmlTextReader);
         xmlTextReader.Close();
         XmlNode tokenNode = xmlDocument.SelectSingleNode("value");
         // With no token node the token stays empty, and the upload still runs.
@@ -233,7 +233,7 @@ namespace OBLARIA.Forms
         nvc.Add("folder", "Images");
         this.strImageId = this.HttpUploadFile(Resources.UrlCafePressUpload + "/image.upload.cp", imagePath, "cpFile1", "image/jpeg", nvc);
         // Selecting by value raises SelectedIndexChanged, which builds the first product.
-        this.cProducts.SelectedValue = (object) "2";
+        this.cProducts.SelectedValue = "2";
       }
       catch (Exception ex)
       {
@@ -258,7 +258,7 @@ namespace OBLARIA.Forms
         xmlTextReader.WhitespaceHandling = WhitespaceHandling.Significant;
         xmlTextReader.XmlResolver = null;
         XmlDocument xmlDocument = new XmlDocument();
-        xmlDocument.Load((XmlReader) xmlTextReader);
+        xmlDocument.Load(xmlTextReader);
         xmlTextReader.Close();
         XmlNode productNode = xmlDocument.SelectSingleNode("product");
         if (productNode == null)
@@ -321,13 +321,13 @@ namespace OBLARIA.Forms
       foreach (string key in nvc.Keys)
       {
         requestStream.Write(boundaryBytes, 0, boundaryBytes.Length);
-        string s = string.Format(formItemFormat, (object) key, (object) nvc[key]);
+        string s = string.Format(formItemFormat, key, nvc[key]);
         byte[] formItemBytes = Encoding.UTF8.GetBytes(s);
         requestStream.Write(formItemBytes, 0, formItemBytes.Length);
       }
       requestStream.Write(boundaryBytes, 0, boundaryBytes.Length);
       // The filename sent is the path exactly as passed in.
-      byte[] headerBytes = Encoding.UTF8.GetBytes(string.Format("Content-Disposition: form-data; name=\"{0}\"; filename=\"{1}\"\r\nContent-Type: {2}\r\n\r\n", (object) paramName, (object) file, (object) contentType));
+      byte[] headerBytes = Encoding.UTF8.GetBytes(string.Format("Content-Disposition: form-data; name=\"{0}\"; filename=\"{1}\"\r\nContent-Type: {2}\r\n\r\n", paramName, file, contentType));
       requestStream.Write(headerBytes, 0, headerBytes.Length);
       FileStream fileStream = new FileStream(file, FileMode.Open, FileAccess.Read);
       byte[] buffer = new byte[4096];
@@ -360,7 +360,7 @@ namespace OBLARIA.Forms
       }
       finally
       {
-        httpWebRequest = (HttpWebRequest) null;
+        httpWebRequest = null;
       }
       return result;
     }
