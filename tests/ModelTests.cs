@@ -11,7 +11,7 @@ using Xunit;
 
 namespace OBLARIA.Tests
 {
-    /// <summary>Templates, shadows, the new effects, ParseHtml and undo (issue 5).</summary>
+    /// <summary>Templates, shadows, the new effects, ParseHtml and undo.</summary>
     public class ModelTests
     {
         static Bitmap Picture(Color left, Color right)

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace OBLARIA.Tests
 {
-    /// <summary>The folder tree, the app-data folder, the splash and the About box (issue 6).</summary>
+    /// <summary>The folder tree, the app-data folder, the splash and the About box.</summary>
     public class SystemTests
     {
         /// <summary>The names FolderThread gives a node of this path, as the folder tree loads it.</summary>

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace OBLARIA.Tests
 {
-    /// <summary>The Rad controls the windows are made of, through the project's own controls (issue 4).</summary>
+    /// <summary>The Rad controls the windows are made of, through the project's own controls.</summary>
     public class TelerikControlTests
     {
         const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace OBLARIA.Tests
 {
-    /// <summary>The element tree the canvas and the thumbnail viewer are made of (issue 3).</summary>
+    /// <summary>The element tree the canvas and the thumbnail viewer are made of.</summary>
     public class TelerikElementTests
     {
         static void Mouse(Control c, string handler, int x, int y)
