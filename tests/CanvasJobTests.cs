@@ -17,7 +17,7 @@ using Xunit;
 
 namespace OBLARIA.Tests
 {
-    /// <summary>Add photo, AutoFill, side-panel art, arranging, stacking order and set as background (J9-J15).</summary>
+    /// <summary>Add photo, AutoFill, side-panel art, arranging, stacking order and set as background.</summary>
     public class CanvasJobTests
     {
         static readonly string dir = Path.Combine(Path.GetTempPath(), "oblaria-canvas");

@@ -15,12 +15,12 @@ using Xunit;
 namespace OBLARIA.Tests
 {
     /// <summary>
-    /// File jobs from the main window's File menu (J2-J6, J8): each menu item is clicked, and its dialog (Mono's file
+    /// File jobs from the main window's File menu: each menu item is clicked, and its dialog (Mono's file
     /// dialogs, FormNew, the page setup form, message boxes) is filled in and answered as a user does.
     /// </summary>
     public class FileJobTests : IDisposable
     {
-        readonly string dir = Path.Combine(Path.GetTempPath(), "h8-files-" + Guid.NewGuid().ToString("N"));
+        readonly string dir = Path.Combine(Path.GetTempPath(), "oblaria-files-" + Guid.NewGuid().ToString("N"));
         readonly FormMain main = Ui.Main;
         readonly ViewControl cView;
         // The shipped template, beside the program (under a test host, StartupPath is the host's folder).

@@ -64,7 +64,7 @@ namespace OBLARIA.Tests
                 string html = text.html;
                 var textShadowVisibility = text.eShadow.Visibility;
                 Bitmap before = cView.GetThumbnail(new Size(200, 200));
-                string path = Path.GetTempPath() + "\\h4-roundtrip.oblaria";
+                string path = Path.GetTempPath() + "\\oblaria-roundtrip.oblaria";
 
                 Assert.True(cView.SaveTemplate(path, false));
                 Assert.True(cView.LoadTemplate(path, false));

@@ -28,7 +28,7 @@ namespace OBLARIA.Tests
         [Fact]
         public void FolderTreeListsSubFoldersSortedWithoutHiddenOnes()
         {
-            string root = Path.Combine(Path.GetTempPath(), "h5-tree-" + Guid.NewGuid().ToString("N"));
+            string root = Path.Combine(Path.GetTempPath(), "oblaria-tree-" + Guid.NewGuid().ToString("N"));
             foreach (string dir in new[] { "b", "A", ".hidden", "c/d" })
                 Directory.CreateDirectory(Path.Combine(root, dir));
             File.WriteAllText(Path.Combine(root, "photo.jpg"), "");
