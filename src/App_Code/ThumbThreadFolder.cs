@@ -117,10 +117,10 @@ namespace OBLARIA.App_Code
                             ThumbInfo _thumbData = new ThumbInfo();
                             _thumbData.path = fileName;
                             // Takes the last backslash or slash (paths built with "\\" on this system
-                            // mix both). If neither is found, num stays -1 and the whole path becomes the name.
-                            int num = Math.Max(_thumbData.path.LastIndexOf("\\"), _thumbData.path.LastIndexOf("/"));
+                            // mix both). If neither is found, lastSeparator stays -1 and the whole path becomes the name.
+                            int lastSeparator = Math.Max(_thumbData.path.LastIndexOf("\\"), _thumbData.path.LastIndexOf("/"));
 
-                            _thumbData.name = _thumbData.path.Substring(num + 1);
+                            _thumbData.name = _thumbData.path.Substring(lastSeparator + 1);
 
                             // Cas spécial d'un effet (nom propre de l'effet + ordre du l'effet (ex. 1Flashback)
                             if (cThumb.thumbType == OBLARIA.UserControls.ThumbViewer.ThumbType.Effect)

@@ -220,7 +220,7 @@ namespace OBLARIA.Forms
                 this.bSuspendEvents = true;
                 this.effectData = _effectData;
                 base.parentElement = this.effectData.parentElement;
-                float num = this.effectData.effectTemplate.effectValue;
+                float shownValue = this.effectData.effectTemplate.effectValue;
                 string text = "";
                 if (this.effectData.effectTemplate is EffectTransparency)
                 {
@@ -229,7 +229,7 @@ namespace OBLARIA.Forms
                     this.maxValue = 100;
                     // Transparency is stored as 0 to 1 and shown as 0 to 100, so 0.35 shows as 35.
                     // The int cast below truncates any fraction.
-                    num *= 100f;
+                    shownValue *= 100f;
                 }
                 else if (this.effectData.effectTemplate is EffectSaturation)
                 {
@@ -261,7 +261,7 @@ namespace OBLARIA.Forms
                     this.minValue = 0;
                     this.maxValue = 100;
                     // Blur is stored at one thousandth of the shown number, so 0.05 shows as 50.
-                    num *= 1000f;
+                    shownValue *= 1000f;
                 }
                 this.Text = text;
                 this.cLabel.Text = text;
@@ -271,10 +271,10 @@ namespace OBLARIA.Forms
                 this.cSpin.Maximum = (decimal)this.maxValue;
                 this.cTrack.Minimum = 0;
                 this.cTrack.Maximum = this.maxValue - this.minValue;
-                this.cSpin.Value = (int)num;
+                this.cSpin.Value = (int)shownValue;
                 // The slider runs from 0 to maxValue - minValue, so its value is the effect value
                 // shifted by -minValue. For saturation -40 the slider sits at 60 of 200.
-                this.cTrack.Value = (int)(num - this.minValue);
+                this.cTrack.Value = (int)(shownValue - this.minValue);
                 this.cLabel.Visible = false;
                 this.cLabel.Visible = true;
                 this.cTrack.Update();
@@ -297,16 +297,16 @@ namespace OBLARIA.Forms
                     // This reverses the scaling from SetTrackbar, so a shown 35 is stored as 0.35
                     // for transparency. The effect value is written only when at least one
                     // listener is attached.
-                    float num = (float)this.cSpin.Value;
+                    float value = (float)this.cSpin.Value;
                     if (this.effectData.effectTemplate is EffectTransparency)
                     {
-                        num /= 100f;
+                        value /= 100f;
                     }
                     if (this.effectData.effectTemplate is EffectBlur)
                     {
-                        num /= 1000f;
+                        value /= 1000f;
                     }
-                    this.effectData.effectTemplate.effectValue = num;
+                    this.effectData.effectTemplate.effectValue = value;
                     this.valueChangedHandler(this.effectData);
                 }
             }

@@ -68,10 +68,10 @@ namespace OBLARIA.UserControls
 		{
 			try
 			{
-				int num = rightBounds - leftBounds;
+				int span = rightBounds - leftBounds;
 				// Bounds 0 and 812 with a 640-wide flow give x = 86. A flow wider than the span
 				// starts left of leftBounds.
-				cFlow.Location = new System.Drawing.Point(leftBounds + (num - cFlow.Width) / 2, 0);
+				cFlow.Location = new System.Drawing.Point(leftBounds + (span - cFlow.Width) / 2, 0);
 			}
 			catch (Exception e)
 			{
