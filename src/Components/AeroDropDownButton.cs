@@ -14,20 +14,20 @@ namespace OBLARIA.Components
 		{
 		}
 
-		private bool bAero1;
+		private bool _bAero;
 
 		public virtual bool bAero
 		{
 			get
 			{
 						// A true value blackens the back color, unless the control is sited.
-						return bAero1;
+						return _bAero;
 			}
 			set
 			{
 				try
 				{
-					bAero1 = value;
+					_bAero = value;
 					SetAero();
 				}
 				catch (Exception Exc)

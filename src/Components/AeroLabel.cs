@@ -16,15 +16,15 @@ namespace OBLARIA.Components
 			}
 		}
 
-		bool bAero1;
+		bool _bAero;
 		public virtual bool bAero
 		{
-			get { return bAero1; }
+			get { return _bAero; }
 			set
 			{
 				try
 				{
-					bAero1 = value;
+					_bAero = value;
 					SetAero();
 				}
 				catch (System.Exception ex) { OBLARIA.App_Code.Messages.ShowErrorForm(ex); }

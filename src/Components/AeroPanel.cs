@@ -17,15 +17,15 @@ namespace OBLARIA.Components
 
         public override string ThemeClassName { get { return typeof(RadPanel).FullName; } }
 
-        private bool bAero1;
+        private bool _bAero;
         public virtual bool bAero
         {
-            get { return bAero1; }
+            get { return _bAero; }
             set
             {
                 try
                 {
-                    bAero1 = value;
+                    _bAero = value;
                     SetAero();
                 }
                 catch (Exception ex) { Messages.ShowErrorForm(ex); }

@@ -14,7 +14,7 @@ namespace OBLARIA.Components {
     public class AeroRadioButton : RadRadioButton {
         readonly RadElement eLayout;
         readonly RadElement eRadio;
-        bool bAero1 = false;
+        bool _bAero = false;
 
         Color prevBackColor = Color.Empty;
         TextPrimitive eText;
@@ -36,11 +36,11 @@ namespace OBLARIA.Components {
 
         public bool bAero {
             get {
-                return this.bAero1;
+                return this._bAero;
             }
             set {
                 try {
-                    this.bAero1 = value;
+                    this._bAero = value;
                     this.SetAero();
                 } catch (Exception ex) {
                     Messages.ShowErrorForm(ex);

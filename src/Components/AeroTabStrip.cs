@@ -10,7 +10,7 @@ namespace OBLARIA.Components
 {
 	public class AeroTabStrip : RadTabStrip
 	{
-        bool bAero1;
+        bool _bAero;
         Bitmap bitmap;
         Color prevBackColor;
         [DefaultValue(false)]
@@ -18,14 +18,14 @@ namespace OBLARIA.Components
         {
             get
             {
-                return bAero1;
+                return _bAero;
             }
             set
             {
                 try
                 {
                     // Stored before SetAero, which reads the new value.
-                    bAero1 = value;
+                    _bAero = value;
                     SetAero();
                 }
                 catch (Exception ex)

@@ -19,15 +19,15 @@ namespace OBLARIA.Components
         /// </summary>
         public override string ThemeClassName { get { return typeof(RadToggleButton).FullName; } }
 
-        private bool bAero1 = false;
+        private bool _bAero = false;
         public virtual bool bAero
         {
-            get { return bAero1; }
+            get { return _bAero; }
             set
             {
                 try
                 {
-                    bAero1 = value;
+                    _bAero = value;
                     SetAero();
                 }
                 catch (Exception ex) { Messages.ShowErrorForm(ex); }

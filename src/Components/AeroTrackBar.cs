@@ -10,7 +10,7 @@ namespace OBLARIA.Components
 {
     public class AeroTrackBar : RadTrackBar
     {
-        private bool bAero1;
+        private bool _bAero;
         private Color prevBackColor;
         private bool bSetMinSize;
         private Size _designSize;
@@ -62,13 +62,13 @@ namespace OBLARIA.Components
         {
             get
             {
-                return bAero1;
+                return _bAero;
             }
             set
             {
                 try
                 {
-                    bAero1 = value;
+                    _bAero = value;
                     SetAero();
                 }
                 catch (Exception ex)
