@@ -9,10 +9,10 @@ namespace OBLARIA.App_Code
 		/// <summary>
 		/// Event data holding the single ThumbInfo handed to the constructor.
 		/// </summary>
-		public ThumbInfo t;
-		public ThumbEventArgs(ThumbInfo t1):base()
+		public ThumbInfo thumbInfo;
+		public ThumbEventArgs(ThumbInfo thumbInfo):base()
 		{
-			t=t1;
+			this.thumbInfo=thumbInfo;
 		}
 	}
 }

@@ -13,12 +13,12 @@ namespace OBLARIA.Forms
             // Synchronized accessors lock the instance, so concurrent subscriptions don't lose
             // handlers.
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { w += value; }
+            add { htmlChanged += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { w -= value; }
+            remove { htmlChanged -= value; }
         }
 
-        HTMLEventHandler w;
+        HTMLEventHandler htmlChanged;
         App_Code.ViewPageText _eText;
         public App_Code.ViewPageText eText
         {
@@ -122,9 +122,9 @@ namespace OBLARIA.Forms
             {
                 // With no subscribers, changes are dropped. eText is passed as it is now and may
                 // be null.
-                if (w != null)
+                if (htmlChanged != null)
                 {
-                    w(eText, text);
+                    htmlChanged(eText, text);
                 }
             }
             catch (Exception error)
