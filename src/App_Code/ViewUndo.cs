@@ -135,26 +135,26 @@ namespace OBLARIA.App_Code
          try{
             if(data.undoType==UndoType.Move){
                if(data.beforeTemplate==null || data.beforeShadow==null || data.afterTemplate==null || data.afterShadow==null)return false;
-               bool b1=(data.beforeTemplate.Bounds==data.afterTemplate.Bounds);
-               bool b2=(data.beforeTemplate.AngleTransform==data.afterTemplate.AngleTransform);
-               bool b3=true,b4=true;
+               bool sameBounds=(data.beforeTemplate.Bounds==data.afterTemplate.Bounds);
+               bool sameAngle=(data.beforeTemplate.AngleTransform==data.afterTemplate.AngleTransform);
+               bool sameCenter=true,sameZoom=true;
                if(data.beforeTemplate is ViewTemplatePhoto){
-                  ViewTemplatePhoto t1=(ViewTemplatePhoto)data.beforeTemplate;
-                  ViewTemplatePhoto t2=(ViewTemplatePhoto)data.afterTemplate;
-                  if(t1.ptCenterPhotoFrame!=t2.ptCenterPhotoFrame)b3=false;
-                  if(t1.zoom               !=t2.zoom)             b4=false;
+                  ViewTemplatePhoto before=(ViewTemplatePhoto)data.beforeTemplate;
+                  ViewTemplatePhoto after=(ViewTemplatePhoto)data.afterTemplate;
+                  if(before.ptCenterPhotoFrame!=after.ptCenterPhotoFrame)sameCenter=false;
+                  if(before.zoom               !=after.zoom)             sameZoom=false;
                }
-               if(b1 && b2 && b3 && b4)return false;
+               if(sameBounds && sameAngle && sameCenter && sameZoom)return false;
             }
             else if(data.undoType==UndoType.ShadowChange){
                if(data.beforeTemplate==null || data.beforeShadow==null || data.afterTemplate==null || data.afterShadow==null)return false;
-               bool b1=(data.beforeShadow.angle         ==data.afterShadow.angle);
-               bool b2=(data.beforeShadow.color         ==data.afterShadow.color);
-               bool b3=(data.beforeShadow.distance      ==data.afterShadow.distance);
-               bool b4=(data.beforeShadow.shadowOpacity==data.afterShadow.shadowOpacity);
-               bool b5=(data.beforeShadow.Visibility    ==data.afterShadow.Visibility);
-               bool b6=(data.beforeShadow.blur==data.afterShadow.blur);
-               if(b1 && b2 && b3 && b4 && b5 && b6)return false;
+               bool sameAngle=(data.beforeShadow.angle         ==data.afterShadow.angle);
+               bool sameColor=(data.beforeShadow.color         ==data.afterShadow.color);
+               bool sameDistance=(data.beforeShadow.distance      ==data.afterShadow.distance);
+               bool sameOpacity=(data.beforeShadow.shadowOpacity==data.afterShadow.shadowOpacity);
+               bool sameVisibility=(data.beforeShadow.Visibility    ==data.afterShadow.Visibility);
+               bool sameBlur=(data.beforeShadow.blur==data.afterShadow.blur);
+               if(sameAngle && sameColor && sameDistance && sameOpacity && sameVisibility && sameBlur)return false;
             }
             else if(data.undoType==UndoType.ZIndexChange){
                if(data.beforeTemplate==null || data.beforeShadow==null || data.afterTemplate==null || data.afterShadow==null)return false;
@@ -162,51 +162,51 @@ namespace OBLARIA.App_Code
             }
             else if(data.undoType==UndoType.BackgroundSettings){
                if(data.beforeTemplate==null || data.beforeShadow==null || data.afterTemplate==null || data.afterShadow==null)return false;
-               ViewTemplateBackground t1=(ViewTemplateBackground)data.beforeTemplate;
-               ViewTemplateBackground t2=(ViewTemplateBackground)data.afterTemplate;
-               bool b1=(t1.tileIndex==t2.tileIndex);
-               bool b2=(t1.layout==t2.layout);
-               bool b3=(t1.Visibility==t2.Visibility);
-               if(b1 && b2 && b3)return false;
+               ViewTemplateBackground before=(ViewTemplateBackground)data.beforeTemplate;
+               ViewTemplateBackground after=(ViewTemplateBackground)data.afterTemplate;
+               bool sameTile=(before.tileIndex==after.tileIndex);
+               bool sameLayout=(before.layout==after.layout);
+               bool sameVisibility=(before.Visibility==after.Visibility);
+               if(sameTile && sameLayout && sameVisibility)return false;
             }
             else if(data.undoType==UndoType.Page){
                if(data.beforeTemplate==null || data.afterTemplate==null)return false;
-               ViewTemplatePage t1=(ViewTemplatePage)data.beforeTemplate;
-               ViewTemplatePage t2=(ViewTemplatePage)data.afterTemplate;
-               bool b1=(t1.Size      ==t2.Size);
-               bool b2=(t1.color1    ==t2.color1);
-               bool b3=(t1.color2    ==t2.color2);
-               bool b4=(t1.colorStyle==t2.colorStyle);
-               bool b5=(t1.GradientAngle==t2.GradientAngle);
-               bool b6=(t1.bVisible      ==t2.bVisible);
-               if(b1 && b2 && b3 && b4 && b5 && b6)return false;
+               ViewTemplatePage before=(ViewTemplatePage)data.beforeTemplate;
+               ViewTemplatePage after=(ViewTemplatePage)data.afterTemplate;
+               bool sameSize=(before.Size      ==after.Size);
+               bool sameColor1=(before.color1    ==after.color1);
+               bool sameColor2=(before.color2    ==after.color2);
+               bool sameColorStyle=(before.colorStyle==after.colorStyle);
+               bool sameGradientAngle=(before.GradientAngle==after.GradientAngle);
+               bool sameVisible=(before.bVisible      ==after.bVisible);
+               if(sameSize && sameColor1 && sameColor2 && sameColorStyle && sameGradientAngle && sameVisible)return false;
             }
             else if(data.undoType==UndoType.Text){
-               ViewTemplateText t1=null,t2=null;
+               ViewTemplateText before=null,after=null;
                if(data.beforeTemplate!=null){
-                  t1=(ViewTemplateText)data.beforeTemplate;
+                  before=(ViewTemplateText)data.beforeTemplate;
                   // A missing font forces the main stream to be kept, so undo can restore the text
                   // without the font.
-                  if(t1.bFontMissing)data.bUseMainStream=true;
+                  if(before.bFontMissing)data.bUseMainStream=true;
                }
                if(data.afterTemplate!=null){
-                  t2=(ViewTemplateText)data.afterTemplate;
-                  if(t2.bFontMissing)data.bUseMainStream=true;
+                  after=(ViewTemplateText)data.afterTemplate;
+                  if(after.bFontMissing)data.bUseMainStream=true;
                }
-               if(t1!=null && t2!=null){
-                  bool b1=(t1.Text==t2.Text);
-                  if(b1)return false;
+               if(before!=null && after!=null){
+                  bool sameText=(before.Text==after.Text);
+                  if(sameText)return false;
                }
             }
             else if(data.undoType==UndoType.PageSetup){ //look for geometric page changes during PageSetup dialog box changes
                if(data.beforeTemplate is ViewTemplatePage){
-                  ViewTemplatePage t1=(ViewTemplatePage)data.beforeTemplate;
-                  ViewTemplatePage t2=(ViewTemplatePage)data.afterTemplate;
-                  bool b1=(t1.Size==t2.Size);
+                  ViewTemplatePage before=(ViewTemplatePage)data.beforeTemplate;
+                  ViewTemplatePage after=(ViewTemplatePage)data.afterTemplate;
+                  bool sameSize=(before.Size==after.Size);
                   // When the page size is unchanged, every other PageSetup entry in the last group
                   // is blanked. Entries already kept then restore nothing, and later ones fail the
                   // null check.
-                  if(b1){ //only store PageSetup data when there is a geometric change: load, dimension, orientation, resize window
+                  if(sameSize){ //only store PageSetup data when there is a geometric change: load, dimension, orientation, resize window
                      ArrayList aUndos=(ArrayList)aUndo[aUndo.Count-1]; //the last one
                      foreach(ViewUndoData dataU in aUndos)
                         if(dataU.undoType==UndoType.PageSetup && data!=dataU){
@@ -219,16 +219,16 @@ namespace OBLARIA.App_Code
             }
             else if(data.undoType==UndoType.EffectChange){
                if(data.beforeTemplate==null || data.afterTemplate==null || data.afterTemplate.aEffects==null)return false;
-               bool b1=true;
+               bool sameValues=true;
                // An effect change counts only when the lists have the same length and some
                // effectValue differs. A different count, or no list before, keeps the entry.
                if(data.beforeTemplate.aEffects!=null && data.beforeTemplate.aEffects.Count==data.afterTemplate.aEffects.Count){
                   for(int i=0;i<data.afterTemplate.aEffects.Count;i++){
-                     Effect e1=(Effect)data.beforeTemplate.aEffects[i];
-                     Effect e2=(Effect)data.afterTemplate.aEffects[i];
-                     if(e1.effectValue!=e2.effectValue){b1=false;break;}
+                     Effect effectBefore=(Effect)data.beforeTemplate.aEffects[i];
+                     Effect effectAfter=(Effect)data.afterTemplate.aEffects[i];
+                     if(effectBefore.effectValue!=effectAfter.effectValue){sameValues=false;break;}
                   }
-                  if(b1)return false;
+                  if(sameValues)return false;
                }
             }
             // These flags decide which heavy streams each stored template keeps.
