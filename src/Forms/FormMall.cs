@@ -26,8 +26,8 @@ namespace OBLARIA.Forms
   /// </summary>
   public class FormMall : FormAero
   {
-    private OBLARIA.Components.ViewControl cView = (OBLARIA.Components.ViewControl)null;
-    private XmlDocument docProducts = (XmlDocument)null;
+    private OBLARIA.Components.ViewControl cView = null;
+    private XmlDocument docProducts = null;
     private string strAppKey = Resources.CPApplicationKey;
     private string strToken = "";
     private string strProductUrl = "";
@@ -54,9 +54,9 @@ namespace OBLARIA.Forms
       try
       {
         this.parentElement = _parentElement;
-        this.parentForm = (Form) ((Control) _cView).TopLevelControl;
+        this.parentForm = (Form) _cView.TopLevelControl;
         this.InitializeComponent();
-        ((FormAero) this).bModalForm = true;
+        this.bModalForm = true;
         this.cView = _cView;
         this.cPanel.OnShowing += new EventHandler(this.cPanel_OnShowing);
         // Runs before the form is shown, so every network call here blocks construction.
@@ -82,7 +82,7 @@ namespace OBLARIA.Forms
         pFill.ShouldPaint = false;
         // Uses the left edge color for the whole border, so all sides match.
         pBorder.ForeColor = pBorder.LeftColor;
-        pBorder.Shape = (ElementShape) new RoundRectShape(1);
+        pBorder.Shape = new RoundRectShape(1);
       }
       catch (Exception ex)
       {
@@ -102,9 +102,9 @@ namespace OBLARIA.Forms
           this.cPicture.Image.Dispose();
         // Padding centers the bitmap in the box. In the 480x480 box, a 400x300 bitmap gets 40 on
         // the left and right and 90 on the top and bottom.
-        Size sz = new Size((((Control) this.cPicture).Size.Width - ((Image) bm).Width) / 2, (((Control) this.cPicture).Size.Height - ((Image) bm).Height) / 2);
+        Size sz = new Size((this.cPicture.Size.Width - bm.Width) / 2, (this.cPicture.Size.Height - bm.Height) / 2);
         this.cPicture.Padding = new Padding(sz.Width, sz.Height, sz.Width, sz.Height);
-        this.cPicture.Image = (Image) bm;
+        this.cPicture.Image = bm;
         this.cPicture.Refresh();
       }
       catch (Exception ex)
@@ -127,15 +127,15 @@ namespace OBLARIA.Forms
       try
       {
         this.cWaitingBar.EndWaiting();
-        ((Control) this.cWaitingBar).Visible = false;
+        this.cWaitingBar.Visible = false;
         if (this.TopLevelControl != null)
           this.TopLevelControl.Cursor = Cursors.Default;
         // Messages of length 0 or 1 show no box. Cancel passes "" for this reason.
         if (message.Length > 1)
           MessageBox.Show(message, "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-        ((Control) this.cBtnEmail).Visible = true;
-        ((Control) this.cEmail).Enabled = true;
-        ((Form) this).DialogResult = dialogResult;
+        this.cBtnEmail.Visible = true;
+        this.cEmail.Enabled = true;
+        this.DialogResult = dialogResult;
       }
       catch (Exception ex)
       {
@@ -272,7 +272,7 @@ namespace OBLARIA.Forms
         HttpWebRequest webRequest = (HttpWebRequest) WebRequest.Create(requestUriString);
         webRequest.Method = "GET";
         HttpWebResponse response = (HttpWebResponse) webRequest.GetResponse();
-        Bitmap bm = new Bitmap(((WebResponse) response).GetResponseStream());
+        Bitmap bm = new Bitmap(response.GetResponseStream());
         this.SetPreviewImage(bm);
         response.Close();
         // Description and print region come from the list loaded at startup, looked up by the
@@ -281,7 +281,7 @@ namespace OBLARIA.Forms
           return;
         XmlNode descriptionNode = this.docProducts.SelectSingleNode("/merchandiseCollection/merchandise[@id='" + Convert.ToString(this.cProducts.SelectedValue) + "']" + "/description");
         if (descriptionNode != null)
-          ((Control) this.cDescription).Text = FormMall.StripHtml(descriptionNode.InnerText);
+          this.cDescription.Text = FormMall.StripHtml(descriptionNode.InnerText);
         XmlNode regionNode = this.docProducts.SelectSingleNode("/merchandiseCollection/merchandise[@id='" + Convert.ToString(this.cProducts.SelectedValue) + "']" + "/mediaRegion");
         if (regionNode == null)
           return;
@@ -340,7 +340,7 @@ namespace OBLARIA.Forms
       requestStream.Write(trailerBytes, 0, trailerBytes.Length);
       // The body must be complete and closed before GetResponse sends the request.
       requestStream.Close();
-      WebResponse webResponse = (WebResponse) null;
+      WebResponse webResponse = null;
       try
       {
         webResponse = httpWebRequest.GetResponse();
@@ -401,7 +401,7 @@ namespace OBLARIA.Forms
       this.cEmail = new AeroTextBox();
       this.cPanel = new AeroPanel();
       ((ISupportInitialize) this.lblEmail).BeginInit();
-      ((Control) this.lblEmail).SuspendLayout();
+      this.lblEmail.SuspendLayout();
       ((ISupportInitialize) this.radLabel1).BeginInit();
       ((ISupportInitialize) this.cProducts).BeginInit();
       ((ISupportInitialize) this.cWaitingBar).BeginInit();
@@ -415,46 +415,46 @@ namespace OBLARIA.Forms
       ((ISupportInitialize) this.cPanel).BeginInit();
       this.SuspendLayout();
       this.lblEmail.bAero = false;
-      this.cTable.SetColumnSpan((Control) this.lblEmail, 2);
-      ((Control) this.lblEmail).Controls.Add((Control) this.radLabel1);
-      ((Control) this.lblEmail).Dock = DockStyle.Left;
-      ((Control) this.lblEmail).Location = new Point(5, 8);
-      ((Control) this.lblEmail).Margin = new Padding(0, 3, 3, 0);
-      ((Control) this.lblEmail).Name = "lblEmail";
-      ((Control) this.lblEmail).Padding = new Padding(2, 2, 2, 1);
+      this.cTable.SetColumnSpan(this.lblEmail, 2);
+      this.lblEmail.Controls.Add(this.radLabel1);
+      this.lblEmail.Dock = DockStyle.Left;
+      this.lblEmail.Location = new Point(5, 8);
+      this.lblEmail.Margin = new Padding(0, 3, 3, 0);
+      this.lblEmail.Name = "lblEmail";
+      this.lblEmail.Padding = new Padding(2, 2, 2, 1);
       this.lblEmail.RootElement.Padding = new Padding(2, 2, 2, 1);
-      ((Control) this.lblEmail).Size = new Size(87, 19);
-      ((Control) this.lblEmail).TabIndex = 9;
-      ((Control) this.lblEmail).Text = "Select Product:";
+      this.lblEmail.Size = new Size(87, 19);
+      this.lblEmail.TabIndex = 9;
+      this.lblEmail.Text = "Select Product:";
       this.lblEmail.ThemeName = "ThemeMain";
       this.radLabel1.bAero = false;
-      ((Control) this.radLabel1).Location = new Point(-182, -2);
-      ((Control) this.radLabel1).Name = "radLabel1";
-      ((Control) this.radLabel1).Padding = new Padding(3);
+      this.radLabel1.Location = new Point(-182, -2);
+      this.radLabel1.Name = "radLabel1";
+      this.radLabel1.Padding = new Padding(3);
       this.radLabel1.RootElement.Padding = new Padding(3);
-      ((Control) this.radLabel1).Size = new Size(88, 22);
-      ((Control) this.radLabel1).TabIndex = 3;
-      ((Control) this.radLabel1).Text = "Email Address:";
+      this.radLabel1.Size = new Size(88, 22);
+      this.radLabel1.TabIndex = 3;
+      this.radLabel1.Text = "Email Address:";
       this.radLabel1.TextWrap = false;
       this.cProducts.bFixedWidth = false;
-      this.cTable.SetColumnSpan((Control) this.cProducts, 3);
+      this.cTable.SetColumnSpan(this.cProducts, 3);
       this.cProducts.DesignSize = new Size(0, 0);
-      ((Control) this.cProducts).Location = new Point(8, 30);
-      ((Control) this.cProducts).Name = "cProducts";
+      this.cProducts.Location = new Point(8, 30);
+      this.cProducts.Name = "cProducts";
       this.cProducts.RootElement.AutoSizeMode = RadAutoSizeMode.WrapAroundChildren;
-      ((Control) this.cProducts).Size = new Size(480, 21);
-      ((Control) this.cProducts).TabIndex = 0;
-      ((Control) this.cProducts).TabStop = false;
+      this.cProducts.Size = new Size(480, 21);
+      this.cProducts.TabIndex = 0;
+      this.cProducts.TabStop = false;
       this.cProducts.SelectedIndexChanged += new EventHandler(this.cProduct_SelectedIndexChanged);
-      ((Control) this.cWaitingBar).Anchor = AnchorStyles.None;
-      ((Control) this.cWaitingBar).BackColor = Color.Transparent;
-      ((Control) this.cWaitingBar).Location = new Point(8, 575);
-      ((Control) this.cWaitingBar).Name = "cWaitingBar";
-      ((Control) this.cWaitingBar).Size = new Size(227, 20);
-      ((Control) this.cWaitingBar).TabIndex = 17;
-      ((Control) this.cWaitingBar).Text = "Connecting to Cafe Press...";
+      this.cWaitingBar.Anchor = AnchorStyles.None;
+      this.cWaitingBar.BackColor = Color.Transparent;
+      this.cWaitingBar.Location = new Point(8, 575);
+      this.cWaitingBar.Name = "cWaitingBar";
+      this.cWaitingBar.Size = new Size(227, 20);
+      this.cWaitingBar.TabIndex = 17;
+      this.cWaitingBar.Text = "Connecting to Cafe Press...";
       this.cWaitingBar.ThemeName = "ThemeMain";
-      ((Control) this.cWaitingBar).Visible = false;
+      this.cWaitingBar.Visible = false;
       this.cWaitingBar.WaitingSpeed = 10;
       this.cTable.AutoSize = true;
       this.cTable.AutoSizeMode = AutoSizeMode.GrowAndShrink;
@@ -464,14 +464,14 @@ namespace OBLARIA.Forms
       this.cTable.ColumnStyles.Add(new ColumnStyle());
       this.cTable.ColumnStyles.Add(new ColumnStyle());
       this.cTable.ColumnStyles.Add(new ColumnStyle());
-      this.cTable.Controls.Add((Control) this.lblEmail, 0, 0);
-      this.cTable.Controls.Add((Control) this.cProducts, 0, 1);
-      this.cTable.Controls.Add((Control) this.cPicture, 0, 2);
-      this.cTable.Controls.Add((Control) this.cDescriptionLabel, 0, 4);
-      this.cTable.Controls.Add((Control) this.cDescription, 0, 5);
-      this.cTable.Controls.Add((Control) this.cWaitingBar, 0, 6);
-      this.cTable.Controls.Add((Control) this.cBtnEmail, 1, 6);
-      this.cTable.Controls.Add((Control) this.cBtnCancel, 2, 6);
+      this.cTable.Controls.Add(this.lblEmail, 0, 0);
+      this.cTable.Controls.Add(this.cProducts, 0, 1);
+      this.cTable.Controls.Add(this.cPicture, 0, 2);
+      this.cTable.Controls.Add(this.cDescriptionLabel, 0, 4);
+      this.cTable.Controls.Add(this.cDescription, 0, 5);
+      this.cTable.Controls.Add(this.cWaitingBar, 0, 6);
+      this.cTable.Controls.Add(this.cBtnEmail, 1, 6);
+      this.cTable.Controls.Add(this.cBtnCancel, 2, 6);
       this.cTable.Location = new Point(0, 0);
       this.cTable.Margin = new Padding(0);
       this.cTable.Name = "cTable";
@@ -486,71 +486,71 @@ namespace OBLARIA.Forms
       this.cTable.RowStyles.Add(new RowStyle());
       this.cTable.Size = new Size(496, 605);
       this.cTable.TabIndex = 21;
-      this.cTable.SetColumnSpan((Control) this.cPicture, 3);
-      ((Control) this.cPicture).Location = new Point(8, 57);
-      ((Control) this.cPicture).Name = "cPicture";
-      ((Control) this.cPicture).Size = new Size(480, 480);
+      this.cTable.SetColumnSpan(this.cPicture, 3);
+      this.cPicture.Location = new Point(8, 57);
+      this.cPicture.Name = "cPicture";
+      this.cPicture.Size = new Size(480, 480);
       this.cPicture.TabIndex = 22;
       this.cPicture.TabStop = false;
       this.cDescriptionLabel.bAero = false;
-      ((Control) this.cDescriptionLabel).Location = new Point(8, 543);
-      ((Control) this.cDescriptionLabel).Name = "cDescriptionLabel";
-      ((Control) this.cDescriptionLabel).Size = new Size(66, 16);
-      ((Control) this.cDescriptionLabel).TabIndex = 22;
-      ((Control) this.cDescriptionLabel).Text = "Description:";
+      this.cDescriptionLabel.Location = new Point(8, 543);
+      this.cDescriptionLabel.Name = "cDescriptionLabel";
+      this.cDescriptionLabel.Size = new Size(66, 16);
+      this.cDescriptionLabel.TabIndex = 22;
+      this.cDescriptionLabel.Text = "Description:";
       this.cDescription.bAero = false;
-      ((Control) this.cDescription).Location = new Point(8, 565);
-      ((Control) this.cDescription).Name = "cDescription";
-      ((Control) this.cDescription).Size = new Size(2, 2);
-      ((Control) this.cDescription).TabIndex = 23;
+      this.cDescription.Location = new Point(8, 565);
+      this.cDescription.Name = "cDescription";
+      this.cDescription.Size = new Size(2, 2);
+      this.cDescription.TabIndex = 23;
       this.cBtnEmail.bAero = false;
       this.cBtnEmail.bFixedWidth = false;
       this.cBtnEmail.DesignSize = new Size(0, 0);
-      ((Control) this.cBtnEmail).Dock = DockStyle.Right;
-      ((Control) this.cBtnEmail).Location = new Point(241, 573);
-      ((Control) this.cBtnEmail).Name = "cBtnEmail";
-      ((Control) this.cBtnEmail).Size = new Size(130, 24);
-      ((Control) this.cBtnEmail).TabIndex = 23;
-      ((Control) this.cBtnEmail).Text = "Go to Collage Mall";
-      ((Control) this.cBtnEmail).Click += new EventHandler(this.btnGoToStore_Click);
+      this.cBtnEmail.Dock = DockStyle.Right;
+      this.cBtnEmail.Location = new Point(241, 573);
+      this.cBtnEmail.Name = "cBtnEmail";
+      this.cBtnEmail.Size = new Size(130, 24);
+      this.cBtnEmail.TabIndex = 23;
+      this.cBtnEmail.Text = "Go to Collage Mall";
+      this.cBtnEmail.Click += new EventHandler(this.btnGoToStore_Click);
       this.cBtnCancel.bAero = false;
       this.cBtnCancel.bFixedWidth = false;
       this.cBtnCancel.DesignSize = new Size(0, 0);
-      ((Control) this.cBtnCancel).Dock = DockStyle.Left;
-      ((Control) this.cBtnCancel).Location = new Point(377, 573);
-      ((Control) this.cBtnCancel).Name = "cBtnCancel";
-      ((Control) this.cBtnCancel).Size = new Size(110, 24);
-      ((Control) this.cBtnCancel).TabIndex = 22;
-      ((Control) this.cBtnCancel).Text = "Cancel";
-      ((Control) this.cBtnCancel).Click += new EventHandler(this.cBtnCancel_Click);
+      this.cBtnCancel.Dock = DockStyle.Left;
+      this.cBtnCancel.Location = new Point(377, 573);
+      this.cBtnCancel.Name = "cBtnCancel";
+      this.cBtnCancel.Size = new Size(110, 24);
+      this.cBtnCancel.TabIndex = 22;
+      this.cBtnCancel.Text = "Cancel";
+      this.cBtnCancel.Click += new EventHandler(this.cBtnCancel_Click);
       this.cEmail.bFixedWidth = true;
       this.cEmail.DesignRows = 0;
       this.cEmail.DesignSize = new Size(310, 20);
       this.cEmail.EnableKeyMap = true;
-      ((Control) this.cEmail).Location = new Point(64, 53);
-      ((Control) this.cEmail).Margin = new Padding(3, 0, 3, 0);
-      ((Control) this.cEmail).MinimumSize = new Size(310, 20);
+      this.cEmail.Location = new Point(64, 53);
+      this.cEmail.Margin = new Padding(3, 0, 3, 0);
+      this.cEmail.MinimumSize = new Size(310, 20);
       this.cEmail.Multiline = true;
-      ((Control) this.cEmail).Name = "cEmail";
+      this.cEmail.Name = "cEmail";
       this.cEmail.RootElement.MaxSize = new Size(0, 0);
       this.cEmail.RootElement.MinSize = new Size(310, 20);
       this.cEmail.RootElement.StretchVertically = true;
-      ((Control) this.cEmail).Size = new Size(310, 20);
-      ((Control) this.cEmail).TabIndex = 10;
-      ((Control) this.cEmail).TabStop = false;
+      this.cEmail.Size = new Size(310, 20);
+      this.cEmail.TabIndex = 10;
+      this.cEmail.TabStop = false;
       this.cEmail.ThemeName = "ThemeMain";
       this.cPanel.bAero = false;
       this.cPanel.bAutoSize = false;
-      ((Control) this.cPanel).Location = new Point(363, 101);
-      ((Control) this.cPanel).Name = "cPanel";
-      ((Control) this.cPanel).Size = new Size(200, 100);
-      ((Control) this.cPanel).TabIndex = 24;
-      ((Control) this.cPanel).Text = "aeroPanel1";
+      this.cPanel.Location = new Point(363, 101);
+      this.cPanel.Name = "cPanel";
+      this.cPanel.Size = new Size(200, 100);
+      this.cPanel.TabIndex = 24;
+      this.cPanel.Text = "aeroPanel1";
       this.AutoScaleMode = AutoScaleMode.None;
       this.AutoSize = true;
       this.AutoSizeMode = AutoSizeMode.GrowAndShrink;
       this.ClientSize = new Size(499, 640);
-      this.Controls.Add((Control) this.cTable);
+      this.Controls.Add(this.cTable);
       this.FormBorderStyle = FormBorderStyle.FixedDialog;
       this.MaximizeBox = false;
       this.MinimizeBox = false;
@@ -560,8 +560,8 @@ namespace OBLARIA.Forms
       this.Text = "CafePress Collage Mall";
       this.ThemeName = "ThemeForm";
       ((ISupportInitialize) this.lblEmail).EndInit();
-      ((Control) this.lblEmail).ResumeLayout(false);
-      ((Control) this.lblEmail).PerformLayout();
+      this.lblEmail.ResumeLayout(false);
+      this.lblEmail.PerformLayout();
       ((ISupportInitialize) this.radLabel1).EndInit();
       ((ISupportInitialize) this.cProducts).EndInit();
       ((ISupportInitialize) this.cWaitingBar).EndInit();
