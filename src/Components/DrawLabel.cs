@@ -171,7 +171,7 @@ namespace OBLARIA.Components
 					eText.zoom = testSize.Width / ((double)eText.sizeDevice.Width / scale.Width);
 
 					//now I should recalculate the font size for the autosize text, based on the new zoom
-					if (((RadElement)eText).AutoSize == false)
+					if (eText.AutoSize == false)
 					{
 						double fontsize = testFontSize * eText.zoom;
 						// Rounds to a whole point size, midpoint to even: zoom 0.5 gives 21 * 0.5

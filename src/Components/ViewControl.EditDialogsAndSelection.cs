@@ -2,7 +2,7 @@ namespace OBLARIA.Components { public partial class ViewControl : Telerik.WinCon
  private void ShowFormText (OBLARIA.App_Code.ViewPageText eText, object sender) { try { if (this.ePage == null) { return; }
 if (base.TopLevelControl == null) { return; }
 Telerik.WinControls.RadElement parentElement = null;
-if ((sender is Telerik.WinControls.UI.RadButton)) { parentElement = ((Telerik.WinControls.RadControl) ((Telerik.WinControls.UI.RadButton) sender)).RootElement; }
+if ((sender is Telerik.WinControls.UI.RadButton)) { parentElement = ((Telerik.WinControls.UI.RadButton) sender).RootElement; }
 this.InitializeFormText (parentElement) ;
 this.formText.eText = eText;
 this.formText.bNewText = false;
@@ -102,7 +102,7 @@ this.eBackground.Invalidate(); }
 else { this.eBackground.Visibility = Telerik.WinControls.ElementVisibility.Hidden;
 // Hiding the background also removes its selection and notifies listeners. Showing it does not
 // select it.
-this.DisposeSelection((OBLARIA.App_Code.ViewPageObject) this.eBackground);
+this.DisposeSelection(this.eBackground);
 SendSelectionChangedEvent(); } } catch (System.Exception exception) { OBLARIA.App_Code.Messages.ShowErrorForm (exception) ; } }
 private void SetBackgroundPosition (string position) { try { if (position == "Center")  { this.eBackground.layout = OBLARIA.App_Code.ViewPageBackground.Layout.Center; }
 else if (position == "Center & Crop")  { this.eBackground.layout = OBLARIA.App_Code.ViewPageBackground.Layout.CenterCrop; }
@@ -363,13 +363,13 @@ return null; } }
 /// <summary>
 /// GetAsyncKeyState sets the high bit for a held key, so a negative value means the key is down.
 /// </summary>
-public void MoveArrowKey (System.Windows.Forms.Keys keyData) { try { bool bUp = System.Convert.ToInt32(OBLARIA.App_Code.DllSupport.GetAsyncKeyState(System.Windows.Forms.Keys.Up).ToString()) < 0;
-bool bDown = System.Convert.ToInt32(OBLARIA.App_Code.DllSupport.GetAsyncKeyState(System.Windows.Forms.Keys.Down).ToString()) < 0;
-bool bLeft = System.Convert.ToInt32(OBLARIA.App_Code.DllSupport.GetAsyncKeyState(System.Windows.Forms.Keys.Left).ToString()) < 0;
-bool bRight = System.Convert.ToInt32(OBLARIA.App_Code.DllSupport.GetAsyncKeyState(System.Windows.Forms.Keys.Right).ToString()) < 0;
+public void MoveArrowKey (System.Windows.Forms.Keys keyData) { try { bool bUp = OBLARIA.App_Code.DllSupport.GetAsyncKeyState(System.Windows.Forms.Keys.Up) < 0;
+bool bDown = OBLARIA.App_Code.DllSupport.GetAsyncKeyState(System.Windows.Forms.Keys.Down) < 0;
+bool bLeft = OBLARIA.App_Code.DllSupport.GetAsyncKeyState(System.Windows.Forms.Keys.Left) < 0;
+bool bRight = OBLARIA.App_Code.DllSupport.GetAsyncKeyState(System.Windows.Forms.Keys.Right) < 0;
 if (!bUp && !bDown && !bLeft && !bRight) { return; }
-bool bShift = System.Convert.ToInt32(OBLARIA.App_Code.DllSupport.GetAsyncKeyState(System.Windows.Forms.Keys.ShiftKey).ToString()) < 0;
-bool bCtrl = System.Convert.ToInt32(OBLARIA.App_Code.DllSupport.GetAsyncKeyState(System.Windows.Forms.Keys.ControlKey).ToString()) < 0;
+bool bShift = OBLARIA.App_Code.DllSupport.GetAsyncKeyState(System.Windows.Forms.Keys.ShiftKey) < 0;
+bool bCtrl = OBLARIA.App_Code.DllSupport.GetAsyncKeyState(System.Windows.Forms.Keys.ControlKey) < 0;
 System.Drawing.Point ptDrag;
 int iKeyStep;
 OBLARIA.App_Code.ViewSelect eSelect;

@@ -995,9 +995,9 @@ namespace OBLARIA.Forms
             try
             {
                 //Initial load for template,background,clipart,frame,mask,effects.
-                if (cThumbTemplate.pathStart == null && (object)args.Group == ePanelTemplate)
+                if (cThumbTemplate.pathStart == null && args.Group == ePanelTemplate)
                     cThumbTemplate.Start(Path.Combine(Application.StartupPath, "Templates"), true);
-                else if (cThumbBackground.pathStart == null && (object)args.Group == ePanelBackground)
+                else if (cThumbBackground.pathStart == null && args.Group == ePanelBackground)
                     cThumbBackground.Start(Path.Combine(Application.StartupPath, "Backgrounds"), true);
                 else if (cThumbClipart.pathStart == null && this.ePanelClipart.Selected)
                     cThumbClipart.Start(Path.Combine(Application.StartupPath, "Clipart"), true);

@@ -9,14 +9,14 @@ namespace OBLARIA.Forms
   /// </summary>
   public class MallThreadData
   {
-    public ViewControl cView = (ViewControl) null;
-    public FormMall formMall = (FormMall) null;
+    public ViewControl cView = null;
+    public FormMall formMall = null;
     public string txtEmail = "";
     public string txtName = "";
     public string txtMessage = "";
     public string pathImageFile = "";
     public bool bStopThread = false;
-    public ImageFormat imageFormat = (ImageFormat) null;
+    public ImageFormat imageFormat = null;
     public Size finalSize = new Size(0, 0);
     public SizeF DPI = new SizeF(0.0f, 0.0f);
 
