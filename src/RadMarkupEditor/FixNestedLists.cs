@@ -26,10 +26,10 @@ namespace OBLARIA.RadMarkupEditor
                 IHTMLElementCollection listTagColection = GetElements((IHTMLElement2)contentElement, listTag);
                 foreach (IHTMLDOMNode e in listTagColection)
                 {
-                    // Only one text node (nodeType 3), such as whitespace, is skipped when looking
+                    // Only one text node, such as whitespace, is skipped when looking
                     // for the previous item.
                     IHTMLDOMNode previousNode = e.previousSibling;
-                    if (previousNode != null && previousNode.nodeType == 3)
+                    if (previousNode != null && previousNode.nodeType == (int)NodeType.TextNode)
                     {
                         previousNode = previousNode.previousSibling;
                     }

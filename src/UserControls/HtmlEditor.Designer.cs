@@ -507,8 +507,8 @@ namespace OBLARIA.UserControls
         {
             try
             {
-                if ((e.KeyValue > 47 && e.KeyValue < 58) || e.KeyValue == 8 || e.KeyValue == 46 || e.KeyValue == 190 
-                    || e.KeyValue == 13 || e.KeyValue == 37 || e.KeyValue == 39)
+                if ((e.KeyValue >= (int)Keys.D0 && e.KeyValue <= (int)Keys.D9) || e.KeyValue == (int)Keys.Back || e.KeyValue == (int)Keys.Delete || e.KeyValue == (int)Keys.OemPeriod 
+                    || e.KeyValue == (int)Keys.Enter || e.KeyValue == (int)Keys.Left || e.KeyValue == (int)Keys.Right)
                     e.SuppressKeyPress = false;
                 else
                     e.SuppressKeyPress = true;
