@@ -161,7 +161,7 @@ namespace OBLARIA.App_Code
         /// until a size is too wide, then bisects until the bounds are within 1 px. It stops after
         /// at most 21 passes.
         /// </summary>
-        private void SetFontHeight(Graphics g1, int maxWidth)
+        private void SetFontHeight(Graphics g, int maxWidth)
         {
             try
             {
@@ -170,7 +170,7 @@ namespace OBLARIA.App_Code
                 int iterations = 0;
                 do
                 {
-                    int width = (int)g1.MeasureString(this.text, this.font, 0, this.stringFormat).Width;
+                    int width = (int)g.MeasureString(this.text, this.font, 0, this.stringFormat).Width;
                     width = (int)(width * 1.2f);
                     if (width < maxWidth)
                     {

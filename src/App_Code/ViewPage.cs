@@ -16,7 +16,7 @@ namespace OBLARIA.App_Code
     {
         public Color color1;
         public Color color2;
-        GradientStyles style1;
+        GradientStyles _colorStyle;
 		bool visible;
         ViewControl cView;
         public Guid guid = Guid.NewGuid();
@@ -74,13 +74,13 @@ namespace OBLARIA.App_Code
 		{
 			get
 			{
-				return style1;
+				return _colorStyle;
 			}
 			set
 			{
                 try
                 {
-                    style1 = value;
+                    _colorStyle = value;
                     UpdateColors();
                 }
                 catch (Exception ex)
@@ -100,8 +100,8 @@ namespace OBLARIA.App_Code
             {
                 if (visible)
                 {
-                    GradientStyle = style1;
-                    if (style1 == GradientStyles.Solid)
+                    GradientStyle = _colorStyle;
+                    if (_colorStyle == GradientStyles.Solid)
                     {
                         NumberOfColors = 1;
                         BackColor = color1;
@@ -152,12 +152,12 @@ namespace OBLARIA.App_Code
         /// The colors come from color1 and color2, but the style and color count come from the
         /// current state. A hidden page therefore clones as solid color1.
         /// </summary>
-        public FillPrimitive Clone(Size size1)
+        public FillPrimitive Clone(Size size)
 		{
             try
             {
                 FillPrimitive cNew = new FillPrimitive();
-                cNew.Size = size1;
+                cNew.Size = size;
                 cNew.BackColor = color1;
                 cNew.BackColor2 = color2;
 

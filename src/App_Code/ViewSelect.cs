@@ -35,8 +35,8 @@ namespace OBLARIA.App_Code
         static readonly Cursor[] aSizeCursor = new Cursor[9];
         static readonly Cursor[] aRotateCursor = new Cursor[9];
         static ArrayList aPattern;
-        int patternIndex1;
-        int patternIndex2;
+        int patternIndexBlack;
+        int patternIndexWhite;
         readonly Pen penBlackDash = new Pen(Color.Black);
         readonly Pen penWhiteDash = new Pen(Color.White);
         /// <summary>
@@ -1380,18 +1380,18 @@ namespace OBLARIA.App_Code
         {
             try
             {
-                patternIndex1++;
-                if (patternIndex1 >= aPattern.Count)
+                patternIndexBlack++;
+                if (patternIndexBlack >= aPattern.Count)
                 {
-                    patternIndex1 = 0;
+                    patternIndexBlack = 0;
                 }
                 // White runs four phases (half a period) behind black, so each white dash fills a
                 // black gap and the line stays two-toned. For example, black phase 6 gives white
                 // phase 2.
-                patternIndex2 = patternIndex1 + 4;
-                if (patternIndex2 >= aPattern.Count)
+                patternIndexWhite = patternIndexBlack + 4;
+                if (patternIndexWhite >= aPattern.Count)
                 {
-                    patternIndex2 -= aPattern.Count;
+                    patternIndexWhite -= aPattern.Count;
                 }
                 DrawMarchingAnts(null);
             }
@@ -1421,11 +1421,11 @@ namespace OBLARIA.App_Code
                     // Only the outline is animated; the handles are drawn in DrawSizingRectangles
                     // during paint.
                     GraphicsPath path = (GraphicsPath)aPath[0];
-                    float[] pattern1 = (float[])aPattern[patternIndex1];
-                    float[] pattern2 = (float[])aPattern[patternIndex2];
+                    float[] patternBlack = (float[])aPattern[patternIndexBlack];
+                    float[] patternWhite = (float[])aPattern[patternIndexWhite];
 
-                    penBlackDash.DashPattern = pattern1;
-                    penWhiteDash.DashPattern = pattern2;
+                    penBlackDash.DashPattern = patternBlack;
+                    penWhiteDash.DashPattern = patternWhite;
                     g.DrawPath(penBlackDash, path);
                     g.DrawPath(penWhiteDash, path);
                 }

@@ -247,8 +247,8 @@ namespace OBLARIA.Forms
                     }
                     if (parentElement != null)
                     {
-                        Rectangle r1 = parentElement.RectangleToScreen(new Rectangle(Point.Empty, parentElement.Size));
-                        if (r1.Contains(Cursor.Position)) return;
+                        Rectangle rcParent = parentElement.RectangleToScreen(new Rectangle(Point.Empty, parentElement.Size));
+                        if (rcParent.Contains(Cursor.Position)) return;
                     }
                     Rectangle r = parentForm.RectangleToScreen(parentForm.ClientRectangle);
                     // Mouse input is synthesized at the cursor: one event inside the parent's

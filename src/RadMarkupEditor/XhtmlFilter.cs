@@ -98,8 +98,8 @@ namespace OBLARIA.RadMarkupEditor
                     // every other case it is dropped.
                     if (oAttrNode.specified == false)
                     {
-                        object s2 = name;
-                        object other = ((IHTMLDOMAttribute)((IHTMLAttributeCollection)oElementNode.attributes).item(ref s2)).nodeValue;
+                        object nameRef = name;
+                        object other = ((IHTMLDOMAttribute)((IHTMLAttributeCollection)oElementNode.attributes).item(ref nameRef)).nodeValue;
                         if (value as string == "" && (other is string) && ((string)other != ""))
                         {
                             value = other;

@@ -709,21 +709,21 @@ namespace OBLARIA.UserControls
     {
         #region Constructor
         /// <summary>Tag info for tree nodes that hold directory info.</summary>
-        /// <param name="path1">Path to the folder the node refers to.</param>
-        public TreeViewFolderData(string path1)
+        /// <param name="path">Path to the folder the node refers to.</param>
+        public TreeViewFolderData(string path)
         {
-            Path = path1;
+            Path = path;
             IsLoaded = false;
             bThreadAlive = false;
         }
 
         /// <summary>Tag info for tree nodes that hold directory info.</summary>
-        /// <param name="path1">Path to the folder the node refers to.</param>
+        /// <param name="path">Path to the folder the node refers to.</param>
         /// <param name="loaded">True if the folder has already been expanded 
         /// once and loaded with nodes, False if the folder has not been expanded.</param>
-        public TreeViewFolderData(string path1, bool loaded)
+        public TreeViewFolderData(string path, bool loaded)
         {
-            Path = path1;
+            Path = path;
             IsLoaded = loaded;
             bThreadAlive = false;
         }
