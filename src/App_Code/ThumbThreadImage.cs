@@ -128,13 +128,13 @@ namespace OBLARIA.App_Code
                             // For a different file type the image should retrieved directly
                             if (info.path.EndsWith("oblaria"))
                             {
-                                using (FileStream fso = File.OpenRead(info.path))
+                                using (FileStream file = File.OpenRead(info.path))
                                 {
                                     BinaryFormatter serializer = new BinaryFormatter();
-                                    BitmapStream FeStream = (BitmapStream)serializer.Deserialize(fso);
-                                    image = FeStream.Bitmap;
-                                    FeStream.SetBitmap(null, false);
-                                    FeStream.Dispose();
+                                    BitmapStream bitmapStream = (BitmapStream)serializer.Deserialize(file);
+                                    image = bitmapStream.Bitmap;
+                                    bitmapStream.SetBitmap(null, false);
+                                    bitmapStream.Dispose();
                                     oblaria = true;
                                 }
                             }
@@ -167,10 +167,10 @@ namespace OBLARIA.App_Code
                             if (image.Size.Width > thumbSize.Width || image.Size.Height > thumbSize.Height)
                             {
                                 // Bigger images should be fit to provided thumbnail size
-                                double d1 = (double)(image.Size.Width) / (image.Size.Height);
-                                if (d1 > 1)
+                                double aspectRatio = (double)(image.Size.Width) / (image.Size.Height);
+                                if (aspectRatio > 1)
                                     sizeImage = new Size(thumbSize.Width, (int)((double)thumbSize.Width / image.Size.Width * image.Size.Height));
-                                else if (d1 < 1)
+                                else if (aspectRatio < 1)
                                     sizeImage = new Size((int)((double)thumbSize.Height / image.Size.Height * image.Size.Width), thumbSize.Height);
                                 else
                                     sizeImage = thumbSize;
@@ -184,7 +184,7 @@ namespace OBLARIA.App_Code
                         // Set target rectangle for thumbnail image
                         info.rcThumbnail = new Rectangle((szTotalThumb.Width - sizeImage.Width) / 2,
                             (szTotalThumb.Width - sizeImage.Height) / 2, sizeImage.Width, sizeImage.Height);
-                        Bitmap m;
+                        Bitmap bmThumb;
                         try
                         {
                             // Window7 squizez small bitmap by using GetThumbnailImage
@@ -192,13 +192,13 @@ namespace OBLARIA.App_Code
                             if (bWindows7 || oblaria)
                             {
                                 // Bitmap using same pixel format like the current screen
-                                m = new Bitmap(info.rcThumbnail.Width, info.rcThumbnail.Height);
-                                using (Graphics graphics = Graphics.FromImage(m))
+                                bmThumb = new Bitmap(info.rcThumbnail.Width, info.rcThumbnail.Height);
+                                using (Graphics graphics = Graphics.FromImage(bmThumb))
                                 {
                                     graphics.InterpolationMode = InterpolationMode.High;
                                     graphics.DrawImage(image, 0, 0, info.rcThumbnail.Width, info.rcThumbnail.Height);
                                 }
-                                info.imageThumbnail = m;
+                                info.imageThumbnail = bmThumb;
                             }
                             else
                             {
