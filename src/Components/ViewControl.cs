@@ -318,67 +318,67 @@ namespace OBLARIA.Components
                         else if (ms.bPasteSpecial && actionType == ActionType.PasteSpecial)
                         {
                             rmi.Enabled = true;
-                            foreach (RadItem item2 in rmi.Items)
+                            foreach (RadItem subItem in rmi.Items)
                             {
-                                ActionType actionType2 = ActionType.NotSet;
-                                if (item2.Tag != null)
+                                ActionType subActionType = ActionType.NotSet;
+                                if (subItem.Tag != null)
                                 {
                                     // Submenu tags are cast without a type check, so a submenu
                                     // item with a non-null tag must carry an ActionType. Any other
                                     // tag throws and ends the whole pass through the catch.
-                                    actionType2 = (ActionType)item2.Tag;
+                                    subActionType = (ActionType)subItem.Tag;
                                 }
-                                if (ms.bPastePhoto && actionType2 == ActionType.PastePhoto)
+                                if (ms.bPastePhoto && subActionType == ActionType.PastePhoto)
                                 {
-                                    item2.Enabled = true;
+                                    subItem.Enabled = true;
                                 }
-                                if (ms.bPasteFrame && actionType2 == ActionType.PasteFrame)
+                                if (ms.bPasteFrame && subActionType == ActionType.PasteFrame)
                                 {
-                                    item2.Enabled = true;
+                                    subItem.Enabled = true;
                                 }
-                                else if (ms.bPasteMask && actionType2 == ActionType.PasteMask)
+                                else if (ms.bPasteMask && subActionType == ActionType.PasteMask)
                                 {
-                                    item2.Enabled = true;
+                                    subItem.Enabled = true;
                                 }
-                                else if (ms.bPasteShadow && actionType2 == ActionType.PasteShadow)
+                                else if (ms.bPasteShadow && subActionType == ActionType.PasteShadow)
                                 {
-                                    item2.Enabled = true;
+                                    subItem.Enabled = true;
                                 }
-                                else if (ms.bPasteEffects && actionType2 == ActionType.PasteEffects)
+                                else if (ms.bPasteEffects && subActionType == ActionType.PasteEffects)
                                 {
-                                    item2.Enabled = true;
+                                    subItem.Enabled = true;
                                 }
                             }
                         }
                         else if (ms.bClear && actionType == ActionType.Clear)
                         {
                             rmi.Enabled = true;
-                            foreach (RadItem item2 in rmi.Items)
+                            foreach (RadItem subItem in rmi.Items)
                             {
-                                ActionType actionType2 = ActionType.NotSet;
-                                if (item2.Tag != null)
+                                ActionType subActionType = ActionType.NotSet;
+                                if (subItem.Tag != null)
                                 {
-                                    actionType2 = (ActionType)item2.Tag;
+                                    subActionType = (ActionType)subItem.Tag;
                                 }
-                                if (ms.bClearPhoto && actionType2 == ActionType.ClearPhoto)
+                                if (ms.bClearPhoto && subActionType == ActionType.ClearPhoto)
                                 {
-                                    item2.Enabled = true;
+                                    subItem.Enabled = true;
                                 }
-                                else if (ms.bClearFrame && actionType2 == ActionType.ClearFrame)
+                                else if (ms.bClearFrame && subActionType == ActionType.ClearFrame)
                                 {
-                                    item2.Enabled = true;
+                                    subItem.Enabled = true;
                                 }
-                                else if (ms.bClearMask && actionType2 == ActionType.ClearMask)
+                                else if (ms.bClearMask && subActionType == ActionType.ClearMask)
                                 {
-                                    item2.Enabled = true;
+                                    subItem.Enabled = true;
                                 }
-                                else if (ms.bClearShadow && actionType2 == ActionType.ClearShadow)
+                                else if (ms.bClearShadow && subActionType == ActionType.ClearShadow)
                                 {
-                                    item2.Enabled = true;
+                                    subItem.Enabled = true;
                                 }
-                                else if (ms.bClearEffects && actionType2 == ActionType.ClearEffects)
+                                else if (ms.bClearEffects && subActionType == ActionType.ClearEffects)
                                 {
-                                    item2.Enabled = true;
+                                    subItem.Enabled = true;
                                 }
                             }
                         }

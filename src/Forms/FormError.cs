@@ -521,9 +521,9 @@ namespace OBLARIA.Forms
             }
             OSVersion += " " + OSArchitecture + " bit";
 
-            Services AW = new Services();
+            Services service = new Services();
             // The version argument is "assembly,file,type", for example "1234,1234,Trial".
-            string sResult = AW.ReportError(Program.serial, OSVersion, assemblyVersion + "," + subVersion + "," + versionType, errorMessage, stackTrace);
+            string sResult = service.ReportError(Program.serial, OSVersion, assemblyVersion + "," + subVersion + "," + versionType, errorMessage, stackTrace);
 
             Enabled = true; 
             this.TopLevelControl.Cursor = Cursors.Default;
