@@ -57,7 +57,7 @@ namespace OBLARIA.App_Code
 
 		#region Delegates and Events (1) 
 
-        public delegate void ThumbMouseDownHandler(MouseEventArgs e, ThumbDropInfo thumbDropInfo, Cursor cursor1, Cursor cursor2);
+        public delegate void ThumbMouseDownHandler(MouseEventArgs e, ThumbDropInfo thumbDropInfo, Cursor cursorNo, Cursor cursorOver);
 
 		#endregion Delegates and Events 
 
@@ -168,11 +168,11 @@ namespace OBLARIA.App_Code
                             // Apply new alpha to the UI element
                             eThumbnail.Opacity = 0.7f;
                             // Aero valid white background painted without alpha blending, but black background yes
-                            Bitmap bitmap2 = BitmapSafe.GetAsBitmap(eThumbnail, false);
-                            if (bitmap2 != null)
+                            Bitmap bmFaded = BitmapSafe.GetAsBitmap(eThumbnail, false);
+                            if (bmFaded != null)
                             {
-                                graphics.DrawImage(bitmap2, ptThumbnailRelative.X, ptThumbnailRelative.Y);
-                                bitmap2.Dispose();
+                                graphics.DrawImage(bmFaded, ptThumbnailRelative.X, ptThumbnailRelative.Y);
+                                bmFaded.Dispose();
                             }
                             // Reset alpha to the origin state
                             eThumbnail.Opacity = 1;
@@ -180,19 +180,19 @@ namespace OBLARIA.App_Code
                             // Because of black backgorund cursor must be painted after we apply thumbnail
                             Cursors.Default.Draw(graphics, new Rectangle(ptCursorRelative, Cursors.Default.Size));
                             // Create cursors with a transparent background and aplhablending for the thumnail
-                            Cursor cursor1 = CreateCursor(bitmap, ptMouse);
+                            Cursor cursorNo = CreateCursor(bitmap, ptMouse);
                             // Repeat paining without a transparency cheating
-                            Bitmap bitmap3 = BitmapSafe.GetAsBitmap(eThumbnail, false);
+                            Bitmap bmOpaque = BitmapSafe.GetAsBitmap(eThumbnail, false);
                             // Retreat the thumbnail
-                            if (bitmap3 != null)
+                            if (bmOpaque != null)
                             {
-                                graphics.DrawImage(bitmap3, ptThumbnailRelative.X, ptThumbnailRelative.Y);
-                                bitmap3.Dispose();
+                                graphics.DrawImage(bmOpaque, ptThumbnailRelative.X, ptThumbnailRelative.Y);
+                                bmOpaque.Dispose();
                             }
                             // Draw the mouse cursor again
                             Cursors.Default.Draw(graphics, new Rectangle(ptCursorRelative, Cursors.Default.Size));
                             // Create anothe cursor this time without a transparency
-                            Cursor cursor2 = CreateCursor(bitmap, ptMouse);
+                            Cursor cursorOver = CreateCursor(bitmap, ptMouse);
                             // Discard painting bitmap
                             bitmap.Dispose();
                             // Quiet graphics locking this file
@@ -203,13 +203,13 @@ namespace OBLARIA.App_Code
                             thumbDropInfo.rcThumbnail = Rectangle.FromLTRB(up.X, up.Y,
                                 up.X + rcThumnail.Width, up.Y + rcThumnail.Height);
                             // The icon handles the cursors wrap, which disposing the cursors after the drag doesn't free
-                            IntPtr hCursor1 = cursor1 == null ? IntPtr.Zero : cursor1.Handle;
-                            IntPtr hCursor2 = cursor2 == null ? IntPtr.Zero : cursor2.Handle;
+                            IntPtr hCursorNo = cursorNo == null ? IntPtr.Zero : cursorNo.Handle;
+                            IntPtr hCursorOver = cursorOver == null ? IntPtr.Zero : cursorOver.Handle;
                             // Execute the drag&drag event
-                            cThumb.ThumbDragDrop(e, thumbDropInfo, cursor1, cursor2);
+                            cThumb.ThumbDragDrop(e, thumbDropInfo, cursorNo, cursorOver);
                             // Release the icon handles created for the drag operation
-                            DllSupport.DestroyIcon(hCursor1);
-                            DllSupport.DestroyIcon(hCursor2);
+                            DllSupport.DestroyIcon(hCursorNo);
+                            DllSupport.DestroyIcon(hCursorOver);
                             // Get the mouse cursor position
                             Point ptScreen = Cursor.Position;
                             // Get the position of thumb control
