@@ -36,7 +36,7 @@ namespace OBLARIA.Tests
             return path;
         }
 
-        static object F(object o, string name)
+        static object Field(object o, string name)
         {
             for (Type t = o.GetType(); t != null; t = t.BaseType)
             {
@@ -63,7 +63,7 @@ namespace OBLARIA.Tests
         /// <summary>Double-clicks a thumbnail of the given panel, as ThumbImage does.</summary>
         static void DoubleClick(string viewer, string path, Size size)
         {
-            ThumbViewer tv = (ThumbViewer)F(Ui.Main, viewer);
+            ThumbViewer tv = (ThumbViewer)Field(Ui.Main, viewer);
             tv.DoubleClickThumb(new ThumbDropInfo { path = path, imageSize = size, thumbType = tv.thumbType });
         }
 
@@ -101,7 +101,7 @@ namespace OBLARIA.Tests
         static Point Box(ViewControl cView, int i)
         {
             ViewSelect s = cView.GetFirstSelection();
-            RectangleF r = ((GraphicsPath)((ArrayList)F(s, "aPath"))[i]).GetBounds();
+            RectangleF r = ((GraphicsPath)((ArrayList)Field(s, "aPath"))[i]).GetBounds();
             return new Point((int)(r.X + r.Width / 2) + s.Location.X, (int)(r.Y + r.Height / 2) + s.Location.Y);
         }
 
@@ -155,19 +155,19 @@ namespace OBLARIA.Tests
         public void AutoFillPutsFolderPicturesOnlyInEveryPhotoSlotInOneUndoStep()
         {
             ViewControl cView = NewPage();
-            ThumbViewer tv = (ThumbViewer)F(Ui.Main, "cThumbPhoto");
+            ThumbViewer tv = (ThumbViewer)Field(Ui.Main, "cThumbPhoto");
             Ui.Do(() =>
             {
                 for (int i = 0; i < 3; i++) cView.DropObjectRandom(new ViewDropInfo { path = "", size = new Size(40, 30), objectType = typeof(ViewPagePhoto) });
                 tv.pathStart = dir;
-                Call(tv, typeof(ThumbViewer), "cBtnAutoFill_Click", F(tv, "cBtnAutoFill"), EventArgs.Empty);
+                Call(tv, typeof(ThumbViewer), "cBtnAutoFill_Click", Field(tv, "cBtnAutoFill"), EventArgs.Empty);
             });
             Settle(cView);
             string[] paths = Ui.Do(() => Objects(cView, typeof(ViewPagePhoto)).Select(o => o.pathMain).ToArray());
             Assert.All(paths, p => Assert.Contains(p, new[] { red, blue }));
             Assert.NotEqual(paths[0], paths[1]); // no repeat until both pictures are used
             // AutoFill again and Undo: each slot has the first AutoFill's picture back, and draws it.
-            Ui.Do(() => Call(tv, typeof(ThumbViewer), "cBtnAutoFill_Click", F(tv, "cBtnAutoFill"), EventArgs.Empty));
+            Ui.Do(() => Call(tv, typeof(ThumbViewer), "cBtnAutoFill_Click", Field(tv, "cBtnAutoFill"), EventArgs.Empty));
             Settle(cView);
             Ui.Do(() => cView.undo.Undo());
             Settle(cView);
