@@ -37,14 +37,14 @@ namespace OBLARIA.Forms
     private int intHeight;
     private IContainer components;
     private AeroWaitingBar cWaitingBar;
-    private AeroLabel lblEmail;
+    private AeroLabel cLabelProduct;
     private AeroLabel radLabel1;
     private AeroTableLayoutPanel cTable;
     private AeroCombo cProducts;
     private AeroTextBox cEmail;
     private PictureBox cPicture;
     private AeroButton cBtnCancel;
-    private AeroButton cBtnEmail;
+    private AeroButton cBtnGoToStore;
     private AeroPanel cPanel;
     private AeroLabel cDescriptionLabel;
     private AeroLabel cDescription;
@@ -133,7 +133,7 @@ namespace OBLARIA.Forms
         // Messages of length 0 or 1 show no box. Cancel passes "" for this reason.
         if (message.Length > 1)
           MessageBox.Show(message, "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-        this.cBtnEmail.Visible = true;
+        this.cBtnGoToStore.Visible = true;
         this.cEmail.Enabled = true;
         this.DialogResult = dialogResult;
       }
@@ -388,7 +388,7 @@ namespace OBLARIA.Forms
 
     private void InitializeComponent()
     {
-      this.lblEmail = new AeroLabel();
+      this.cLabelProduct = new AeroLabel();
       this.radLabel1 = new AeroLabel();
       this.cProducts = new AeroCombo();
       this.cWaitingBar = new AeroWaitingBar();
@@ -396,12 +396,12 @@ namespace OBLARIA.Forms
       this.cPicture = new PictureBox();
       this.cDescriptionLabel = new AeroLabel();
       this.cDescription = new AeroLabel();
-      this.cBtnEmail = new AeroButton();
+      this.cBtnGoToStore = new AeroButton();
       this.cBtnCancel = new AeroButton();
       this.cEmail = new AeroTextBox();
       this.cPanel = new AeroPanel();
-      ((ISupportInitialize) this.lblEmail).BeginInit();
-      this.lblEmail.SuspendLayout();
+      ((ISupportInitialize) this.cLabelProduct).BeginInit();
+      this.cLabelProduct.SuspendLayout();
       ((ISupportInitialize) this.radLabel1).BeginInit();
       ((ISupportInitialize) this.cProducts).BeginInit();
       ((ISupportInitialize) this.cWaitingBar).BeginInit();
@@ -409,24 +409,24 @@ namespace OBLARIA.Forms
       ((ISupportInitialize) this.cPicture).BeginInit();
       ((ISupportInitialize) this.cDescriptionLabel).BeginInit();
       ((ISupportInitialize) this.cDescription).BeginInit();
-      ((ISupportInitialize) this.cBtnEmail).BeginInit();
+      ((ISupportInitialize) this.cBtnGoToStore).BeginInit();
       ((ISupportInitialize) this.cBtnCancel).BeginInit();
       ((ISupportInitialize) this.cEmail).BeginInit();
       ((ISupportInitialize) this.cPanel).BeginInit();
       this.SuspendLayout();
-      this.lblEmail.bAero = false;
-      this.cTable.SetColumnSpan(this.lblEmail, 2);
-      this.lblEmail.Controls.Add(this.radLabel1);
-      this.lblEmail.Dock = DockStyle.Left;
-      this.lblEmail.Location = new Point(5, 8);
-      this.lblEmail.Margin = new Padding(0, 3, 3, 0);
-      this.lblEmail.Name = "lblEmail";
-      this.lblEmail.Padding = new Padding(2, 2, 2, 1);
-      this.lblEmail.RootElement.Padding = new Padding(2, 2, 2, 1);
-      this.lblEmail.Size = new Size(87, 19);
-      this.lblEmail.TabIndex = 9;
-      this.lblEmail.Text = "Select Product:";
-      this.lblEmail.ThemeName = "ThemeMain";
+      this.cLabelProduct.bAero = false;
+      this.cTable.SetColumnSpan(this.cLabelProduct, 2);
+      this.cLabelProduct.Controls.Add(this.radLabel1);
+      this.cLabelProduct.Dock = DockStyle.Left;
+      this.cLabelProduct.Location = new Point(5, 8);
+      this.cLabelProduct.Margin = new Padding(0, 3, 3, 0);
+      this.cLabelProduct.Name = "cLabelProduct";
+      this.cLabelProduct.Padding = new Padding(2, 2, 2, 1);
+      this.cLabelProduct.RootElement.Padding = new Padding(2, 2, 2, 1);
+      this.cLabelProduct.Size = new Size(87, 19);
+      this.cLabelProduct.TabIndex = 9;
+      this.cLabelProduct.Text = "Select Product:";
+      this.cLabelProduct.ThemeName = "ThemeMain";
       this.radLabel1.bAero = false;
       this.radLabel1.Location = new Point(-182, -2);
       this.radLabel1.Name = "radLabel1";
@@ -464,13 +464,13 @@ namespace OBLARIA.Forms
       this.cTable.ColumnStyles.Add(new ColumnStyle());
       this.cTable.ColumnStyles.Add(new ColumnStyle());
       this.cTable.ColumnStyles.Add(new ColumnStyle());
-      this.cTable.Controls.Add(this.lblEmail, 0, 0);
+      this.cTable.Controls.Add(this.cLabelProduct, 0, 0);
       this.cTable.Controls.Add(this.cProducts, 0, 1);
       this.cTable.Controls.Add(this.cPicture, 0, 2);
       this.cTable.Controls.Add(this.cDescriptionLabel, 0, 4);
       this.cTable.Controls.Add(this.cDescription, 0, 5);
       this.cTable.Controls.Add(this.cWaitingBar, 0, 6);
-      this.cTable.Controls.Add(this.cBtnEmail, 1, 6);
+      this.cTable.Controls.Add(this.cBtnGoToStore, 1, 6);
       this.cTable.Controls.Add(this.cBtnCancel, 2, 6);
       this.cTable.Location = new Point(0, 0);
       this.cTable.Margin = new Padding(0);
@@ -503,16 +503,16 @@ namespace OBLARIA.Forms
       this.cDescription.Name = "cDescription";
       this.cDescription.Size = new Size(2, 2);
       this.cDescription.TabIndex = 23;
-      this.cBtnEmail.bAero = false;
-      this.cBtnEmail.bFixedWidth = false;
-      this.cBtnEmail.DesignSize = new Size(0, 0);
-      this.cBtnEmail.Dock = DockStyle.Right;
-      this.cBtnEmail.Location = new Point(241, 573);
-      this.cBtnEmail.Name = "cBtnEmail";
-      this.cBtnEmail.Size = new Size(130, 24);
-      this.cBtnEmail.TabIndex = 23;
-      this.cBtnEmail.Text = "Go to Collage Mall";
-      this.cBtnEmail.Click += new EventHandler(this.btnGoToStore_Click);
+      this.cBtnGoToStore.bAero = false;
+      this.cBtnGoToStore.bFixedWidth = false;
+      this.cBtnGoToStore.DesignSize = new Size(0, 0);
+      this.cBtnGoToStore.Dock = DockStyle.Right;
+      this.cBtnGoToStore.Location = new Point(241, 573);
+      this.cBtnGoToStore.Name = "cBtnGoToStore";
+      this.cBtnGoToStore.Size = new Size(130, 24);
+      this.cBtnGoToStore.TabIndex = 23;
+      this.cBtnGoToStore.Text = "Go to Collage Mall";
+      this.cBtnGoToStore.Click += new EventHandler(this.btnGoToStore_Click);
       this.cBtnCancel.bAero = false;
       this.cBtnCancel.bFixedWidth = false;
       this.cBtnCancel.DesignSize = new Size(0, 0);
@@ -559,9 +559,9 @@ namespace OBLARIA.Forms
       this.ShowInTaskbar = false;
       this.Text = "CafePress Collage Mall";
       this.ThemeName = "ThemeForm";
-      ((ISupportInitialize) this.lblEmail).EndInit();
-      this.lblEmail.ResumeLayout(false);
-      this.lblEmail.PerformLayout();
+      ((ISupportInitialize) this.cLabelProduct).EndInit();
+      this.cLabelProduct.ResumeLayout(false);
+      this.cLabelProduct.PerformLayout();
       ((ISupportInitialize) this.radLabel1).EndInit();
       ((ISupportInitialize) this.cProducts).EndInit();
       ((ISupportInitialize) this.cWaitingBar).EndInit();
@@ -570,7 +570,7 @@ namespace OBLARIA.Forms
       ((ISupportInitialize) this.cPicture).EndInit();
       ((ISupportInitialize) this.cDescriptionLabel).EndInit();
       ((ISupportInitialize) this.cDescription).EndInit();
-      ((ISupportInitialize) this.cBtnEmail).EndInit();
+      ((ISupportInitialize) this.cBtnGoToStore).EndInit();
       ((ISupportInitialize) this.cBtnCancel).EndInit();
       ((ISupportInitialize) this.cEmail).EndInit();
       ((ISupportInitialize) this.cPanel).EndInit();
