@@ -306,8 +306,7 @@ namespace OBLARIA.App_Code
 		/// </summary>
 		public PageSizeData Clone()
 		{
-			PageSizeData cData=new PageSizeData(size, units);
-			return cData;
+			return new PageSizeData(size, units);
 		}
 	}
 }

@@ -15,8 +15,7 @@ namespace OBLARIA.App_Code
         {
             try
             {
-                ViewPageObject eObject1 = new ViewPageClipart(cView1, false);
-                return eObject1;
+                return new ViewPageClipart(cView1, false);
             }
             catch (Exception ex)
             {

@@ -51,8 +51,7 @@ namespace OBLARIA.RadMarkupEditor
                     green = (intVal >> 8) & 255;
                     blue = (intVal >> 16) & 255;
                 }
-                var result = Color.FromArgb(red, green, blue);
-                return result;
+                return Color.FromArgb(red, green, blue);
             }
             catch (Exception ex)
             {
