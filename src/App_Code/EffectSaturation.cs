@@ -224,7 +224,7 @@ namespace OBLARIA.App_Code
 
                     // Integer division puts h in sectors 0..5. The default case takes sector 5 and
                     // anything larger.
-                    i = (int)(h / 60);
+                    i = h / 60;
                     switch (i)
                     {
                         case 0:

@@ -313,7 +313,7 @@ namespace OBLARIA.App_Code
                 Matrix mx = new Matrix();
                 mx.Rotate(AngleTransform);
                 path.Transform(mx);
-                ptDest = (PointF)path.GetLastPoint();
+                ptDest = path.GetLastPoint();
                 path.Dispose();
 
                 //Apply offset to Bounds and draw
@@ -419,7 +419,7 @@ namespace OBLARIA.App_Code
                         byte* masked = (byte*)maskBits.Scan0.ToPointer() + (maskBits.Stride * y);
 
                         for (int x = 0; x < BitmapMask.Width; x++)
-                            result[x * 4 + 3] = (byte)(masked[x * 4]);
+                            result[x * 4 + 3] = masked[x * 4];
                     }
 
                 }

@@ -42,7 +42,7 @@ namespace OBLARIA.Components
                         // Assumes the first child of the text box element is a RadTextBoxItem. The
                         // hosted box gets a minimum height 2 px over its current one, for example
                         // 20 becomes 22.
-                        RadTextBoxItem tb = (RadTextBoxItem)((RadTextBoxElement)ComboBoxElement.TextBoxElement).Children[0];
+                        RadTextBoxItem tb = (RadTextBoxItem)ComboBoxElement.TextBoxElement.Children[0];
                         tb.HostedControl.MinimumSize = new Size(0, tb.HostedControl.Height + 2);
                         tb.HostedControl.Dock = DockStyle.Fill;
                     }

@@ -81,8 +81,8 @@ namespace OBLARIA.Forms
                 cThumb.ThumbMouseDown += cThumb_ThumbMouseDown;
                 cThumb.ThumbDoubleClick += cThumb_ThumbDoubleClick;
 
-                ((AeroButton)cBtnOK).Click += new EventHandler(cBtnOK_Click);
-                ((AeroButton)cBtnCancel).Click += new EventHandler(cBtnCancel_Click);
+                cBtnOK.Click += new EventHandler(cBtnOK_Click);
+                cBtnCancel.Click += new EventHandler(cBtnCancel_Click);
 
                 cPanelPicture.OnShowing += new EventHandler(cPanelPicture_OnShowing);
 

@@ -287,7 +287,7 @@ namespace OBLARIA.RadMarkupEditor
                         }
 
                         // Set _cm counter too if it does not exist
-                        if ((object)System.DBNull.Value == font.getAttribute(tagCounter, 0))
+                        if (System.DBNull.Value == font.getAttribute(tagCounter, 0))
                         {
                             newElements.Add(font);
                         }
