@@ -162,6 +162,17 @@ namespace OBLARIA.Tests
             Until(() => Kinds().Length == before.Length);
             Assert.Equal(before, Kinds());
             Assert.Equal(dir, Settings.Default.directoryOpenTemplate);
+
+            // A file that holds other data is read only up to its first type that no project holds.
+            string other = Path.Combine(dir, "Other.oblaria");
+            using (FileStream stream = File.Create(other))
+                for (int i = 0; i < 2; i++)
+                    new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(stream, new Version(1, 2));
+            main.BeginInvoke((MethodInvoker)(() => cView.LoadTemplate(other, true)));
+            FormError error = (FormError)WaitForm(f => f is FormError);
+            typeof(Messages).GetField("bExit", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+            Ui.Do(() => error.Close());
+            Assert.Contains("System.Version", error.eX.Message);
         }
 
         [Fact]

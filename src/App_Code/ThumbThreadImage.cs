@@ -130,7 +130,7 @@ namespace OBLARIA.App_Code
                             {
                                 using (FileStream file = File.OpenRead(info.path))
                                 {
-                                    BinaryFormatter serializer = new BinaryFormatter();
+                                    BinaryFormatter serializer = new BinaryFormatter { Binder = new TemplateBinder() };
                                     BitmapStream bitmapStream = (BitmapStream)serializer.Deserialize(file);
                                     image = bitmapStream.Bitmap;
                                     bitmapStream.SetBitmap(null, false);

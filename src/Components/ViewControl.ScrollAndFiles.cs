@@ -717,7 +717,7 @@ namespace OBLARIA.Components
                 BinaryFormatter bf;
                 try
                 {
-                    bf = new BinaryFormatter();
+                    bf = new BinaryFormatter { Binder = new TemplateBinder() };
                     bf.Deserialize(stream);
                     oList.Add(bf.Deserialize(stream));
 

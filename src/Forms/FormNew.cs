@@ -203,7 +203,7 @@ namespace OBLARIA.Forms
                 {
                     using (FileStream filestream = File.OpenRead(path))
                     {
-                        BinaryFormatter binaryformatter = new BinaryFormatter();
+                        BinaryFormatter binaryformatter = new BinaryFormatter { Binder = new TemplateBinder() };
                         bitmapstream = (BitmapStream)binaryformatter.Deserialize(filestream);
                         bitmap = bitmapstream.Bitmap;
                         bitmapstream.SetBitmap(null, false);
