@@ -147,7 +147,12 @@ namespace OBLARIA.Tests
             Ui.Press((Control)Field(form, "cBtnPost"));
             Assert.Equal("Success", Box());
             Assert.Contains("caption: Our trip", File.ReadAllText(Stored(outbox, "*.txt")));
-            Assert.Equal(new byte[] { 0xFF, 0xD8 }, File.ReadAllBytes(Stored(outbox, "*.jpg")).Take(2));
+            string jpeg = Stored(outbox, "*.jpg");
+            Assert.Equal(new byte[] { 0xFF, 0xD8 }, File.ReadAllBytes(jpeg).Take(2));
+            // An upload through the service gives back the photo that was posted.
+            Facebook.photo photo = Ui.Do(() => ((ViewControl)Field(main, "cView")).facebookService.Photos.Upload("", "Again", new FileInfo(jpeg)));
+            Assert.Equal("Again", photo.caption);
+            Assert.Equal(File.ReadAllBytes(jpeg), File.ReadAllBytes(photo.src));
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Xml.Serialization;
 
 namespace OBLARIA.Facebook
 {
@@ -66,7 +67,7 @@ namespace OBLARIA.Facebook
                     UploadFile(parameters, rawData, contentType, asyncResult);
                 }
                 else
-                    this.ExecuteApiImageUpload(data, parameters);
+                    return (photo)new XmlSerializer(typeof(photo)).Deserialize(new StringReader(this.ExecuteApiImageUpload(data, parameters)));
                 return null;
             }
             catch (Exception ex)

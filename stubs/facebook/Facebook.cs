@@ -1,11 +1,12 @@
 // Stand-in for the rest of the Facebook developer toolkit that src/Facebook/ is part of (Api, sessions,
 // RestBase and helpers) and for Facebook's sign-in and REST server behind it. Nothing goes over the network:
 // Login opens a session, a photo upload stores the file and its parameters (caption...) in an outbox folder
-// ($FACEBOOK_OUTBOX, else $TMPDIR/outbox/facebook), ExpireSession and Logout end the session.
+// ($FACEBOOK_OUTBOX, else $TMPDIR/outbox/facebook) and answers with the stored photo, ExpireSession and Logout end the session.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading;
+using System.Xml.Linq;
 
 namespace OBLARIA.Facebook
 {
@@ -129,10 +130,15 @@ namespace OBLARIA.Facebook
             Session = session;
         }
 
-        /// <summary>Stores the upload in the outbox and returns the stored file's path.</summary>
+        /// <summary>Stores the upload in the outbox and answers as the server does: a photos_upload_response naming the stored photo.</summary>
         protected string ExecuteApiImageUpload(FileSystemInfo file, IDictionary<string, string> parameters)
         {
-            return Store(parameters, File.ReadAllBytes(file.FullName), Path.GetExtension(file.Name));
+            string path = Store(parameters, File.ReadAllBytes(file.FullName), Path.GetExtension(file.Name));
+            XNamespace ns = "http://api.facebook.com/1.0/";
+            string caption;
+            parameters.TryGetValue("caption", out caption);
+            return new XElement(ns + "photos_upload_response", new XElement(ns + "pid", Path.GetFileNameWithoutExtension(path)), new XElement(ns + "src", path),
+                new XElement(ns + "caption", caption ?? ""), new XElement(ns + "created", (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds)).ToString();
         }
 
         protected void UploadFile(IDictionary<string, string> parameters, byte[] data, string contentType, AsyncResult asyncResult)
