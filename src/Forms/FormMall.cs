@@ -354,12 +354,13 @@ namespace OBLARIA.Forms
       }
       catch
       {
-        // Any response, parse or missing-node failure returns an empty string. The product XML
-        // then carries an empty designId.
-        webResponse?.Close();
+        // Any response, parse or missing-node failure goes on to the caller, which reports it
+        // before any product is built.
+        throw;
       }
       finally
       {
+        webResponse?.Close();
         httpWebRequest = null;
       }
       return result;
