@@ -169,5 +169,12 @@ namespace OBLARIA.Tests
             });
             Assert.Equal("<html><span style=\"font-family: DejaVu Sans; font-size: 20pt; color: #00ff00\"> </span></html>", sent);
         }
+
+        [Fact]
+        public void ExtraBreaksFilterDropsBreaksAndKeepsTextThatReadsLikeAnEntity()
+        {
+            object html = new RemoveExtraBrakes().GetHtmlContent("<p><br />R &amp; D &amp;lt;b&amp;gt;<br /> </p><pre>x<br /></pre>");
+            Assert.Equal("<p >R & D &amp;lt;b&amp;gt;</p><pre>x<br /></pre>", html);
+        }
     }
 }

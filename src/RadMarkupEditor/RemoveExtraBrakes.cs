@@ -51,8 +51,9 @@ namespace OBLARIA.RadMarkupEditor
                 // between. The replacement always inserts a space: "<p><br>" becomes "<p >".
                 content = Regex.Replace(content, @"<(H1|H2|H3|H4|H5|H6|LI|P)\b([^>]*)?><BR\s?\/?>", "<$1 $2>", RegexOptions.IgnoreCase);
 
-                // Unescapes one level only, so "&amp;amp;" becomes "&amp;".
-                content = content.Replace("&amp;", "&");
+                // Unescapes a lone ampersand only: "&amp;" that spells an entity, as in "&amp;lt;",
+                // stays, so text that reads like an entity is not turned into one.
+                content = Regex.Replace(content, @"&amp;(?!#?\w+;)", "&");
                 return content;
             }
 
