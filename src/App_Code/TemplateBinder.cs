@@ -19,8 +19,9 @@ namespace OBLARIA.App_Code
         {
             string name = new AssemblyName(assemblyName).Name;
             Assembly own = typeof(TemplateBinder).Assembly;
-            if (name == own.GetName().Name && own.GetType(typeName) != null)
-                return own.GetType(typeName);
+            Type ownType = name == own.GetName().Name ? own.GetType(typeName) : null;
+            if (ownType != null)
+                return ownType;
 
             foreach (Type type in allowedTypes)
                 if (type.FullName == typeName && type.Assembly.GetName().Name == name)

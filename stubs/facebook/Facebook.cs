@@ -138,7 +138,7 @@ namespace OBLARIA.Facebook
             string caption;
             parameters.TryGetValue("caption", out caption);
             return new XElement(ns + "photos_upload_response", new XElement(ns + "pid", Path.GetFileNameWithoutExtension(path)), new XElement(ns + "src", path),
-                new XElement(ns + "caption", caption ?? ""), new XElement(ns + "created", (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds)).ToString();
+                new XElement(ns + "caption", caption ?? ""), new XElement(ns + "created", (long)(DateTime.UtcNow - DateHelper.BaseUTCDateTime).TotalSeconds)).ToString();
         }
 
         protected void UploadFile(IDictionary<string, string> parameters, byte[] data, string contentType, AsyncResult asyncResult)
